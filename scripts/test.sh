@@ -1,0 +1,8 @@
+#!/bin/bash
+# Builds everything and runs all tests (the README's test command).
+set -e
+cd "$(dirname "$0")/.."
+scripts/setup.sh
+export MONO_IOMAP=all
+dotnet build ExpressApproval.sln -c Debug
+dotnet test tests/Tests.csproj -c Debug --no-build
