@@ -1,0 +1,6 @@
+// Placeholder: the web pages import this namespace but use none of its types; an empty
+// namespace would not exist across assemblies.
+namespace SAPConnWorkflow
+{
+    public static class NamespaceInfo { }
+}
