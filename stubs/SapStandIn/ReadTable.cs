@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 
@@ -30,6 +29,7 @@ namespace SapStandIn
     {
         public List<DbColumn> Columns = new List<DbColumn>();
         public Func<IEnumerable<IDictionary<string, object>>> Rows;
+        public List<IDictionary<string, object>> Stored;
 
         public DbTable(string columns)
         {
@@ -72,15 +72,21 @@ namespace SapStandIn
             {
                 var table = new DbTable(string.Join(" ", t.Elements("field").Select(f =>
                     (string)f.Attribute("name") + ":" + ((string)f.Attribute("type") ?? "C") + ":" + (string)f.Attribute("length"))));
-                var rows = t.Elements("row").Select(r =>
+                table.Stored = t.Elements("row").Select(r =>
                 {
                     var row = SapCall.NewMap();
                     foreach (var a in r.Attributes()) row[a.Name.LocalName] = a.Value;
                     return row;
                 }).ToList();
-                table.Rows = () => rows;
+                table.Rows = () => table.Stored;
                 DbTables[(string)t.Attribute("name")] = table;
             }
+        }
+
+        /// <summary>Adds a row to a table of the data file (e.g. change documents of a posting).</summary>
+        internal static void AddTableRow(string table, IDictionary<string, object> row)
+        {
+            DbTables[table].Stored.Add(row);
         }
 
         [Serves("RFC_READ_TABLE")]

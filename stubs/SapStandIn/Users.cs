@@ -1,5 +1,6 @@
-// Stand-in SAP system: user master read (BAPI_USER_GET_DETAIL) from the <users> of the data file.
+// Stand-in SAP system: user master (BAPI_USER_GET_DETAIL, BAPI_USER_GETLIST) from the <users> of the data file.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SapStandIn
 {
@@ -20,6 +21,20 @@ namespace SapStandIn
             call.Result["ADDSMTP"] = u == null || u.Email.Length == 0 ? new List<IDictionary<string, object>>()
                 : new List<IDictionary<string, object>> { Row("STD_NO", "X", "E_MAIL", u.Email) };
             call.Result["RETURN"] = ret;
+            return call.Result;
+        }
+   
+        [Serves("BAPI_USER_GETLIST")]
+        private static IDictionary<string, object> UserGetList(SapCall call)
+        {
+            int max;
+            int.TryParse(call.Str("MAX_ROWS"), out max);
+            var users = Users.Values.OrderBy(u => u.Id).Take(max > 0 ? max : int.MaxValue).ToList();
+            bool names = call.Str("WITH_USERNAME") == "X";
+            call.Result["USERLIST"] = users.Select(u => names ? Row("USERNAME", u.Id, "FIRSTNAME", u.FirstName, "LASTNAME", u.LastName, "FULLNAME", u.FullName)
+                : Row("USERNAME", u.Id)).ToList();
+            call.Result["ROWS"] = users.Count;
+            call.Result["RETURN"] = new List<IDictionary<string, object>>();
             return call.Result;
         }
     }
