@@ -4,5 +4,7 @@ set -e
 cd "$(dirname "$0")/.."
 scripts/setup.sh
 export MONO_IOMAP=all
+scripts/db.sh expressapproval_test
+scripts/timezones.sh
 dotnet build ExpressApproval.sln -c Debug
 dotnet test tests/Tests.csproj -c Debug --no-build

@@ -197,7 +197,9 @@ namespace BLayerCommon
             SEBulkApproval,
             PRBulkApproval,
             RFCReadUseV2,
-            F4CacheLookupV2
+            F4CacheLookupV2,
+            LoadAllUsersInBulkWorkflowProcess,
+            use_extended_BAPI_functionality
         }
 
         public enum SettingKeyDecimal
@@ -216,7 +218,8 @@ namespace BLayerCommon
             POWaitIfLockedTime,
             WaitIfLockedTime,
             SEDateFilter,
-            RefreshPODetailsMinutes
+            RefreshPODetailsMinutes,
+            WebServiceProcessingDelay
         }
         public enum SettingKey
         {
@@ -260,7 +263,11 @@ namespace BLayerCommon
             ApprovalAppendEmail,
             LicenseActivationKey,
             LicenseComputerKey,
-            SSOAuthMethod
+            SSOAuthMethod,
+            PurchaseOrderFilePath,
+            ReqAttachmentRepository,
+            SalesOrderFilePath,
+            EXTERNAL_CENTRAL_ATTACHMENT_REPOSITORY
         }
 
         public SystemSetting()

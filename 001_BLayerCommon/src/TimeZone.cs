@@ -200,7 +200,7 @@ namespace BLayerCommon
                     {
                         if (_zones == null)
                         {
-                            _zones = new Dictionary<string, TimeZone>();
+                            _zones = new Dictionary<string, TimeZone>(StringComparer.OrdinalIgnoreCase);
                             using (RegistryKey RegTz = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Time Zones"))
                                 if (RegTz != null)
                                 {
@@ -222,9 +222,6 @@ namespace BLayerCommon
                                                 Zone.DaylightSavingBias = -(Tzi.bias + Tzi.daylightBias);
                                                 // Transition dates in the registry are recurring
                                                 // rules, with year 0 and a week number in wDay.
-                                                // Converting them gives only an approximate day of
-                                                // year, and a failed conversion yields day 1 of year
-                                                // 1.
                                                 Zone.DaylightSavingDay = SystemTimeToDateTime(ref Tzi.daylightDate).DayOfYear;
                                                 Zone.StandardDay = SystemTimeToDateTime(ref Tzi.standardDate).DayOfYear;
                                                 _zones.Add(SubKey, Zone);
@@ -276,12 +273,13 @@ namespace BLayerCommon
 
         private static DateTime SystemTimeToDateTime(ref SYSTEMTIME st)
         {
-            FILETIME f;
-            NativeMethods.SystemTimeToFileTime(ref st, out f);
-            // Joins the high and low halves into one 64-bit count. The cast to uint stops sign
-            // extension of the low half. The count is in FILETIME 100-ns ticks from 1601, but the
-            // DateTime ticks count from year 1. Only DayOfYear is used from the result.
-            return new DateTime((((long)f.dwHighDateTime) << 32) | (uint)f.dwLowDateTime);
+            // The registry rule (year 0, wDay = week of the month, 5 = the last) is resolved for the
+            // current year; a zone without daylight saving (month 0) gives day 1. Only DayOfYear is used.
+            if (st.wMonth == 0)
+                return DateTime.MinValue;
+            DateTime d = new DateTime(DateTime.Now.Year, st.wMonth, 1);
+            d = d.AddDays((st.wDayOfWeek - (int)d.DayOfWeek + 7) % 7 + 7 * (st.wDay - 1));
+            return d.Month == st.wMonth ? d : d.AddDays(-7);
         }
     }
   #endregion

@@ -51,10 +51,9 @@ namespace BLayerCommon
 
         public const int ACCOUNTSTATUSOPEN = 0;
         /// <summary>
-        /// This value is 1, but AccountStatus.Locked is 2 and 1 there means ResetPassword.
-        /// LockAccountStatus writes this constant.
+        /// Mirrors AccountStatus.Locked. LockAccountStatus writes this constant.
         /// </summary>
-        public const int ACCOUNTSTATUSLOCKED = 1;
+        public const int ACCOUNTSTATUSLOCKED = 2;
 
         public UserProfile.tblUserRow GetUser(int userId)
         {

@@ -1,6 +1,6 @@
 using System;
 using System.Data.OleDb;
-using UserProfile;
+using static BLayerCommon.UserProfile;
 using BLayerCommon.UserProfileTableAdapters;
 using BLayerCommon;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.OleDb;
-using UserProfile;
+using static BLayerCommon.UserProfile;
 using BLayerCommon.UserProfileTableAdapters;
 using Common.Utility;
 
