@@ -202,7 +202,7 @@ namespace BLayer
                             if (user.IsNotificationsToNull() || TimeZoneInfo.GetTzFromLocalTime(user.TimeZone).TimeOfDay <= user.NotificationsTo.TimeOfDay)
                             {
                                 //If IsLastSummaryRunNull send the summary now!
-                                if (user.IsLastSummaryRunNull() || DateTime.Now > AddSummaryPeriod(user.LastSummaryRun, (SummaryFrequency)user.SummaryFrequencyId).Date)
+                                if (user.IsLastSummaryRunNull() || DateTime.Now > AddSummaryPeriod(user.LastSummaryRun, (User.SummaryFrequency)user.SummaryFrequencyId).Date)
                                 {
                                     // this user's time for summary has come...
                                     List<UserQueue> fullQueue = UserQueue.GetUsersQueue(user.UserId, false);
@@ -210,7 +210,7 @@ namespace BLayer
                                     {
                                         // With OnlyIfUserHasItemsInQueue set, an empty queue sends
                                         // no summary.
-                                        if ((SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.OnlyIfUserHasItemsInQueue) == false) ||
+                                        if ((SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SuppressEmptyNotifs) == false) ||
                                             (fullQueue.Count > 0))
                                         {
                                             logger.Debug(
@@ -258,7 +258,7 @@ namespace BLayer
                                 try
                                 {
                                     //If flag for not sending e-mails for unknown types are found then do not send.
-                                    if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.OnlyKnownWorkflowTypes) && item.WorkflowType == WorkflowTypeEnum.Other)
+                                    if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly) && item.WorkflowType == WorkflowTypeEnum.Other)
                                     {
                                         logger.Debug("Not sending unknown workflow types emails");
                                     }
@@ -305,7 +305,7 @@ namespace BLayer
             logger.Debug("Start - GetAllPendingWorkItems");
             IRfcFunction fm;
             fm = SAPSettings.GetRfcDestination.Repository.CreateFunction("SAP_WAPI_GET_WI_ALL");
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.OnlyKnownWorkflowTypes))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly))
             {
                 IRfcTable filter = fm.GetTable("TASK_FILTER");
                 ExpressApproval.BLayer.WorkflowDS.tblWorkflowTypeMapDataTable workflowMap = ExpressApproval.BLayer.WorkflowTypeMap.WorkflowMapping;
@@ -408,8 +408,8 @@ namespace BLayer
                 ReadTable iRt = new ReadTable();
                 iRt.Connection = SAPSettings.MasterConnection;
                 RFC_DB_FLDTable iFields = new RFC_DB_FLDTable();
-                iFields.Add(fld("WI_ID",0,0));
-                iFields.Add(fld("USER_ID",0,0));
+                iFields.Add(ExpressApproval.BLayer.Helper.HelperBase.fld("WI_ID",0,0));
+                iFields.Add(ExpressApproval.BLayer.Helper.HelperBase.fld("USER_ID",0,0));
 
                 logger.Debug("Start - call RFC_READ_TABLE SWWUSERWI");
                 TAB512Table iData = new TAB512Table();
@@ -524,9 +524,9 @@ namespace BLayer
 
             // SWIConfigList is a '|' separated list of work item statuses passed as the status
             // filter; when empty no status filter is sent.
-            if (!string.IsNullOrEmpty(SystemSetting.GetSetting(SystemSetting.SettingKey.SWIConfigList)))
+            if (!string.IsNullOrEmpty(SystemSetting.GetSetting(SystemSetting.SettingKey.WrkFlowStatusFilter)))
             {
-                string[] WorkItemStatuses = BLayerCommon.SystemSetting.GetSetting(SystemSetting.SettingKey.SWIConfigList).Split('|');
+                string[] WorkItemStatuses = BLayerCommon.SystemSetting.GetSetting(SystemSetting.SettingKey.WrkFlowStatusFilter).Split('|');
                 foreach (string SwiOption in WorkItemStatuses)
                 {
                     SAP_WAPI_CREATE_WORKLIST.SWR_STATUS tempSwrStatus = new SAP_WAPI_CREATE_WORKLIST.SWR_STATUS();
@@ -535,7 +535,7 @@ namespace BLayer
                 }
             }
 
-            if(SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.OnlyKnownWorkflowTypes))
+            if(SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly))
             {
                 foreach (ExpressApproval.BLayer.WorkflowDS.tblWorkflowTypeMapRow row in ExpressApproval.BLayer.WorkflowTypeMap.WorkflowMapping.Rows)
                 {
@@ -658,7 +658,7 @@ namespace BLayer
                 GetObjects.SWR_OBJ_2 object2 = null;
 
                 string wiToUse = rfcitem.Wi_Id;                
-                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.RefreshUsingCreationId))
+                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WrkFlowReadCHCKWI))
                 {
                     // With RefreshUsingCreationId the object lookup uses 12 characters taken from
                     // position 20 of Wi_Creator instead of the item id; Wi_Creator shorter than 32

@@ -231,7 +231,7 @@ namespace BLayer
             List<UserQueue> userQueue = new List<UserQueue>();
             // The result is always a new list, so callers may change it without touching the
             // cache.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SUPPRESS_MISCELLANEOUS_WORKFLOWS))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly))
             {
                 userQueue = CacheEngine.cachedData.UserQueueList.FindAll(
                     delegate(UserQueue queue)
@@ -287,7 +287,7 @@ namespace BLayer
         {
             logger.Debug(CacheEngine.cachedData.UserQueueList.Count + " work items overall in the everyones queue");
             List<UserQueue> userQueue;
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SUPPRESS_MISCELLANEOUS_WORKFLOWS))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly))
             {
                 userQueue = CacheEngine.cachedData.UserQueueList.FindAll(
                     delegate(UserQueue queuelist)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using BLayerCommon;
-using BLayerCommon.UserProfile;
+using static BLayerCommon.UserProfile;
 using Common.Utility;
 using ExpressApproval.BLayer.Helper;
 using BLayer;
@@ -226,7 +226,7 @@ namespace ExpressApproval.BLayer
             {
                 // dont build this line for anything over X for the max that can be SENT
                 // in one email and one work item
-                if (counter < SystemSetting.GetSetting(SystemSetting.SettingKeyInt.MAX_SUMMARY_ITEMS)
+                if (counter < SystemSetting.GetSetting(SystemSetting.SettingKeyInt.MaxCountInNotifEmail)
                         && !hWorkflowItems.ContainsKey(uc.WorkflowItemId))
                 {
                     sb.Append("<Item>");
@@ -315,7 +315,7 @@ namespace ExpressApproval.BLayer
 
                 // dont build this line for anything over X for the max that can be SENT
                 // in one email and one work item
-                if (counter < SystemSetting.GetSetting(SystemSetting.SettingKeyInt.MAX_SUMMARY_ITEMS)
+                if (counter < SystemSetting.GetSetting(SystemSetting.SettingKeyInt.MaxCountInNotifEmail)
                         && !hWorkflowItems.ContainsKey(uc.WorkflowItemId))
                 {
                     sb.Append("<Item>");
@@ -384,7 +384,7 @@ namespace ExpressApproval.BLayer
             StringBuilder sb = new StringBuilder();
 
             // turn off emails at the SAP approval level
-            if ( ! SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.CREATOR_EMAILS_SAPSOFT))
+            if ( ! SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                 return;
 
             SAPUser spUser = new SAPUser();
@@ -554,7 +554,7 @@ namespace ExpressApproval.BLayer
             StringBuilder sb = new StringBuilder();
 
             // turn off emails at the SAP approval level
-            if (!SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.CREATOR_EMAILS_SAPSOFT))
+            if (!SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                 return;
 
             SAPUser spUser = new SAPUser();
@@ -697,16 +697,16 @@ namespace ExpressApproval.BLayer
             StringBuilder sb = new StringBuilder();
 
             // turn off emails at the SAP approval level
-            if (!SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.CREATOR_EMAILS_SAPSOFT))
+            if (!SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                 return;
 
             SAPUser spUser = new SAPUser();
             SAPUserProfile profile;
-            // The creator is taken from the requested line item, not from a header record.
-            if (!spUser.GetProfile(pr.GetLineItemRecord(pr.LineItemNo).Created_By, out profile))
+            // The creator is taken from the requested line item, or the first item at header level.
+            if (!spUser.GetProfile((pr.IsHeaderLevelApproval ? pr.Items[0] : pr.GetLineItemRecord(pr.LineItemNo)).Created_By, out profile))
             {
                 logger.Error("Cannot send approved/rejected email - no user profile found for - " +
-                    pr.GetLineItemRecord(pr.LineItemNo).Created_By);
+                    (pr.IsHeaderLevelApproval ? pr.Items[0] : pr.GetLineItemRecord(pr.LineItemNo)).Created_By);
                 return;
             }
             
@@ -741,7 +741,7 @@ namespace ExpressApproval.BLayer
                 {
                     sb.Append("<PR>");
                     sb.Append(BuildXml("PRNumber", SAPHelper.RemoveConversionExit(pr.PRNumberShort)));
-                    sb.Append(BuildXml("LineItem", pr.LineItemNo));
+                    sb.Append(BuildXml("LineItem", bapieban.Preq_Item));
                     sb.Append(BuildXml("ShortText", bapieban.Short_Text));
                     sb.Append(BuildXml("CreatedOn", SAPHelper.SapDateValue(bapieban.Ch_On).ToShortDateString()));
                     // The line total is quantity times price divided by price unit. Example:
@@ -826,7 +826,7 @@ namespace ExpressApproval.BLayer
             {
                 sb.Append("<PR>");
                 sb.Append(BuildXml("PRNumber", SAPHelper.RemoveConversionExit(pr.PRNumberShort)));
-                sb.Append(BuildXml("LineItem", pr.LineItemNo));
+                sb.Append(BuildXml("LineItem", bapieban.Preq_Item));
                 sb.Append(BuildXml("ShortText", bapieban.Short_Text));
                 sb.Append(BuildXml("CreatedOn", SAPHelper.SapDateValue(bapieban.Ch_On).ToShortDateString()));
                 sb.Append(BuildXml("Total", (bapieban.Quantity * bapieban.C_Amt_Bapi / bapieban.Price_Unit).ToString("#,##0.00")));

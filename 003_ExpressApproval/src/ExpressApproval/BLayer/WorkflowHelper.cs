@@ -136,7 +136,7 @@ namespace ExpressApproval.BLayer
             workflowFunction.SetValue("WORKITEM_ID", workflowItemId);
 
             // handle comments
-            if (!string.IsNullOrEmpty(comments) && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.AllowApprovalComments))
+            if (!string.IsNullOrEmpty(comments) && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApplyDecisionNote))
             {
                 string attachmentId = AddTextAttachment(workflowItemId, sapUserName, comments, out response);
                 logger.Debug("Add decision note parameter value - " + attachmentId);                
@@ -268,7 +268,7 @@ namespace ExpressApproval.BLayer
                         profile = new SAPUserProfile();
                         profile.FirstName = "Unknown";
                         profile.LastName = "(" + agent.Objid + ")";
-                        profile.UserName = sapUserName;
+                        profile.UserName = agent.Objid;
                     }                    
                     users.Add(profile);
                 }
@@ -393,7 +393,7 @@ namespace ExpressApproval.BLayer
             {
                 var lineItems = row.Wa.Split('~');
                 var user = lineItems[0].Trim();
-                var date = Helper.SapDateValue(lineItems[1].Trim());
+                var date = SAPHelper.SapDateValue(lineItems[1].Trim());
                 var workItemId = lineItems[2].Trim();
 
                 var userProfile = new SAPUserProfile();

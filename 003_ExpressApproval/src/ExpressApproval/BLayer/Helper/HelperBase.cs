@@ -4,7 +4,7 @@ using SAPConnectorCommon;
 
 namespace ExpressApproval.BLayer.Helper
 {
-    public class HelperBase
+    public class HelperBase : global::BLayerCommon.HelperBase
     {  
         public string GetText(string tdObject, string tdName, string tdId)
         {

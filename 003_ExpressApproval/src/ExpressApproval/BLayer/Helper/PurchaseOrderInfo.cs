@@ -47,7 +47,7 @@ namespace ExpressApproval.BLayer.Helper
             LoadPODetails(poNumber);
             
             // determine if changes made to header fields during the workflow process need to be recorded - this is typically used for debugging
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.record_sap_po_header_changes))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GetCDPosInfo))
             {
                 // Records header change history only when the setting is on. GetApprovedByList
                 // reads that history through ChangesInfo and otherwise sees no approvers.
@@ -82,7 +82,7 @@ namespace ExpressApproval.BLayer.Helper
             SapConnector.BAPIRETURNTable Return = new SapConnector.BAPIRETURNTable();
 
             // call bapi
-            GetDetails p = new GetDetails();
+            SapConnector.GetDetails p = new SapConnector.GetDetails();
             p.Connection = SAPSettings.MasterConnection;
 
             // The "X" flags request the extra detail tables. Every ref table is created above so
@@ -585,7 +585,7 @@ namespace ExpressApproval.BLayer.Helper
                                 }
                             }
 
-                            string bapiCommitMode = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.use_commit_enabled_BAPIs) ? "X" : string.Empty;
+                            string bapiCommitMode = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait) ? "X" : string.Empty;
 
                             // strReleaseIndicator, strReleaseStatus and intReturnCode are
                             // overwritten by every call, so after the loop they reflect only the
@@ -593,7 +593,7 @@ namespace ExpressApproval.BLayer.Helper
                             releasePo.Bapi_Po_Release(bapiCommitMode, releaseCode, Header.Po_Number, string.Empty, ref strReleaseIndicator, ref strReleaseStatus, ref intReturnCode, ref response);
 
                             // NB - even should commit in wait mode be enabled, this call should be made to ensure that the RFC server commits
-                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.use_commit_enabled_BAPIs))
+                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait))
                             {
                                 logger.Debug("Approve PO - before committing approval");
                                 bool commitOK = releasePo.CommitWork();
@@ -616,7 +616,7 @@ namespace ExpressApproval.BLayer.Helper
                             // returned by the release call and stops further passes. When it is
                             // off, released stays false and completion is detected only through
                             // IsPOApprovedInSAP.
-                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.use_ReleaseInd_to_check_release_status))
+                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.UseReleaseInd))
                             {
                                 logger.Debug("ApprovePurchaseOrder - using NEW UseReleaseInd method to determine approval");
                                 released = new LookupCacheReleaseCodes().IsReleasedByIndicator(strReleaseIndicator);
@@ -782,7 +782,7 @@ namespace ExpressApproval.BLayer.Helper
 
         public void SendConfirmationEmail(bool isReleased, string firstName, string lastName, string comments, bool isApproved)
         {
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.send_po_creator_confirmation_email))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
             {
                 // Approvals are mailed only once the order is fully released, either as reported
                 // by this call or as read from SAP. Rejections are always mailed.
@@ -817,7 +817,7 @@ namespace ExpressApproval.BLayer.Helper
                 func.SetValue("PURCHASEORDER", Header.Po_Number);
 
                 // add new text header item
-                if (comments != string.Empty && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.add_user_comments_to_po))
+                if (comments != string.Empty && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SavePOCommentsToSAP))
                 {
                     IRfcTable orderHeaderText = func.GetTable("POTEXTHEADER");
 
@@ -895,7 +895,7 @@ namespace ExpressApproval.BLayer.Helper
                     {
                         IRfcTable partnerTable = func.GetTable("POPARTNER");
                         partnerTable.Append();
-                        partnerTable.SetValue("PARTNERDESC", SystemSetting.GetSetting(SystemSetting.SettingKey.bapi_ekpo_po_item_id));
+                        partnerTable.SetValue("PARTNERDESC", SystemSetting.GetSetting(SystemSetting.SettingKey.VendorProcessPartnerFunc));
                         partnerTable.SetValue("LANGU", SAPSettings.GetDefaultLanguage());                                                                        
                         // The vendor id is padded by the conversion exit to the 10-character
                         // partner number format.
@@ -966,8 +966,8 @@ namespace ExpressApproval.BLayer.Helper
             get
             {
                 return (
-                    SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.apply_vendor_process) && 
-                    SystemSetting.GetSetting(SystemSetting.SettingKey.nonNominated_vendor_process_countries).Contains(Header.Doc_Type) && 
+                    SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.VendorProcessEnable) && 
+                    SystemSetting.GetSetting(SystemSetting.SettingKey.VendorProcessPODocType).Contains(Header.Doc_Type) && 
                     AnyApprovalStepsCompleted()
                     );
             }
@@ -978,8 +978,8 @@ namespace ExpressApproval.BLayer.Helper
             get
             {
                 return (
-                    SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.apply_vendor_process) &&
-                    SystemSetting.GetSetting(SystemSetting.SettingKey.nonNominated_vendor_process_countries).Contains(Header.Doc_Type)
+                    SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.VendorProcessEnable) &&
+                    SystemSetting.GetSetting(SystemSetting.SettingKey.VendorProcessPODocType).Contains(Header.Doc_Type)
                     );
             }
         }
@@ -1019,7 +1019,7 @@ namespace ExpressApproval.BLayer.Helper
         /// </summary>
         private bool IsPOApprovedInSAP()
         {
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.use_ReleaseInd_to_check_release_status))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.UseReleaseInd))
             {
                 LoadPODetails(Header.Po_Number);
 
@@ -1369,7 +1369,7 @@ namespace ExpressApproval.BLayer.Helper
             // the configured rejected-status code.
             string[] strTemp = data[0].Wa.Split('|');
 
-            value = (strTemp[1] == SystemSetting.GetSetting(SystemSetting.SettingKey.bapi_pocode_po_rejected));
+            value = (strTemp[1] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode));
 
             return value;
         }

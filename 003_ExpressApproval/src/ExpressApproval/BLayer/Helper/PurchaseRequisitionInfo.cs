@@ -33,7 +33,7 @@ namespace ExpressApproval.BLayer.Helper
             // In one-item mode, callers without per-item decisions keep only the first 10
             // characters. That makes the number header level (shorter than 11). Substring throws
             // if the number has fewer than 10 characters.
-            if (!userDecisionSupported && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.RFC_PR_SERVICE_ONEITEM_MODE))
+            if (!userDecisionSupported && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.PROneStepApproval))
             {
                 prNumber = prNumber.Substring(0, 10);
             }
@@ -99,7 +99,7 @@ namespace ExpressApproval.BLayer.Helper
             this.AcctAssignment = AcctAssignment;
             this.Text = Text;
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ENABLE_CHANGELOG_RETRIEVAL))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GetCDPosInfo))
                 GetChanges("BANF", PRNumberShort);
 
         }
@@ -155,7 +155,7 @@ namespace ExpressApproval.BLayer.Helper
                     rowSplit = tmp.Wa.Split('|');
                     // RejectPurchaseReq sends this same setting value as the rejection code. An
                     // item rejected there therefore shows as rejected here on the next read.
-                    IsRejectedSAP = rowSplit[2] == SystemSetting.GetSetting(SystemSetting.SettingKey.IsRejectedSAPKey);
+                    IsRejectedSAP = rowSplit[2] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode);
                     if (IsRejectedSAP)
                     {
                         RejectedItems.Add(rowSplit[1]);
@@ -179,7 +179,7 @@ namespace ExpressApproval.BLayer.Helper
             SAPUserProfile profile;
             foreach (ChangePos ch in ChangesInfo)
             {
-                if (ch.TableKey == SAPSettings.Client + PRNumber + lineItemNo && ch.FieldName == "FRGZU" && !items.ContainsKey(ch.SAPUserName))
+                if (ch.TableKey == SAPSettings.Client + PRNumberShort + lineItemNo && ch.FieldName == "FRGZU" && !items.ContainsKey(ch.SAPUserName))
                 {
                     profile = new SAPUserProfile();
                     if (!user.GetProfile(ch.SAPUserName, out profile))
@@ -360,7 +360,7 @@ namespace ExpressApproval.BLayer.Helper
             {
                 UserQueue.GetUsersQueue(userDetails.UserId, true);
 
-                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EMAIL_APPROVER_SENDCONFIRMATION))
+                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                 {
                     Email email = new Email();
                     email.SendPurchaseRequisitionCreatorConfirmationEmail(userDetails.FirstName, userDetails.LastName, this, comments, true);
@@ -455,7 +455,7 @@ namespace ExpressApproval.BLayer.Helper
 
             UserQueue.GetUsersQueue(userDetails.UserId, true);
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EMAIL_APPROVER_SENDCONFIRMATION))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
             {
                 Email email = new Email();
                 email.SendPurchaseRequisitionCreatorConfirmationEmail(userDetails.FirstName, userDetails.LastName, this, comments, true);
@@ -505,7 +505,7 @@ namespace ExpressApproval.BLayer.Helper
                 }
                 // Items are sent against PRNumberShort, so header-level and item-level instances
                 // both address the whole requisition number.
-                myPR_REJECT.Z_10ss_Preq_Item_Reject(SystemSetting.GetSetting(SystemSetting.SettingKey.IsRejectedSAPKey), PRNumberShort, itab_rej, ref Return);
+                myPR_REJECT.Z_10ss_Preq_Item_Reject(SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode), PRNumberShort, itab_rej, ref Return);
 
                 // All error rows are collected before returning false, so the caller sees every
                 // message.
@@ -556,7 +556,7 @@ namespace ExpressApproval.BLayer.Helper
             log.LogRejection(PRNumberShort, LineItemNo, username, firstName, lastName, channel.ToString(), approveMethod, comments);
             response.Clear();
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EMAIL_APPROVER_SENDCONFIRMATION))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
             {
                 Email email = new Email();
                 email.SendPurchaseRequisitionCreatorConfirmationEmail(firstName, lastName, this, comments, false);

@@ -26,7 +26,7 @@ namespace ExpressApproval.BLayer.Helper
         {
             this.WorkflowItemId = workflowItemId;
             this.LoadConformationDetails(guid);
-            if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.GetChangesThroughRFC))
+            if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.GetCDPosInfo))
             {
                 GetChanges("BBP_PRODOC", this.HeaderBusinessProcess);
             }
@@ -219,7 +219,7 @@ namespace ExpressApproval.BLayer.Helper
                 {
                     // The vendor is the first partner whose function matches the configured SRM
                     // partner function and that is not flagged as deleted.
-                    if (item.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRM_Partner_Function) &&
+                    if (item.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRM_VendorCode) &&
                         item.GetString("DEL_IND") != "X")
                     {
                         return new CommonRfcStructure(item);
@@ -357,9 +357,9 @@ namespace ExpressApproval.BLayer.Helper
             Log logger = new Log();
             notFound = false;
 
-            if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SupplierWorkflowTransactionLevel) < 7)
+            if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)
                 return ActionWorkflow(this.ConfirmationNo, this.workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
-            else if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SupplierWorkflowTransactionLevel) >= 7)
+            else if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)
                 return ActionDecision(this.ConfirmationNo, this.workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             throw new Exception("Unknown SRMWorkflowActionMethod setting");
         }

@@ -45,7 +45,7 @@ namespace ExpressApproval.BLayer.Helper
             // The guid passed here is the document GUID (I_GUID), unlike the cart, which is loaded
             // by its object number.
             LoadContractDetails(guid);
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EnableSummaviewOfChanges))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GetCDPosInfo))
                 GetChanges("BBP_PRODOC", Header.GetString("GUID"));
         }
 
@@ -62,7 +62,7 @@ namespace ExpressApproval.BLayer.Helper
             ContractDetails.SetValue("I_ATTACH_WITH_DOC", "X");
             // Above 4, the read flags are set explicitly to request each table; at 4 or below, the
             // function's default flags decide which tables are returned.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowActionMethod) > 4)
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) > 4)
             {
                 IRfcStructure readFlags = ContractDetails.GetStructure("I_READ_FLAGS", true);
                 readFlags.SetValue("HEADER_REL_TAB", "X");
@@ -97,14 +97,14 @@ namespace ExpressApproval.BLayer.Helper
             response = new List<ValidationMsg>();
             Log log = new Log();
             notFound = false;
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowActionMethod) < 7)//release 6 and before
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)//release 6 and before
             {            
                 // Both paths pass ContractNumber (the header OBJECT_ID), whereas the cart passes
                 // its GUID on the 7+ path. The final else cannot be reached, since the two
                 // conditions cover every int.
                 return ActionWorkflow(ContractNumber, workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             }
-            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowActionMethod) >= 7)//release 7 and above
+            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)//release 7 and above
             {
                 return ActionDecision(ContractNumber, workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             }
@@ -282,7 +282,7 @@ namespace ExpressApproval.BLayer.Helper
                 {
                     // The first partner whose function matches the configured vendor category and
                     // which is not flagged as deleted is the one returned.
-                    if (partner.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.BLayerSystemRelationshipCategoryVendor) &&
+                    if (partner.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRM_VendorCode) &&
                         partner.GetString("DEL_IND") != "X")
                     {
                         return new CommonRfcStructure(partner);

@@ -103,19 +103,19 @@ namespace ExpressApproval.BLayer.Helper
 
                 logger.Debug("Call to Bbp_Pdh_Wfl_Db_Update ends");
             }
-            catch (SAP.Connector.RfcCommunicationException ex)
+            catch (RfcCommunicationException ex)
             {
                 response.Add(new ValidationMsg("Action Work Item", EventLogEntryType.Error, "Cannot connect to SAP. Please check your network and connection settings."));
                 logger.ErrorException(ex.Message, ex);
                 return false;
             }
-            catch (SAP.Connector.RfcLogonException ex)
+            catch (RfcLogonException ex)
             {
                 response.Add(new ValidationMsg("Action Work Item", EventLogEntryType.Error, "Logon Exception: " + ex.Message));
                 logger.ErrorException(ex.Message, ex);
                 return false;
             }
-            catch (SAP.Connector.RfcAbapException ex)
+            catch (RfcAbapException ex)
             {
                 //sometimes these come with no message; 
                 //report them and continue processing - check the logs
@@ -152,7 +152,7 @@ namespace ExpressApproval.BLayer.Helper
                     // Clears messages collected so far, so a true return always comes with an
                     // empty response.
                     response.Clear();
-                    if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.EmailOnEverySendBackToOriginator))
+                    if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                         new Email();
                     return true;
             }
@@ -288,7 +288,7 @@ namespace ExpressApproval.BLayer.Helper
                     throw new Exception("Unknown Action Code - " + actionType);
                 case (ActionType.SendBackToCreator):
                     response.Clear();
-                    if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.EmailOnEverySendBackToOriginator))
+                    if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
                         new Email();
                     return true;
             }

@@ -34,7 +34,7 @@ namespace ExpressApproval.BLayer.Helper
 
             // Change history is loaded only when the setting is on. It uses the header
             // BUSINESSPROCESS value, so it needs the details loaded above first.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WorkflowDisplayChanges))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GetCDPosInfo))
             {
                 GetChanges("BBP_PRODOC", Header.GetString("BUSINESSPROCESS"));
             }
@@ -238,7 +238,7 @@ namespace ExpressApproval.BLayer.Helper
                 {
                     // The partner function to match comes from a system setting. The first partner
                     // row that is not deleted and matches is returned.
-                    if (par.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRMWorkflowPartnerFunction) &&
+                    if (par.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRM_VendorCode) &&
                         par.GetString("DEL_IND") != "X")
                     {
                         return new CommonRfcStructure(par);
@@ -393,7 +393,7 @@ namespace ExpressApproval.BLayer.Helper
             // Both branches dispatch on the same integer setting, so values below 7 use
             // ActionWorkflow and 7 or above use ActionDecision; the final throw is reached by no
             // integer value.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowInterfaceMethod) < 7)
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)
             {
                 return this.ActionWorkflow(
                     this.PurchaseOrderNumber,
@@ -411,7 +411,7 @@ namespace ExpressApproval.BLayer.Helper
                     out notFound,
                     userIdQueueWhoIsApproving);
             }
-            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowInterfaceMethod) >= 7)
+            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)
             {
                 return this.ActionDecision(
                     this.PurchaseOrderNumber,

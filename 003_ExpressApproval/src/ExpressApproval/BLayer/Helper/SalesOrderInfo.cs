@@ -405,27 +405,27 @@ namespace ExpressApproval.BLayer.Helper
 
         public string GetHeaderNote()
         {
-            return GetHeaderText(SystemSetting.GetSetting(SystemSetting.SettingKey.SALESORDER_HEADER_NOTE_Type));
+            return GetHeaderText(SystemSetting.GetSetting(SystemSetting.SettingKey.SOHeaderNote));
         }
 
         public string GetFormHeaderNote()
         {
-            return GetHeaderText(SystemSetting.GetSetting(SystemSetting.SettingKey.SALESORDER_FORMHEADER_NOTE_Type));
+            return GetHeaderText(SystemSetting.GetSetting(SystemSetting.SettingKey.SOFormHeaderNote));
         }
 
         public string GetItemMaterialText(string itemNo)
         {
-            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SALESORDER_ITEM_MATERIAL_NOTE));
+            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SOItemMaterialText));
         }
 
         public string GetItemNote(string itemNo)
         {
-            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SALESORDER_ITEM_NOTE));
+            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SOItemNote));
         }
 
         public string GetItemPOText(string itemNo)
         {
-            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SALESORDER_ITEM_PO_NOTE));
+            return GetItemText(itemNo, SystemSetting.GetSetting(SystemSetting.SettingKey.SOItemPOText));
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace ExpressApproval.BLayer.Helper
             // GetChanges runs after the load because it reads the header GUID from the loaded
             // result; the constructor itself therefore always performs an RFC call and throws if
             // that call fails.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EnableSummaviewOfChanges))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GetCDPosInfo))
                 GetChanges("BBP_PRODOC",Header.GetString("GUID"));
         }  
  
@@ -343,7 +343,7 @@ namespace ExpressApproval.BLayer.Helper
             {
                 // The setting is re-read for every partner row; an item with no preferred-vendor
                 // partner returns an empty string, not null.
-                if (partner.GetString("P_GUID") == parentGuid && partner.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.BLayerSystemRelationshipCategoryPreferredVendor))
+                if (partner.GetString("P_GUID") == parentGuid && partner.GetString("PARTNER_FCT") == SystemSetting.GetSetting(SystemSetting.SettingKey.SRMPrefVendor))
                 {
                     return partner.GetString("NAME");
                 }
@@ -437,11 +437,11 @@ namespace ExpressApproval.BLayer.Helper
             // Settings below 7 use the work-item path keyed by cart number, while 7 and above use
             // the decision path keyed by header GUID. These two branches cover every int, so the
             // final else cannot be reached.
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowActionMethod) < 7)//release 6 and before
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)//release 6 and before
             {
                 retVal = ActionWorkflow(ShoppingCartId, workflowItemId, objKey, cartActionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out cartNotFound, userIdQueueWhoIsApproving);
             }
-            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMWorkflowActionMethod) >= 7)//release 7 and above
+            else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)//release 7 and above
             {
                 retVal = ActionDecision(Header.GetString("GUID"), workflowItemId, objKey, cartActionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out cartNotFound, userIdQueueWhoIsApproving);
             }
@@ -453,7 +453,7 @@ namespace ExpressApproval.BLayer.Helper
 
             // Mail is sent only after a successful action. An approval is mailed only once SAP
             // reports the approved status, whereas a rejection is mailed at once.
-            if (retVal && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendBackToCreatorEmail))
+            if (retVal && SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
             {
                 logger.Debug("Send out email notification to person who created Cart " );
                 Email email = new Email();
@@ -486,7 +486,7 @@ namespace ExpressApproval.BLayer.Helper
             // zero re-reads immediately and may still see the old status.
             System.Threading.Thread.Sleep(SystemSetting.GetSetting(SystemSetting.SettingKeyInt.WebServiceProcessingDelay));
             LoadShoppingCartDetails(ShoppingCartId);
-            string status = SystemSetting.GetSetting(SystemSetting.SettingKey.BLayerSRMShoppingCartApproveStatus);
+            string status = SystemSetting.GetSetting(SystemSetting.SettingKey.SRMApprovalStatusCode);
             logger.Debug(Status.Count + " status records for shopping cart id#" + ShoppingCartId);
             foreach (IRfcStructure stat in Status)
             {
