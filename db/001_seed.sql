@@ -95,7 +95,7 @@ INSERT INTO tblSetting (SettingKey, SettingValue) VALUES
   ('SRMRejectStatusCode', 'I1130'),
   ('CompanyCodeFilter', ''),
   ('PurchApprovIndNotSetVal', ''),
-  ('FormAuthMethod', 'SAP'),
+  ('FormAuthMethod', 'UserPassword'),
   ('SRM_VendorCode', '00000019'),
   ('SiteMinderRedirect', ''),
   ('SiteMinderUserKey', ''),

@@ -35,9 +35,9 @@ start() {
   sed -e "s|@RUN@|$RUN|g" -e "s|@SITE@|$SITE|g" -e "s|@PORT@|$PORT|g" -e "s|@USER@|$user|" \
     "$ROOT/scripts/nginx.conf.template" > "$RUN/nginx/nginx.conf"
   rm -f "$RUN/fastcgi.sock"
-  ( cd "$SITE" && setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=unix /filename="$RUN/fastcgi.sock" \
-      /logfile="$RUN/logs/fastcgi.log" /loglevels=Standard > "$RUN/logs/fastcgi.out" 2>&1 < /dev/null &
-    echo $! > "$RUN/fastcgi.pid" )
+  RUN="$RUN" SITE="$SITE" setsid sh -c 'cd "$SITE"; echo $$ > "$RUN/fastcgi.pid"; exec fastcgi-mono-server4 \
+    /applications=/:"$SITE" /socket=unix /filename="$RUN/fastcgi.sock" /logfile="$RUN/logs/fastcgi.log" \
+    /loglevels=Standard' > "$RUN/logs/fastcgi.out" 2>&1 < /dev/null &
   for i in $(seq 60); do [ -S "$RUN/fastcgi.sock" ] && break; sleep 0.5; done
   chmod 666 "$RUN/fastcgi.sock" 2>/dev/null || true
   nginx -e "$RUN/logs/nginx-error.log" -p "$RUN/nginx/" -c "$RUN/nginx/nginx.conf"

@@ -150,6 +150,7 @@ namespace BLayerCommon
                 // The XML is parsed straight from the response stream. responseReader is never
                 // read from, so it does not consume any bytes first.
                 dataSet.ReadXml(responseStream	);
+                response.Close();
 
                 logger.Debug(Resources.BLayerCommon.ServiceHelper_CallSoapService_Result_XML___ + dataSet.GetXml());
 

@@ -26,7 +26,7 @@ namespace ExpressApproval.Web.Admin
                 cboWorkflowType.DataBind();
                 
                 //load system settings
-                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.TreatUnknownTypesAsNewType))
+                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly))
                     cboKnownWorkflowTypesOnly.SelectedValue = "Yes";
                 else
                     cboKnownWorkflowTypesOnly.SelectedValue = "No";
@@ -52,9 +52,9 @@ namespace ExpressApproval.Web.Admin
             int rowIndex = -1;
             int rowSelected = -1;
             
-            // A non-numeric argument makes TryParse give 0 rather than -1, so the first row would
-            // be used.
-            int.TryParse((e.CommandArgument as string), out rowIndex);
+            // A non-numeric argument (e.g. a paging or sorting command) selects no row.
+            if (!int.TryParse((e.CommandArgument as string), out rowIndex))
+                rowIndex = -1;
             if (rowIndex == -1)
                 return;
             
@@ -65,7 +65,7 @@ namespace ExpressApproval.Web.Admin
             {
                 ShowPopup(rowSelected);
             }
-            else
+            else if (e.CommandName == "DeleteMap")
             {
                 //delete if we are deleting    
                 WorkflowTypeMap tblWorkflowMap = new WorkflowTypeMap();
@@ -165,7 +165,7 @@ namespace ExpressApproval.Web.Admin
         protected void cmdSave_Click(object sender, EventArgs e)
         {
             //save settings
-            SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.TreatUnknownTypesAsNewType, cboKnownWorkflowTypesOnly.SelectedValue == "Yes" ? "true" : "false");
+            SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.KnownWorkflowTypesOnly, cboKnownWorkflowTypesOnly.SelectedValue == "Yes" ? "true" : "false");
             WriteValidationMsg(resultMsg, ValidationMessages, "The settings were saved successfully");
         }
     }

@@ -5,11 +5,9 @@ using Common.Security;
 using Common.Utility;
 using Common.Web.InputControls;
 using Common.Web.Logic;
-using BLayerCommon.Workflow;
 using BLayer = ExpressApproval.BLayer;
 using Express.Common.Web.Objects;
 using Express.Common.Web.Helper;
-using Expr = ExpressApproval.Resources;
 
 #endregion
 
@@ -208,7 +206,7 @@ namespace ExpressApproval.Web.Helper
                     // The requisition creator again comes from the first item, matching Populate.
                     tblLog.LogClarificationRequest(UserSession.UserDetails, PRInfo.Items[0].Created_By, txtEmailAddress.Text, BLayer.WorkflowTypeEnum.PurchaseRequisition.ToString(), this.UserQueueItem.WorkflowItemId, UserQueueItem.WorkflowItem.Wi_Text, this.PRInfo.PRNumberShort, logComments);
                 }
-                else if (UserQueueItem.WorkflowType == ExpressApproval.BLayer.WorkflowTypeEnum.ShoppingCartConfirmation)
+                else if (UserQueueItem.WorkflowType == ExpressApproval.BLayer.WorkflowTypeEnum.ShoppingCart)
                 {
                     BLayer.Email tblEmail = new BLayer.Email();
                     string ShoppingCartCreatorAddress = txtEmailAddress.Text;
@@ -220,7 +218,7 @@ namespace ExpressApproval.Web.Helper
                     BLayerCommon.Log tblLog = new BLayerCommon.Log();
                     string logComments = txtCommentsForward.Text;
 
-                    tblLog.LogClarificationRequest(UserSession.UserDetails, ShoppingCartDetails.Header.GetString("CREATED_BY"), txtEmailAddress.Text, BLayer.WorkflowTypeEnum.ShoppingCartConfirmation.ToString(), this.UserQueueItem.WorkflowItemId, UserQueueItem.WorkflowItem.Wi_Text,this.ShoppingCartDetails.ShoppingCartId, logComments);
+                    tblLog.LogClarificationRequest(UserSession.UserDetails, ShoppingCartDetails.Header.GetString("CREATED_BY"), txtEmailAddress.Text, BLayer.WorkflowTypeEnum.ShoppingCart.ToString(), this.UserQueueItem.WorkflowItemId, UserQueueItem.WorkflowItem.Wi_Text,this.ShoppingCartDetails.ShoppingCartId, logComments);
                 }
 
             }

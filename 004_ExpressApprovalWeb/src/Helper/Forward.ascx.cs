@@ -84,13 +84,12 @@ namespace ExpressApproval.Web.Helper
                 }
 
                 IsForwarded = true;
-                // The profile here is newly created and never loaded, so the name logged comes
-                // from an unpopulated profile.
-                logger.Info("WorkItem #" + WorkflowItemId + " has been forwarded to " + u.FullName);
+                logger.Info("WorkItem #" + WorkflowItemId + " has been forwarded to " + txtSelectUser.Text);
 
                 //redirect the page
 
-                Response.Redirect(AppPath + "Default.aspx?Mode=Forward&User=" + txtSelectUser.Text);
+                Response.Redirect(AppPath + "Default.aspx?Mode=Forward&User=" + txtSelectUser.Text, false);
+                Context.ApplicationInstance.CompleteRequest();
 
             }
             catch (Exception ex)

@@ -28,7 +28,7 @@ namespace ExpressApproval.Web.Helper
 
         public bool ShowWorkflowButtons
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.OnlyCovenWorkflowDecisions); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WorkflowButtons); }
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace ExpressApproval.Web.Helper
         /// </summary>
         public void WriteRejectionComments(string comments)
         {
-            bool writeComments = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WriteRejectionComments);
+            bool writeComments = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.RejectCommentToContainer);
 
             if (writeComments)
             {

@@ -49,7 +49,7 @@ namespace ExpressApproval.Web.Helper
             }
             else if (UserSession.UserDetails != null && UserSession.HasRefreshedQueue == false)
             {
-                UserQueue.GetUsersQueue(UserSession.UserDetails.UserId, refreshFromDb: true);
+                UserQueue.GetUsersQueue(UserSession.UserDetails.UserId, reloadUsersQueue: true);
                 UserSession.HasRefreshedQueue = true;
             }
             base.OnLoad(e);
@@ -136,7 +136,7 @@ namespace ExpressApproval.Web.Helper
                         logger.Debug("Call  WorkflowHelper().GetActions");
 
                         //check if decisions are supported
-                        this.PageStore[this, "AllowedActions"] = new WorkflowHelper().GetActions(UserQueueItem, UserSession.UserDetails.SAPUserName, ref DecisionErrors);
+                        this.PageStore[this, "AllowedActions"] = new WorkflowHelper().GetActions(UserQueueItem, UserSession.UserDetails.SAPUserName, out DecisionErrors);
 
                         logger.Debug("End call  WorkflowHelper().GetActions");
 
@@ -176,12 +176,12 @@ namespace ExpressApproval.Web.Helper
 
         public bool CanForwardWorkflowItem
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.UserCanForwardItem); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportForwardItem); }
         }
 
         public bool CanContactClient
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.EnableContactClient); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.CanContactClient); }
         }
 
         public bool IsActioned
@@ -207,7 +207,7 @@ namespace ExpressApproval.Web.Helper
                         
                     case WorkflowTypeEnum.PurchaseRequisition:
                         return "Purchase Requisition";
-                    case WorkflowTypeEnum.ShoppingCartConfirmation:
+                    case WorkflowTypeEnum.ShoppingCart:
                         return "Shopping Cart";
 
                     default:

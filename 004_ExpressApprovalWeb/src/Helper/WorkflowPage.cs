@@ -20,7 +20,7 @@ namespace ExpressApproval.Web.Helper
             }
             else if (UserSession.UserDetails != null && UserSession.HasRefreshedQueue == false)
             {
-                UserQueue.GetUsersQueue(UserSession.UserDetails.UserId, refreshFromDb: true);
+                UserQueue.GetUsersQueue(UserSession.UserDetails.UserId, reloadUsersQueue: true);
                 UserSession.HasRefreshedQueue = true;
             }
 

@@ -50,7 +50,7 @@ namespace ExpressApproval.Web.Other
         public string GetWorkflowBusObject()
         {
             // the dynamic workflow needs more information in order to build a business object
-            return UserQueueItem.WorkflowType == WorkflowTypeEnum.PO_ONLINE ? new CacheEngine().GetUnknownBusType(UserSession.UserDetails.SAPUserName, UserQueueItem.WorkflowItemId) : UserQueueItem.ObjectType;
+            return UserQueueItem.WorkflowType == WorkflowTypeEnum.Other ? new CacheEngine().GetUnknownBusType(UserSession.UserDetails.SAPUserName, UserQueueItem.WorkflowItemId) : UserQueueItem.ObjectType;
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace ExpressApproval.Web.Other
                 return;
             }
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.APPROVE_HIDE_USERS_IN_FORWARD))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode))
             {
                 // Columns 1 and 2 are masked by position, so they must match the grid's column
                 // order.

@@ -17,7 +17,6 @@ using ExpressApproval.Web.Helper;
 using GetDetails;
 using SapConnectionPR;
 using SAPConnWorkflow;
-using CSBP = Common.Security.BruteForceProtection;
 using Label = System.Web.UI.WebControls.Label;
 
 namespace ExpressApproval.Web.PurchaseRequisition
@@ -60,7 +59,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
 
         public bool SupportsRejections
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SAPDecisionProcedureSupportsRejection) &&
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportRejections) &&
                         !PRInfo.IsOverallRelease; }
         }
 
@@ -255,11 +254,11 @@ namespace ExpressApproval.Web.PurchaseRequisition
                     return;
                 }
 
-                // Starts as null and is filled by the reject call through the ref parameter; on
-                // failure that list becomes the page's messages.
+                // Filled by the reject call through the out parameter; on failure that list becomes
+                // the page's messages.
                 List<ValidationMsg> validationMsgList = null;
 
-                if (PRInfo.RejectPurchaseReq(UserQueueItem.WorkflowItemId, ref validationMsgList, IsSSOEnabledWeb
+                if (PRInfo.RejectPurchaseReq(UserQueueItem.WorkflowItemId, out validationMsgList, IsSSOEnabledWeb
                     ? UserSession.UserDetails.UserName
                     : UserSession.UserDetails.SAPUserName,
                     IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text, UserSession.UserDetails.FirstName,
@@ -296,7 +295,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
             // The action counts as an approval only when its code matches the configured
             // approve-all code; any other code is reported to the creator as a rejection.
             var isApproved = approvalItem.ActionCode ==
-                             SystemSetting.GetSetting(SystemSetting.SettingKey.ApproveAll);
+                             SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode);
 
             var emailer = new Email();
 

@@ -19,8 +19,8 @@ using ExpressApproval.Web.Helper;
 using GetDetails;
 using SAP.Connector;
 using SAPConnWorkflow;
-using CSBP = Common.Security.BruteForceProtection;
 using Label = System.Web.UI.WebControls.Label;
+using CheckBox = System.Web.UI.WebControls.CheckBox;
 using DropDownList = Common.Web.InputControls.DropDownList;
 
 namespace ExpressApproval.Web.PurchaseRequisition
@@ -147,12 +147,12 @@ namespace ExpressApproval.Web.PurchaseRequisition
 
         public bool SupportsRejections
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SAPDecisionProcedureSupportsRejection); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportRejections); }
         }
 
         public bool ShowPrevApprovals
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ReqDisplayApprovedByList); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ShowPrevApprovals); }
         }
 
         protected void btnSummary_Click(object sender, EventArgs e)
@@ -253,7 +253,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
 
                 var success = new WorkflowHelper().ActionWorkflowItem(UsersQueueItem.WorkflowItemId,
                     cboAction.SelectedValue,
-                    cboAction.Text,
+                    cboAction.SelectedItem.Text,
                     IsSSOEnabledWeb
                         ? UserSession.UserDetails.UserName
                         : UserSession.UserDetails.SAPUserName,
@@ -341,7 +341,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
                     UserSession.UserDetails.SAPUserName);
             grdAssignedTo.DataBind();
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ReqDisplayApprovedByList))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ShowPrevApprovals))
             {
                 var grdView = (GridView) e.Item.FindControl("grdApprovedBy");
                 grdView.DataSource = PRInfo.GetApprovedByList(poItem.Preq_Item);

@@ -31,7 +31,7 @@ namespace ExpressApproval.Web.SalesOrder
         /// </value>
         public bool SupportsRejections
         {
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GENERAL_SUPPORTS_REJECTIONS); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportRejections); }
         }
 
         #region Page Actionableness
@@ -147,7 +147,7 @@ namespace ExpressApproval.Web.SalesOrder
             if (UserQueueItem != null)
             {
                 //this is NOT postback
-                if ((SalesOrderDetails == null) || (SalesOrderDetails.SalesOrderId != SalesOrderId))
+                if ((SalesOrderDetails == null) || (SalesOrderDetails.SalesOrderId != UserQueueItem.ItemId))
                 {
                     CurrentStatelessPage = 1;
                     // The details are rebuilt when none are cached or the cache belongs to another
@@ -164,7 +164,7 @@ namespace ExpressApproval.Web.SalesOrder
 
                 // Unlike service entries, this page uses the external attachment repository
                 // setting, keyed by the sales order id.
-                ctlAttach.Populate(SystemSetting.GetSetting(SystemSetting.SettingKey.EXTERNAL_ATTACHMENT_REPOSITORY), SalesOrderId);
+                ctlAttach.Populate(SystemSetting.GetSetting(SystemSetting.SettingKey.SalesOrderFilePath), SalesOrderId);
 
                 grdAssignedTo.DataSource = new WorkflowHelper().GetRecipients(WorkflowItemId, UserSession.UserDetails.SAPUserName);
                 grdAssignedTo.DataBind();
@@ -188,7 +188,7 @@ namespace ExpressApproval.Web.SalesOrder
             ActionedEventArgs a = (ActionedEventArgs)e;
             // The outcome counts as an approval only when the action code equals the configured
             // approve code. Every other code, such as reject, is sent as not approved.
-            bool isApproval = (a.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.WORKFLOW_APPROVE_ACTION_CODE));
+            bool isApproval = (a.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
 
             Email email = new Email();
             // Relies on SalesOrderDetails still being in session when the action postback arrives.
@@ -208,7 +208,7 @@ namespace ExpressApproval.Web.SalesOrder
                 return;
             }
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.APPROVE_HIDE_USERS_IN_FORWARD))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode))
             {
                 // Columns 1 and 2 are masked by position, so they must match the grid's column
                 // order.

@@ -33,7 +33,7 @@ namespace ExpressApproval.Web.ServiceEntry
         {
             // Read on every access rather than cached, so a change to the setting applies on the
             // next request.
-            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.GENERAL_SUPPORTS_REJECTIONS); }
+            get { return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportRejections); }
         }
 
         #region Page Actionableness
@@ -121,7 +121,7 @@ namespace ExpressApproval.Web.ServiceEntry
             if (UserQueueItem != null)
             {
                 //this is NOT postback
-                if ((ServiceEntryDetails == null) || (ServiceEntryDetails.EntrySheetId != EntrySheetId))
+                if ((ServiceEntryDetails == null) || (ServiceEntryDetails.EntrySheetId != UserQueueItem.ItemId))
                 {
                     CurrentStatelessPage = 1;
                     // The details are rebuilt when none are cached or the cache belongs to another
@@ -163,7 +163,7 @@ namespace ExpressApproval.Web.ServiceEntry
                 return;
             }
 
-            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.APPROVE_HIDE_USERS_IN_FORWARD))
+            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode))
             {
                 // Columns 1 and 2 are masked by position. Reordering the grid columns in the
                 // markup would hide the wrong data.

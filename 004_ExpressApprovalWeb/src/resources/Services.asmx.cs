@@ -38,5 +38,15 @@ namespace ExpressApproval.Web.Resources
             // A fixed name that callers of the service use to identify this application.
             return  "ExpressApproval";
         }
+
+        /// <summary>
+        /// Reloads the given user's work queue from SAP into the cache.
+        /// </summary>
+        [WebMethod]
+        public bool RefreshUserFilters(int userId)
+        {
+            global::BLayer.CacheEngine.GetWorkQueue(userId);
+            return true;
+        }
     }
 }

@@ -37,10 +37,10 @@ namespace ExpressApproval.Web.Mobile.Helper
                         // Action keys are matched to the configured approve and reject codes
                         // without regard to case. The original key is kept as the command
                         // argument.
-                        if (entry.Key.ToString().ToUpper() == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.EXPRESSAPPROVAL_APPROVE_ACTION).ToUpper())
+                        if (entry.Key.ToString().ToUpper() == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.UserDecisionApproveCode).ToUpper())
                             this.btnApprove.CommandArgument = entry.Key.ToString();
 
-                        if (entry.Key.ToString().ToUpper() == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.EXPRESSAPPROVAL_REJECT_ACTION).ToUpper())
+                        if (entry.Key.ToString().ToUpper() == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.UserDecisionRejectCode).ToUpper())
                             this.btnReject.CommandArgument = entry.Key.ToString();
                     }
 
@@ -110,7 +110,7 @@ namespace ExpressApproval.Web.Mobile.Helper
 
 				BLayer.WorkflowHelper _wfHelper = new BLayer.WorkflowHelper();
 
-                if (!_wfHelper.ActionWorkflowItem(WorkflowItemId,
+                if (_wfHelper.ActionWorkflowItem(WorkflowItemId,
                                         actionCode,
                                         actionDescription,
                                         (IsSSOEnabledWeb) ? Express.Common.Web.Helper.UserSession.UserDetails.UserName : Express.Common.Web.Helper.UserSession.UserDetails.SAPUserName,

@@ -59,7 +59,7 @@ namespace ExpressApproval.Web.Mobile.Other
         /// </summary>
         public string GetWorkflowBusObject()
         {
-            if (UserQueueItem.WorkflowType == BLayer.WorkflowTypeEnum.Unknown)
+            if (UserQueueItem.WorkflowType == BLayer.WorkflowTypeEnum.Other)
             {
                 
                 return new global::BLayer.CacheEngine().GetUnknownBusType(UserSession.UserDetails.SAPUserName, UserQueueItem.WorkflowItemId);

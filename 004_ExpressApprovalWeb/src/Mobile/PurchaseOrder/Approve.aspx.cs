@@ -10,6 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Logic = Common.Web.Logic;
 using Common.Web.InputControls;
+using CheckBox = System.Web.UI.WebControls.CheckBox;
 using NLog;
 
 namespace ExpressApproval.Web.Mobile.PurchaseOrder
@@ -65,7 +66,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 					cboVendorOption.SelectedValue = Request.QueryString.Get("VendorOption");
 				}
 
-				ctlAttach.Populate(BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.PO2_WEB_ATTACHMENT_LOCATION), this.PONumber);
+				ctlAttach.Populate(BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.PurchaseOrderFilePath), this.PONumber);
 			}
 
 			// This runs only on a first load, after POInfo has been set above. Without a queue
@@ -143,9 +144,9 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			get 
 			{
 				return
-					BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyBoolean.PO2_ENABLE_LARGE_VALUE_POSTING_WARNING)
+					BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyBoolean.ShowHighValueWarning)
 					&& !this.WarningPassed
-					&& BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyDecimal.PO2_APPROVAL_WARNING_THRESHOLD_PO_VALUE) <
+					&& BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyDecimal.HighValueWarningAmt) <
 					 this.POInfo.TotalPOValue;
 			}
 		}
@@ -211,7 +212,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			{
 				// Rejections are hidden whenever the non-nominated vendor process applies, even if
 				// the setting allows them.
-				return BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyBoolean.EXPRESSAPPROVAL_SUPPORT_PO_REJECTIONS) && !this.IsNonNominatedProcessEnabled;
+				return BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKeyBoolean.SupportRejections) && !this.IsNonNominatedProcessEnabled;
 			}
 		}
 
@@ -334,7 +335,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
                                               , this.VendorId))
 				{
 					foreach (ReleasePO.BAPIRETURN r in messagesList)
-						AddError((r.Code != string.Empty ? "(" + r.Code + ") " : string.Empty) + r.Message);
+						AddError((!string.IsNullOrEmpty(r.Code) ? "(" + r.Code + ") " : string.Empty) + r.Message);
 
 				}
 
@@ -412,7 +413,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 		{
 			ExpressApproval.Web.Helper.ActionedEventArgs args = (ExpressApproval.Web.Helper.ActionedEventArgs)e;
 			// This is an exact, case-sensitive match against the configured approve action code.
-			bool approved = (args.ActionCode == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.EXPRESSAPPROVAL_APPROVE_ACTION));
+			bool approved = (args.ActionCode == BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.UserDecisionApproveCode));
 			this.POInfo.SendConfirmationEmail(false
                 , Express.Common.Web.Helper.UserSession.UserDetails.FirstName
                 , Express.Common.Web.Helper.UserSession.UserDetails.LastName

@@ -31,7 +31,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
             if (Request.QueryString["Page"] != null)
             {
                 base.CurrentPage = Int32.Parse(Request.QueryString["Page"].ToString());
-                base.GetPagedData(CurrentPage, Data, ref pager, "mobile/PurchaseOrder/SelectVendor.aspx", string.Empty, rptVendorList);
+                base.GetPagedData(CurrentPage, Data, ref pager, "Mobile/PurchaseOrder/SelectVendor.aspx", string.Empty, rptVendorList);
             }
         }
 
@@ -114,7 +114,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
             // A new search always starts on the first page.
             CurrentPage = 1;
 			Data = dt;
-			GetPagedData(CurrentPage, Data, ref pager, "mobile/PurchaseOrder/SelectVendor.aspx", string.Empty, rptVendorList);
+			GetPagedData(CurrentPage, Data, ref pager, "Mobile/PurchaseOrder/SelectVendor.aspx", string.Empty, rptVendorList);
 		}
 
 		public DataTable Data
@@ -122,12 +122,12 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			get
 			{
 				// The first read loads the unfiltered vendor list.
-				if (this.PageStore[this, "UserDataTable"] == null)
+				if (Session["SelectVendorData"] == null)
 					GetVendorList(string.Empty, string.Empty, true);
 
-				return (DataTable)this.PageStore[this, "UserDataTable"];
+				return (DataTable)Session["SelectVendorData"];
 			}
-			set { this.PageStore[this, "UserDataTable"] = value; }
+			set { Session["SelectVendorData"] = value; }
 		}
 	}
 }

@@ -16,6 +16,7 @@ using BLayerCommon;
 using BLayer = global::BLayer;
 using SAP.Connector;
 using Common.Web.InputControls;
+using CheckBox = System.Web.UI.WebControls.CheckBox;
 using NLog;
 
 namespace ExpressApproval.Web.Mobile.PurchaseRequisition
@@ -94,7 +95,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                         }
                     }
                     //Will display a PR's attachements
-                    ctlAttach.Populate(SystemSetting.GetSetting(SystemSetting.SettingKey.RuntimeAttachmentDir), PRInfo.PRNumberShort);
+                    ctlAttach.Populate(SystemSetting.GetSetting(SystemSetting.SettingKey.ReqAttachmentRepository), PRInfo.PRNumberShort);
 
                     // handle line item level approvals
                     var items = new List<GetDetails.BAPIEBAN>();
@@ -146,7 +147,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
         {
             var ae = (ActionedEventArgs)e;
 
-            bool approved = (ae.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.WorkflowResponseApprove));
+            bool approved = (ae.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
             ExpressApproval.BLayer.Email erc_email = new ExpressApproval.BLayer.Email();
             erc_email.SendPurchaseRequisitionCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, PRInfo, ae.Comments, approved);
         }
@@ -229,7 +230,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
             {
                 // Partial rejection needs the system setting to be on and the release to not be an
                 // overall one.
-                return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportsPartialReject) && !PRInfo.IsOverallRelease;
+                return SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SupportRejections) && !PRInfo.IsOverallRelease;
             }
         }
 
@@ -277,7 +278,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     // With SSO the Windows user name and Windows password field are passed;
                     // otherwise the SAP user name and the standard password field are passed.
                     retVal = PRInfo.ApprovePurchaseReq(UserQueueItem.WorkflowItemId,
-                                                                              out retmsg_BanfsColl,
+                                                                              ref retmsg_BanfsColl,
                                                                               IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                                                                               IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text,
                                                                               UserSession.UserDetails,
@@ -296,7 +297,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     // release approves with a single code.
                     string strOverallReleaseCode = selectedItemsList[0].Split('|')[1].ToString();
                     retVal = PRInfo.ApproveOverallPurchaseReq(UserQueueItem.WorkflowItemId,
-                                                                              out retmsg_BanfsColl,
+                                                                              ref retmsg_BanfsColl,
                                                                               IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                                                                               IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text,
                                                                               UserSession.UserDetails,

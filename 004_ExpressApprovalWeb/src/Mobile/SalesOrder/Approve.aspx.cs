@@ -133,7 +133,7 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
             ActionedEventArgs args = (ActionedEventArgs)e;
 
             // The action counts as an approval only when its code equals the FLOWAPPRCODE setting.
-            bool isApproved = args.ActionCode == SystemSetting.GetSetting( SystemSetting.SettingKey.FLOWAPPRCODE );
+            bool isApproved = args.ActionCode == SystemSetting.GetSetting( SystemSetting.SettingKey.UserDecisionApproveCode );
 
             new ExpressApproval.BLayer.Email().SendSalesOrderCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, this.SalesOrderDetails, args.Comments, isApproved);
         }

@@ -1,0 +1,7 @@
+namespace ExpressApproval.Web.Mobile.PurchaseOrder
+{
+    public partial class LineItemDetails
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor lnkback;
+    }
+}
