@@ -29,10 +29,10 @@ namespace BLayerCommon
 
         /// <summary>A decision on a work item; itemId is the document, or the work item for other types.</summary>
         public void LogWorkflowAction(string itemId, string actionText, string sapUserName, string firstName, string lastName,
-            string channel, SAPSettings.AuthMethod authMethod, string comments)
+            string channel, SAPSettings.AuthMethod authMethod, string comments, string workflowItemId = null)
         {
             Write("WorkflowAction", itemId, null, null, null, actionText, sapUserName, firstName, lastName, channel,
-                authMethod.ToString(), null, null, null, null, null, comments);
+                authMethod.ToString(), null, workflowItemId, null, null, null, comments);
         }
 
         /// <summary>The approver asked the document's creator for clarification by e-mail.</summary>
@@ -43,12 +43,12 @@ namespace BLayerCommon
                 null, null, workflowType, workflowItemId, workflowItemText, creatorSAPUserName, creatorEmail, comments);
         }
 
-        /// <summary>The comments logged for an item, oldest first, one per line.</summary>
+        /// <summary>The comments logged for an item (document or work item), oldest first, one per line.</summary>
         public string GetCommentsByItemId(string itemId)
         {
             List<string> comments = new List<string>();
             using (NpgsqlConnection cn = Open())
-            using (NpgsqlCommand cmd = new NpgsqlCommand("SELECT Comments FROM tblActionLog WHERE ItemId = @id AND Comments <> '' ORDER BY LogId", cn))
+            using (NpgsqlCommand cmd = new NpgsqlCommand("SELECT Comments FROM tblActionLog WHERE (ItemId = @id OR WorkflowItemId = @id) AND Comments <> '' ORDER BY LogId", cn))
             {
                 cmd.Parameters.AddWithValue("id", itemId);
                 using (NpgsqlDataReader rd = cmd.ExecuteReader())

@@ -393,9 +393,8 @@ namespace BLayer
                 {
                     iOptions.Add(inner);
                 }
-                // iOptions always holds the MANDT row here, so the closing ")" is appended even
-                // when no "IN (" row was added.
-                if(iOptions.Count > 0)
+                // The closing ")" belongs to the "IN (" row, added only with pending items.
+                if(wiheaderFull.Count > 0)
                 {
                     inner = new RFC_DB_OPT();
                     inner.Text = ")";

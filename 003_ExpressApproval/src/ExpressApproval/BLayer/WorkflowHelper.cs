@@ -169,7 +169,7 @@ namespace ExpressApproval.BLayer
                 }
 
                 UserQueue.RemoveWorkItem(workflowItemId, userId);
-                new Log().LogWorkflowAction(itemId, decisionText, sapUserName, firstName, lastName, channel.ToString(), approveMethod, comments);
+                new Log().LogWorkflowAction(itemId, decisionText, sapUserName, firstName, lastName, channel.ToString(), approveMethod, comments, workflowItemId);
                 return true;
             }
 
