@@ -204,6 +204,8 @@ namespace SAP.Connector
             if (t == typeof(string))
             {
                 string s = (string)value ?? string.Empty;
+                // A CHAR value longer than its field is cut to the field's length.
+                if (type == RFCTYPE.RFCTYPE_CHAR && length > 0 && s.Length > length) s = s.Substring(0, length);
                 return type == RFCTYPE.RFCTYPE_NUM && s.Length > 0 && s.Length < length && s.All(char.IsDigit) ? s.PadLeft(length, '0') : s;
             }
             return value;

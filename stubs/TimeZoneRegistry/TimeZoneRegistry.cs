@@ -20,6 +20,7 @@ static class TimeZoneRegistry
             if (root.SubKeyCount > 0) return 0;
             for (string line; (line = rd.ReadLine()) != null;)
             {
+                if (line.StartsWith("#")) continue;
                 int eq = line.IndexOf('=');
                 string id = line.Substring(0, eq), iana = line.Substring(eq + 1);
                 TimeZoneInfo z;
