@@ -187,6 +187,8 @@ namespace SapStandIn
             pending = new Dictionary<string, List<Action>>(StringComparer.OrdinalIgnoreCase);
             LoadWorkflow(root);
             LoadTables(root);
+            LoadRequisitions(root);
+            LoadPurchaseOrders(root);
             Data = root;
         }
 
