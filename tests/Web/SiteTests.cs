@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -105,6 +107,30 @@ namespace ExpressApproval.Tests.Web
             s.Get("PurchaseOrder/Approve.aspx?WorkflowItemId=000000410011");
             Assert.Equal("/resources/ErrorPage.aspx", s.Url.AbsolutePath);
             Assert.Equal("?id=WorkflowLicense", s.Url.Query);
+        }
+
+        [Fact]
+        public void Mobile_ListsTheItems_DecidesAnItemThroughTheActionControl_AndKeepsTheLicenceCheck()
+        {
+            var s = Site.LogIn("approver2", "Approve#2");
+            s.WorkList();
+            Func<List<string>> mobile = () => Regex.Matches(s.Get("Mobile/Default.aspx"), "href=\"[^\"]*/Mobile/(\\w+)/Approve\\.aspx\\?WorkflowItemId=(\\d+)\"").Cast<Match>()
+                .Select(m => m.Groups[1].Value + "=" + m.Groups[2].Value).ToList();
+            var list = mobile();
+            Assert.Contains("PurchaseOrder=000000430011", list);
+            Assert.DoesNotContain(list, l => l.EndsWith("=000000410011"));
+
+            // Not 420061 (the forward test's) nor 430011 (approver1's too): an item the mobile list sends to Other, else a requisition or sales order.
+            string id = Id(list.FirstOrDefault(l => l.StartsWith("Other=") && !l.EndsWith("=000000420061"))
+                ?? list.First(l => l.StartsWith("PurchaseRequisition=") || l.StartsWith("SalesOrder=")));
+            s.Get("Mobile/Other/Approve.aspx?WorkflowItemId=" + id);
+            Assert.Matches("id=\"lblBusObject\">(BUS|FORM)\\w+", s.Html);
+            s.Post("btnApprove", "txtPassword", "Approve#2", "txtComments", "Fine.");
+            Assert.Contains("The work item has been actioned.", s.Html);
+            Assert.DoesNotContain(mobile(), l => l.EndsWith("=" + id));
+
+            s.Get("Mobile/PurchaseOrder/Approve.aspx?WorkflowItemId=000000420011");
+            Assert.Equal("/resources/MobileErrorPage.aspx", s.Url.AbsolutePath);
         }
     }
 }
