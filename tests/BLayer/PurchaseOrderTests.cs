@@ -14,20 +14,8 @@ using Key = BLayerCommon.SystemSetting.SettingKeyBoolean;
 namespace ExpressApproval.Tests.BLayer
 {
     [Collection("Database")]
-    public class PurchaseOrderTests
+    public class PurchaseOrderTests : StandInSapTest
     {
-        static readonly string MailDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mail");
-        readonly UserProfile.tblUserRow a1 = new User().GetByName("approver1"), a2 = new User().GetByName("approver2");
-
-        public PurchaseOrderTests()
-        {
-            SapSystem.Reload();
-            CacheEngine.ResetCache();
-            Db.Scalar("UPDATE tblUser SET LastSummaryRun = now()");
-            Assert.True(CacheEngine.PeriodicRefresh());
-            Directory.CreateDirectory(MailDir);
-            foreach (string f in Directory.GetFiles(MailDir)) File.Delete(f);
-        }
 
         bool Approve(PurchaseOrderInfo po, string wi, string pwd, out ReleasePO.BAPIRETURNTable ret, string code, string comment = "", bool vp = false, string oRef = "", string vendor = "")
         {
@@ -70,9 +58,8 @@ namespace ExpressApproval.Tests.BLayer
             Assert.Equal(new[] { "A2" }, po.GetNextReleaseCodes());
             Assert.EndsWith("\r\n\r\nLooks fine\n", po.HeaderNote);
 
-            SystemSetting.UpdateSetting(Key.SendNotificationToCreator, "True");
-            try { Assert.True(Approve(new PurchaseOrderInfo("4500000101"), "000000410011", "Approve#1", out _, "A2", "", true, "ALT INV PTY", "100003")); }
-            finally { SystemSetting.UpdateSetting(Key.SendNotificationToCreator, "False"); }
+            With(Key.SendNotificationToCreator, true, () =>
+                Assert.True(Approve(new PurchaseOrderInfo("4500000101"), "000000410011", "Approve#1", out _, "A2", "", true, "ALT INV PTY", "100003")));
             po = new PurchaseOrderInfo("4500000101");
             Assert.Equal(("R", "ALT INV PTY"), (po.Header.Rel_Ind, po.Header.Our_Ref));
             Assert.Contains("Purchase order 4500000101 has been approved by Anna Approver.", File.ReadAllText(Directory.GetFiles(MailDir).Single()).Replace("\r\n ", " "));

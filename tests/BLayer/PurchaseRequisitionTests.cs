@@ -17,21 +17,9 @@ namespace ExpressApproval.Tests.BLayer
     /// <summary>Requisition approval pages' business calls on the stand-in SAP: PR 0010000201 (header level, overall
     /// release) and 0010000202 item 00010 of approver1, 0010000204 item 00010 of approver2.</summary>
     [Collection("Database")]
-    public class PurchaseRequisitionTests
+    public class PurchaseRequisitionTests : StandInSapTest
     {
-        static readonly string MailDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mail");
-        readonly UserProfile.tblUserRow a1 = new User().GetByName("approver1"), a2 = new User().GetByName("approver2");
         const SAPSettings.AuthMethod Pwd = SAPSettings.AuthMethod.UserPassword;
-
-        public PurchaseRequisitionTests()
-        {
-            SapSystem.Reload();
-            CacheEngine.ResetCache();
-            Db.Scalar("UPDATE tblUser SET LastSummaryRun = now()");
-            Assert.True(CacheEngine.PeriodicRefresh());
-            Directory.CreateDirectory(MailDir);
-            foreach (string f in Directory.GetFiles(MailDir)) File.Delete(f);
-        }
 
         PurchaseRequisitionInfo Load(string wi, UserProfile.tblUserRow user) => new PurchaseRequisitionInfo(UserQueue.GetByWorkItem(wi, user.UserId).ItemId, false);
 
@@ -74,10 +62,11 @@ namespace ExpressApproval.Tests.BLayer
         public void ReleasingTheLastCodeReleasesTheItemTheWorkItemLeavesAndTheCreatorIsMailed()
         {
             var pr = Load("000000410031", a1);
-            bool old = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator);
-            SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, "True");
-            try { Assert.True(Approve(pr, "000000410031", a1, "Approve#1", out var msgs, "00010|A2")); Assert.Empty(msgs); }
-            finally { SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, old.ToString()); }
+            With(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, true, () =>
+            {
+                Assert.True(Approve(pr, "000000410031", a1, "Approve#1", out var msgs, "00010|A2"));
+                Assert.Empty(msgs);
+            });
             Assert.Null(UserQueue.GetByWorkItem("000000410031", a1.UserId));
             var again = new PurchaseRequisitionInfo("001000020200010", false);
             Assert.Empty(Codes(again));

@@ -14,20 +14,8 @@ namespace ExpressApproval.Tests.BLayer
 {
     /// <summary>Sales order approval pages' business calls on the stand-in SAP (SO 0000012345 of approver1).</summary>
     [Collection("Database")]
-    public class SalesOrderTests
+    public class SalesOrderTests : StandInSapTest
     {
-        static readonly string MailDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mail");
-        readonly UserProfile.tblUserRow a1 = new User().GetByName("approver1");
-
-        public SalesOrderTests()
-        {
-            SapSystem.Reload();
-            CacheEngine.ResetCache();
-            Db.Scalar("UPDATE tblUser SET LastSummaryRun = now()");
-            Assert.True(CacheEngine.PeriodicRefresh());
-            Directory.CreateDirectory(MailDir);
-            foreach (string f in Directory.GetFiles(MailDir)) File.Delete(f);
-        }
 
         [Fact]
         public void PagesShowTheOrderAndTheApprovalLeavesTheQueueAndMailsTheCreator()
@@ -55,10 +43,8 @@ namespace ExpressApproval.Tests.BLayer
                 SAPSettings.AuthMethod.UserPassword, null, CacheEngineBase.Channel.Portal, "Fine", false, out _));
             Assert.Null(UserQueue.GetByWorkItem("000000410041", a1.UserId));
 
-            bool old = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator);
-            SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, "True");
-            try { new Email().SendSalesOrderCreatorConfirmationEmail("Anna", "Approver", so, "Fine", approve == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode)); }
-            finally { SystemSetting.UpdateSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, old.ToString()); }
+            With(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, true, () =>
+                new Email().SendSalesOrderCreatorConfirmationEmail("Anna", "Approver", so, "Fine", approve == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode)));
             string mail = File.ReadAllText(Directory.GetFiles(MailDir).Single());
             Assert.Contains("To: sales1@example.com", mail);
             Assert.Contains("Standard order #12345 has been approved by Anna Approver.", mail);

@@ -21,32 +21,8 @@ namespace ExpressApproval.Tests.BLayer
     /// site at InternalURL. Each test starts from the data file, a first refresh and an empty mail folder.
     /// </summary>
     [Collection("Database")]
-    public class WorkItemTests
+    public class WorkItemTests : StandInSapTest
     {
-        static readonly string MailDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mail");
-        readonly UserProfile.tblUserRow a1 = new User().GetByName("approver1"), a2 = new User().GetByName("approver2");
-
-        public WorkItemTests()
-        {
-            SapSystem.Reload();
-            CacheEngine.ResetCache();
-            Db.Scalar("UPDATE tblUser SET LastSummaryRun = now()");
-            Assert.True(CacheEngine.PeriodicRefresh());
-            Directory.CreateDirectory(MailDir);
-            foreach (string f in Directory.GetFiles(MailDir)) File.Delete(f);
-        }
-
-        static List<string> Mails(string to) =>
-            Directory.GetFiles(MailDir).Select(File.ReadAllText).Select(m => m.Replace("\r\n ", " "))
-                .Where(m => m.Contains("To: " + to)).ToList();
-
-        static void With(Key key, bool value, Action action)
-        {
-            bool old = SystemSetting.GetSetting(key);
-            SystemSetting.UpdateSetting(key, value.ToString());
-            try { action(); }
-            finally { SystemSetting.UpdateSetting(key, old.ToString()); }
-        }
 
         static void Sap(string fm, string user, params object[] args)
         {
