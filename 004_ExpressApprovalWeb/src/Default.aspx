@@ -9,6 +9,9 @@
   <p><%= HttpUtility.HtmlEncode(Express.Common.Web.Helper.UserSession.UserDetails.FirstName + " " + Express.Common.Web.Helper.UserSession.UserDetails.LastName) %>
     <logic:Equal ID="lgcAdmin" runat="server" Property="IsAdministrator"> | <a href="<%= AppPath %>Admin/WorkflowMapping.aspx">Workflow mapping</a></logic:Equal></p>
   <div id="messages" runat="server" class="messages"></div>
+  <p id="tabs"><asp:Button ID="btnCurrentUser" runat="server" Text="My work items" OnClick="btnCurrentUser_Click" />
+    <asp:Button ID="btnOtherUser" runat="server" Text="Work items of" OnClick="btnOtherUser_Click" /><asp:DropDownList ID="cboOtherUser" runat="server" />
+    <asp:Button ID="btnAdministration" runat="server" Text="Every queue" OnClick="btnAdministration_Click" /></p>
   <p id="infotext" runat="server"></p>
   <asp:Repeater ID="rptApproval" runat="server">
     <HeaderTemplate>

@@ -13,9 +13,11 @@ using Express.Common.Web.Helper;
 namespace ExpressApproval.Web
 {
     /// <summary>
-    /// The signed-in user's work list, built from the cached queue on every request and paged with
-    /// ?Page=n; each row links to the approval page of its workflow type. Also shows the result of a
-    /// forward (?Mode=Forward&amp;User=).
+    /// The work list of the chosen tab (the user's own queue, another registered user's queue, or for
+    /// administrators and power users every queue), built from the cached queue on every request and
+    /// paged with ?Page=n; each row links to the approval page of its workflow type. The tab is kept in
+    /// the session (CurrentTabPosition, CurrentUserQueue), so Mobile/Default.aspx shows the same one.
+    /// Also shows the result of a forward (?Mode=Forward&amp;User=).
     /// </summary>
     public class Default : ExpressApproval.Web.Helper.WorkflowPage
     {
@@ -23,6 +25,10 @@ namespace ExpressApproval.Web
         protected HtmlGenericControl infotext;
         protected Repeater rptApproval;
         protected HtmlGenericControl pager;
+        protected Button btnCurrentUser;
+        protected DropDownList cboOtherUser;
+        protected Button btnOtherUser;
+        protected Button btnAdministration;
 
         protected override void OnPreInit(EventArgs e)
         {
@@ -36,6 +42,43 @@ namespace ExpressApproval.Web
             if (Request.QueryString["Mode"] == "Forward")
                 messages.InnerText = "The work item has been forwarded to " + Request.QueryString["User"] + ".";
 
+            btnAdministration.Visible = IsAdminOrPowerUser;
+            if (!IsPostBack)
+            {
+                foreach (UserProfile.tblUserRow u in new User().GetRegisteredUsersList())
+                    if (u.UserId != UserSession.UserDetails.UserId)
+                        cboOtherUser.Items.Add(new ListItem(u.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) ? "******" : u.LastName), u.UserId.ToString()));
+                btnOtherUser.Visible = cboOtherUser.Visible = cboOtherUser.Items.Count > 0;
+                if (CurrentTabPosition == TabList.OtherUser && cboOtherUser.Items.FindByValue(CurrentUserQueue.ToString()) != null)
+                    cboOtherUser.SelectedValue = CurrentUserQueue.ToString();
+                int page;
+                int.TryParse(Request.QueryString["Page"], out page);
+                ShowList(page);
+            }
+        }
+
+        protected void btnCurrentUser_Click(object sender, EventArgs e)
+        {
+            CurrentTabPosition = TabList.CurrentUser;
+            CurrentUserQueue = UserSession.UserDetails.UserId;
+            ShowList(1);
+        }
+
+        protected void btnOtherUser_Click(object sender, EventArgs e)
+        {
+            CurrentTabPosition = TabList.OtherUser;
+            CurrentUserQueue = int.Parse(cboOtherUser.SelectedValue);
+            ShowList(1);
+        }
+
+        protected void btnAdministration_Click(object sender, EventArgs e)
+        {
+            CurrentTabPosition = TabList.Administration;
+            ShowList(1);
+        }
+
+        private void ShowList(int page)
+        {
             // Until the cache has loaded there is no list to show.
             InitialCacheCompleted = CacheEngineBase.Loaded;
             if (!InitialCacheCompleted)
@@ -45,15 +88,34 @@ namespace ExpressApproval.Web
             }
 
             DataTable data = GetList();
-            int page;
-            int.TryParse(Request.QueryString["Page"], out page);
             GetPagedData(page, data, ref pager, "Default.aspx", "WorkflowItemId desc", rptApproval);
-            infotext.InnerText = UserSession.UserDetails.FirstName + ", you have " + data.Rows.Count + " workflow items awaiting approval.";
+            switch (CurrentTabPosition)
+            {
+                case TabList.OtherUser:
+                    UserProfile.tblUserRow oUser = LookupCache.GetRegisteredUser(CurrentUserQueue);
+                    if (oUser != null)
+                        infotext.InnerText = oUser.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) ? "******" : oUser.LastName) + " has " + data.Rows.Count + " workflow items awaiting approval.";
+                    break;
+                case TabList.Administration:
+                    infotext.InnerText = "There are " + data.Rows.Count + " workflow items awaiting release in " + ApplicationName + ".";
+                    break;
+                default:
+                    infotext.InnerText = UserSession.UserDetails.FirstName + ", you have " + data.Rows.Count + " workflow items awaiting approval.";
+                    break;
+            }
         }
 
+        /// <summary>The items of the tab's queue, by the same queue calls as Mobile/Default.aspx.cs.</summary>
         private DataTable GetList()
         {
-            List<UserQueue> uq = UserQueue.GetUsersQueue(UserSession.UserDetails.UserId, false);
+            // On the other-user tab, a queue that is the user's own is reset to Int32.MinValue.
+            if (CurrentTabPosition == TabList.OtherUser && CurrentUserQueue == UserSession.UserDetails.UserId)
+                CurrentUserQueue = Int32.MinValue;
+            List<UserQueue> uq;
+            if (CurrentTabPosition == TabList.Administration && IsAdminOrPowerUser)
+                uq = UserQueue.GetAllQueueItems();
+            else
+                uq = UserQueue.GetUsersQueue(CurrentUserQueue, false);
 
             DataTable dt = new DataTable();
             dt.Columns.Add("WorkflowItemId");

@@ -51,12 +51,19 @@ namespace ExpressApproval.Tests.Web
         {
             for (int i = 0; ; i++)
             {
-                var links = Regex.Matches(Get("Default.aspx"), "href=\"([^\"]*Approve\\.aspx\\?WorkflowItemId=\\d+)\"").Cast<Match>()
-                    .Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).Distinct().ToList();
+                Get("Default.aspx");
+                var links = Links();
                 if (i == 60 || Html.Contains("items awaiting") && (waitFor == "" || links.Any(l => l.Contains(waitFor))))
                     return links;
                 Thread.Sleep(3000);
             }
+        }
+
+        /// <summary>The approval links of the page last shown (desktop or mobile work list).</summary>
+        public List<string> Links()
+        {
+            return Regex.Matches(Html, "href=\"([^\"]*Approve\\.aspx\\?WorkflowItemId=\\d+)\"").Cast<Match>()
+                .Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).Distinct().ToList();
         }
 
         private Dictionary<string, string> Fields()

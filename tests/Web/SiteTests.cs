@@ -101,6 +101,38 @@ namespace ExpressApproval.Tests.Web
         }
 
         [Fact]
+        public void WorkListTabs_EveryQueue_ListsBothApproversItemsForAnAdministrator()
+        {
+            var s = Site.LogIn("admin", "Admin#1");
+            s.WorkList();
+            s.Post("btnAdministration");
+            Assert.Contains("workflow items awaiting release in ExpressApproval.", s.Html);
+            var all = s.Links();
+            s.Get("Default.aspx?Page=2");
+            all.AddRange(s.Links());
+            Assert.Contains(all, l => l.EndsWith("=000000410011"));
+            Assert.Contains(all, l => l.EndsWith("=000000420011"));
+        }
+
+        [Fact]
+        public void WorkListTabs_AnotherUsersQueue_OnDesktopAndMobile_AndNoEveryQueueForADefaultUser()
+        {
+            var s = Site.LogIn("approver1", "Approve#1");
+            s.WorkList();
+            Assert.DoesNotContain("btnAdministration", s.Html);
+            s.Post("btnOtherUser", "cboOtherUser", Regex.Match(s.Html, "<option value=\"(\\d+)\">Ben Approver<").Groups[1].Value);
+            Action othersQueue = () =>
+            {
+                Assert.Contains("Ben Approver has ", s.Html);
+                Assert.Contains(s.Links(), l => l.EndsWith("=000000420011"));
+                Assert.DoesNotContain(s.Links(), l => l.EndsWith("=000000410011"));
+            };
+            othersQueue();
+            s.Get("Mobile/Default.aspx");
+            othersQueue();
+        }
+
+        [Fact]
         public void LicensedPage_RedirectsToTheLicenceErrorPage()
         {
             var s = Site.LogIn("approver1", "Approve#1");
