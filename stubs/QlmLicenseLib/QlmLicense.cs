@@ -1,11 +1,11 @@
 // Stand-in for the licensing library QlmLicenseLib, which cannot be had here. It always refuses:
 // it finds no stored keys, no key validates (the status says the key is invalid) and no feature
-// is enabled. It holds only the members that Common.Security calls.
+// is enabled. It holds only the members that Common.Security uses.
 namespace QlmLicenseLib
 {
-    public enum EStoreKeysTo { EFile = 0, ERegistry = 1, EFileCommonData = 2, QlmLicenseFile = 3 }
+    public enum EStoreKeysTo { QlmLicenseFile = 3 }
 
-    public enum EStoreKeysOptions { EStoreKeysPerUser = 1, EStoreKeysPerMachine = 2 }
+    public enum EStoreKeysOptions { EStoreKeysPerMachine = 2 }
 
     public class QlmLicense
     {

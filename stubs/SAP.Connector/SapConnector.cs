@@ -1,7 +1,8 @@
 // Replacement of SAP .NET Connector 2.0 (namespace SAP.Connector), which cannot be had here: only the
 // members the generated proxies and their callers use. SAPInvoke reads the proxy's RFC attributes,
 // passes the values by ABAP name to the stand-in SAP system (SapStandIn.SapSystem) as the
-// connection's user, and builds the results from its answer.
+// connection's user (USER and PASSWD of its connection string), and builds the results from its
+// answer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ using SapStandIn;
 
 namespace SAP.Connector
 {
-    public enum RFCTYPE { RFCTYPE_CHAR, RFCTYPE_DATE, RFCTYPE_BCD, RFCTYPE_TIME, RFCTYPE_NUM, RFCTYPE_FLOAT, RFCTYPE_INT, RFCTYPE_STRUCTURE, RFCTYPE_ITAB, RFCTYPE_XMLDATA }
+    public enum RFCTYPE { RFCTYPE_CHAR, RFCTYPE_DATE, RFCTYPE_BCD, RFCTYPE_TIME, RFCTYPE_NUM, RFCTYPE_INT, RFCTYPE_STRUCTURE, RFCTYPE_ITAB, RFCTYPE_XMLDATA }
 
     public enum RFCINOUT { IN, OUT, INOUT, BOTH }
 
@@ -65,20 +66,15 @@ namespace SAP.Connector
 
         public Connection(string connectionString)
         {
-            ConnectionString = connectionString ?? string.Empty;
-            foreach (string pair in ConnectionString.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string pair in (connectionString ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int eq = pair.IndexOf('=');
                 if (eq > 0) values[pair.Substring(0, eq)] = pair.Substring(eq + 1);
             }
         }
 
-        public string ConnectionString { get; private set; }
         public string User { get { return Get("USER"); } }
         public string Password { get { return Get("PASSWD"); } }
-        public string Client { get { return Get("CLIENT"); } }
-        public string Language { get { return Get("LANG"); } }
-        public bool IsOpen { get; private set; }
 
         private string Get(string key)
         {
@@ -86,9 +82,8 @@ namespace SAP.Connector
             return values.TryGetValue(key, out v) ? v : string.Empty;
         }
 
-        public void Open() { IsOpen = true; }
-
-        public void Close() { IsOpen = false; }
+        /// <summary>Nothing to close: each call goes straight to the stand-in SAP system.</summary>
+        public void Close() { }
 
         public static Connection GetConnectionFromPool(string connectionString)
         {
@@ -180,7 +175,6 @@ namespace SAP.Connector
         private IDictionary<string, object> Call(string functionModule, IDictionary<string, object> parameters)
         {
             if (Connection == null) throw new RfcCommunicationException("No connection to SAP is set");
-            Connection.Open();
             try
             {
                 return SapSystem.Call(Connection.User, Connection.Password, functionModule, parameters) ?? SapCall.NewMap();

@@ -208,7 +208,7 @@ namespace BLayer
                                     List<UserQueue> fullQueue = UserQueue.GetUsersQueue(user.UserId, false);
                                     try
                                     {
-                                        // With OnlyIfUserHasItemsInQueue set, an empty queue sends
+                                        // With SuppressEmptyNotifs set, an empty queue sends
                                         // no summary.
                                         if ((SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SuppressEmptyNotifs) == false) ||
                                             (fullQueue.Count > 0))
@@ -521,7 +521,7 @@ namespace BLayer
 
             SAP_WAPI_CREATE_WORKLIST.SWRTSTATUS WI_STAT = new SAP_WAPI_CREATE_WORKLIST.SWRTSTATUS();
 
-            // SWIConfigList is a '|' separated list of work item statuses passed as the status
+            // WrkFlowStatusFilter is a '|' separated list of work item statuses passed as the status
             // filter; when empty no status filter is sent.
             if (!string.IsNullOrEmpty(SystemSetting.GetSetting(SystemSetting.SettingKey.WrkFlowStatusFilter)))
             {
@@ -659,7 +659,7 @@ namespace BLayer
                 string wiToUse = rfcitem.Wi_Id;                
                 if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WrkFlowReadCHCKWI))
                 {
-                    // With RefreshUsingCreationId the object lookup uses 12 characters taken from
+                    // With WrkFlowReadCHCKWI the object lookup uses 12 characters taken from
                     // position 20 of Wi_Creator instead of the item id; Wi_Creator shorter than 32
                     // characters makes Substring throw.
                     wiToUse = rfcitem.Wi_Creator.Substring(20, 12);

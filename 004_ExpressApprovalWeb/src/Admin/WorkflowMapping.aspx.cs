@@ -65,7 +65,7 @@ namespace ExpressApproval.Web.Admin
             {
                 ShowPopup(rowSelected);
             }
-            else if (e.CommandName == "DeleteMap")
+            else
             {
                 //delete if we are deleting    
                 WorkflowTypeMap tblWorkflowMap = new WorkflowTypeMap();

@@ -17,7 +17,8 @@ namespace Express.Common.Web.Helper
 {
     /// <summary>
     /// Values kept on the server for one page instance: a new GET starts an empty store, postbacks of
-    /// that page find it again through a hidden field. Stores live in the session (the last 20).
+    /// that page find it again through a hidden field, its paging links (GetPagedData) through the
+    /// same name in the query string. Stores live in the session (the last 20).
     /// </summary>
     public class PageStore
     {
@@ -32,7 +33,7 @@ namespace Express.Common.Web.Helper
             if (stores == null)
                 page.Session[SessionKey] = stores = new List<KeyValuePair<string, Dictionary<string, object>>>();
 
-            Id = page.IsPostBack ? page.Request.Form[FieldName] : null;
+            Id = page.IsPostBack ? page.Request.Form[FieldName] : page.Request.QueryString[FieldName];
             int i = Id == null ? -1 : stores.FindIndex(s => s.Key == Id);
             if (i >= 0)
             {
@@ -240,7 +241,7 @@ namespace Express.Common.Web.Helper
 
         /// <summary>
         /// Binds one page of a DataTable (sorted by sort) or list to the repeater and writes links to
-        /// every page, AppPath + url + "?Page=n" + extraQuery, into the pager.
+        /// every page, AppPath + url + "?Page=n" + the page store's id + extraQuery, into the pager.
         /// </summary>
         public void GetPagedData(int page, object data, ref HtmlGenericControl pager, string appRelativeUrl, string sort, Repeater target, string extraQuery)
         {
@@ -265,7 +266,7 @@ namespace Express.Common.Web.Helper
             for (int n = 1; pages > 1 && n <= pages; n++)
                 links.Append(n == page
                     ? "<span class=\"current\">" + n + "</span> "
-                    : "<a href=\"" + HttpUtility.HtmlAttributeEncode(AppPath + appRelativeUrl + "?Page=" + n + extraQuery) + "\">" + n + "</a> ");
+                    : "<a href=\"" + HttpUtility.HtmlAttributeEncode(AppPath + appRelativeUrl + "?Page=" + n + "&" + PageStore.FieldName + "=" + PageStore.Id + extraQuery) + "\">" + n + "</a> ");
             pager.InnerHtml = links.ToString();
         }
         #endregion

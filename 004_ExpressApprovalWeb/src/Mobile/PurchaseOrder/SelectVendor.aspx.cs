@@ -38,7 +38,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
         #region "Store Items"
         public string PONumber
         {
-            // These are kept in Session rather than PageStore so they survive the paging links,
+            // These are kept in Session, so they survive the paging links,
             // which are separate GET requests.
             get { return (string)Page.Session["PONumber"]; }
             set { Page.Session["PONumber"] = value; }
@@ -122,12 +122,12 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			get
 			{
 				// The first read loads the unfiltered vendor list.
-				if (Session["SelectVendorData"] == null)
+				if (this.PageStore[this, "UserDataTable"] == null)
 					GetVendorList(string.Empty, string.Empty, true);
 
-				return (DataTable)Session["SelectVendorData"];
+				return (DataTable)this.PageStore[this, "UserDataTable"];
 			}
-			set { Session["SelectVendorData"] = value; }
+			set { this.PageStore[this, "UserDataTable"] = value; }
 		}
 	}
 }

@@ -106,7 +106,7 @@ namespace ExpressApproval.BLayer.Helper
 
         /// <summary>
         /// Reads the rejection indicator for every item of the requisition in a single table read.
-        /// It caches the item numbers whose indicator equals the configured IsRejectedSAPKey. The
+        /// It caches the item numbers whose indicator equals the configured ProcStatRejectedCode. The
         /// cache belongs to the instance and is filled from the first number passed, so later calls
         /// only look up the item.
         /// </summary>
@@ -168,7 +168,7 @@ namespace ExpressApproval.BLayer.Helper
 
         /// <summary>
         /// Collects everyone who changed field FRGZU on this item. Change records are keyed by
-        /// client, PRNumber and item number joined together. Each user appears once, and a user
+        /// client, PRNumberShort and item number joined together. Each user appears once, and a user
         /// without a profile gets a placeholder named "Unknown" with the user name in brackets.
         /// </summary>
         public List<SAPUserProfile> GetApprovedByList(string lineItemNo)
