@@ -1,6 +1,10 @@
-// Stand-in for the AjaxControlToolkit (not available here): only the members the site uses —
-// ModalPopupExtender (Show), CollapsiblePanelExtender and ResolveControlEventArgs. The show/hide
-// is done on the server (display style) and by a few lines of plain script.
+// Replacement of the AjaxControlToolkit (not available here) with only the members the site uses:
+// ModalPopupExtender (TargetControlID, PopupControlID, CancelControlID, Show) and
+// CollapsiblePanelExtender (TargetControlID, ExpandControlID, CollapseControlID, Collapsed), both on
+// an ExtenderControlBase whose ResolveControlID event (ResolveControlEventArgs) finds the controls
+// that neither the naming container nor the page holds. An extender renders nothing: it sets the
+// display style of its panel on the server and adds a few lines of plain script that show and hide
+// the panel on clicks.
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -82,7 +86,6 @@ namespace AjaxControlToolkit
 
         public string PopupControlID { get; set; }
         public string CancelControlID { get; set; }
-        public string BackgroundCssClass { get; set; }
 
         public void Show()
         {

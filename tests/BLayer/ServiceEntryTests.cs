@@ -19,10 +19,11 @@ namespace ExpressApproval.Tests.BLayer
             Assert.Equal(new[] { "0000000002", "0000000003" }, se.Items.Select(i => i.GetString("LINE_NO")));
             var item = se.GetItem("0000000003");
             Assert.Equal("Window cleaning", item.GetString("Short_Text"));
-            Assert.Equal("0000004100", se.GetAccountAssignment(item.GetString("Pckg_No")).GetString("CostCenter"));
+            // Each line has its own account assignment (serial 01 for line 2, 02 for line 3) in the same package.
+            Assert.Equal(new[] { "0000004100", "0000004200" }, se.Items.Select(i => se.GetAccountAssignment(i.GetString("Pckg_No"), i.GetString("LINE_NO")).GetString("CostCenter")));
             Assert.Equal("4500000101", se.PO.Header.Po_Number);
             Assert.Throws<Exception>(() => se.GetItem("0000000001"));
-            Assert.Null(se.GetAccountAssignment("0000000100"));
+            Assert.Null(se.GetAccountAssignment("0000000100", "0000000001"));
         }
     }
 }

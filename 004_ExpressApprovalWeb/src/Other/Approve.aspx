@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ExpressApproval.Web.Other.Approve" %>
 <%@ Register TagPrefix="logic" Namespace="Common.Web.Logic" Assembly="ExpressApprovalWeb" %>
+<%@ Register TagPrefix="ajax" Namespace="AjaxControlToolkit" Assembly="Stubs" %>
 <%@ Register TagPrefix="uc" TagName="ApproveCtl" Src="~/Helper/ApproveCtl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Forward" Src="~/Helper/Forward.ascx" %>
 <!DOCTYPE html>
@@ -24,6 +25,10 @@
           <tr><th><asp:Literal ID="Literal48" runat="server" Text="Created by" /></th><td><%= HttpUtility.HtmlEncode(UserQueueItem.WorkflowItem.Wi_Creator) %></td></tr>
         </table>
       </div>
+      <p><a id="lnkMoreDetails" runat="server" href="#">More details</a></p>
+      <ajax:CollapsiblePanelExtender ID="cpeMoreDetails" runat="server" TargetControlID="pnlMoreDetails" ExpandControlID="lnkMoreDetails"
+        CollapseControlID="lnkMoreDetails" Collapsed="true" OnResolveControlID="cpeMoreDetails_ResolveControlId" />
+      <asp:Panel ID="pnlMoreDetails" runat="server">
       <h2>Assigned to</h2>
       <asp:GridView ID="grdAssignedTo" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdAssignTo_RowDataBound">
         <Columns>
@@ -32,6 +37,7 @@
           <asp:BoundField DataField="UserName" HeaderText="SAP user" />
         </Columns>
       </asp:GridView>
+      </asp:Panel>
       <logic:Equal ID="lgcCanForward" runat="server" Property="CanForwardWorkflowItem">
         <p><a id="btnNotify" runat="server" href="#">Forward this work item</a></p>
       </logic:Equal>

@@ -3,6 +3,7 @@
 <%@ Register TagPrefix="input" Namespace="Common.Web.InputControls" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="einput" Namespace="Express.Common.Web.InputControls" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="express" Namespace="Express.Common.Web.Helper" Assembly="ExpressApprovalWeb" %>
+<%@ Register TagPrefix="ajax" Namespace="AjaxControlToolkit" Assembly="Stubs" %>
 <%@ Register TagPrefix="uc" TagName="ApproveCtl" Src="~/Helper/ApproveCtl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Forward" Src="~/Helper/Forward.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ContactClient" Src="~/Helper/ContactClient.ascx" %>
@@ -14,12 +15,12 @@
   <asp:ScriptManager ID="ScriptManager1" runat="server" />
   <h1>Purchase order <%= HttpUtility.HtmlEncode(PONumber) %></h1>
   <div id="messages" runat="server"></div>
-  <logic:Equal ID="Equal5" runat="server" Property="IsActioned"><p><%= HttpUtility.HtmlEncode(PurchaseOrderMessage) %></p></logic:Equal>
+  <logic:Equal ID="Equal5" runat="server" Property="IsActioned"><p>The purchase order has been actioned.</p></logic:Equal>
   <logic:Equal ID="Equal2" runat="server" Property="IsActioned" Value="False">
-    <logic:Equal ID="notFoundChk" runat="server" Property="POFound" Value="False"><p>This work item is not in your work list.</p></logic:Equal>
+    <logic:Equal ID="notFoundChk" runat="server" Property="POFound" Value="False"><p><%= HttpUtility.HtmlEncode(PurchaseOrderMessage) %></p></logic:Equal>
     <logic:Equal ID="Equal1" runat="server" Property="POFound">
       <div id="Div1" runat="server">
-        <p><asp:Literal ID="Literal48" runat="server" Text="Vendor" />: <span id="lblVendorName" runat="server"><%= HttpUtility.HtmlEncode(POInfo.Header.Vendor) %></span></p>
+        <p><asp:Literal ID="Literal48" runat="server" Text="Vendor" />: <span id="lblVendorName" runat="server"><%= HttpUtility.HtmlEncode(POInfo.Header.Vend_Name) %></span></p>
         <logic:Equal ID="lgcOurRef" runat="server" Property="ShowOurRef"><p>Our reference: <%= HttpUtility.HtmlEncode(POInfo.Header.Our_Ref) %></p></logic:Equal>
         <logic:Equal ID="lgcForward" runat="server" Property="HasBeenForwarded"><p>Forwarded by <%= HttpUtility.HtmlEncode(ForwardedBy) %></p></logic:Equal>
         <logic:Equal ID="lgHasNotes" runat="server" Property="HasNotes"><p>This purchase order has notes.</p></logic:Equal>
@@ -31,6 +32,10 @@
       </asp:Repeater>
       <logic:Equal ID="Equal13" runat="server" Property="HasAttachments"><h2>Attachments</h2></logic:Equal>
       <logic:Equal ID="Equal6" runat="server" Property="HasAttachments"><express:AttachmentsView ID="ctlAttach" runat="server" /></logic:Equal>
+      <p><a id="lnkMoreDetails" runat="server" href="#">More details</a></p>
+      <ajax:CollapsiblePanelExtender ID="cpeMoreDetails" runat="server" TargetControlID="pnlMoreDetails" ExpandControlID="lnkMoreDetails"
+        CollapseControlID="lnkMoreDetails" Collapsed="true" OnResolveControlID="cpeMoreDetails_ResolveControlId" />
+      <asp:Panel ID="pnlMoreDetails" runat="server">
       <h2><asp:Literal ID="Literal1" runat="server" Text="Assigned to" /></h2>
       <asp:GridView ID="grdAssignedTo" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdAssignTo_RowDataBound">
         <Columns>
@@ -48,6 +53,7 @@
           </Columns>
         </asp:GridView>
       </logic:Equal>
+      </asp:Panel>
       <logic:Equal ID="lgcCanForward" runat="server" Property="CanForwardWorkflowItem"><p><a id="btnNotify" runat="server" href="#">Forward this work item</a></p></logic:Equal>
       <uc:Forward ID="ctlForward" runat="server" />
       <logic:Equal ID="lgcNotifyClient1" runat="server" Property="CanContactClient"><p><a id="btnNotifyClient" runat="server" href="#">Contact the creator</a></p></logic:Equal>

@@ -170,8 +170,8 @@ namespace ExpressApproval.Web.PurchaseOrder
 
         /// <summary>
         /// Runs after the action control has actioned the item. The confirmation e-mail counts as
-        /// an approval only when the action code equals the FLOWAPPRCODE setting; any other code is
-        /// treated as a rejection.
+        /// an approval only when the action code equals the UserDecisionApproveCode setting; any
+        /// other code is treated as a rejection.
         /// </summary>
         protected virtual void ActionedHandler(object sender, EventArgs e)
         {

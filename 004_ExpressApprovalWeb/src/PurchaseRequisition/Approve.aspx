@@ -9,7 +9,7 @@
 <%@ Register TagPrefix="uc" TagName="PRLineItem" Src="~/PurchaseRequisition/LineItem.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Purchase requisition</title></head>
+<head runat="server"><title>Purchase requisition</title><script type="text/javascript" src="/javascript/jquery/jquery.min.js"></script></head>
 <body>
 <form id="form1" runat="server">
   <h1>Purchase requisition</h1>

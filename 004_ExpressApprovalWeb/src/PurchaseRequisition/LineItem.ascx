@@ -16,7 +16,7 @@
       <td><logic:Equal runat="server" Property="UserDecisionSupported" Value="False"><span id="spnDescription" runat="server"><asp:Label ID="lblReleaseCode" runat="server" /></span></logic:Equal></td>
       <td><a id="itemclick" runat="server" href="#">Details</a></td>
     </tr>
-    <tr id="detailsRow" runat="server">
+    <tr id="detailsRow" runat="server" style="display:none">
       <td colspan="7">
         <div id="tabparent" runat="server">
           <div class="header"><ul>
@@ -25,8 +25,11 @@
             <li><a id="ApproverTab" runat="server" href="#">Approvers</a></li>
           </ul></div>
           <div id="tabSummary" runat="server" class="content">
-            <p>Document type <%# HttpUtility.HtmlEncode((string)Eval("Doc_Type")) %>, purchasing group <%# HttpUtility.HtmlEncode((string)Eval("Pur_Group")) %>,
-              purchasing organisation <%# HttpUtility.HtmlEncode((string)Eval("Purch_Org")) %>, created by <%# HttpUtility.HtmlEncode((string)Eval("Created_By")) %>, changed on <%# HttpUtility.HtmlEncode((string)Eval("Ch_On")) %></p>
+            <a id="lnkMoreDetails" runat="server" href="#">More details</a>
+            <ajax:CollapsiblePanelExtender ID="cpeMoreDetails" runat="server" TargetControlID="pnlMoreDetails" ExpandControlID="lnkMoreDetails"
+              CollapseControlID="lnkMoreDetails" Collapsed="true" OnResolveControlID="cpeMoreDetails_ResolveControlId" />
+            <asp:Panel ID="pnlMoreDetails" runat="server"><p>Document type <%# HttpUtility.HtmlEncode((string)Eval("Doc_Type")) %>, purchasing group <%# HttpUtility.HtmlEncode((string)Eval("Pur_Group")) %>,
+              purchasing organisation <%# HttpUtility.HtmlEncode((string)Eval("Purch_Org")) %>, created by <%# HttpUtility.HtmlEncode((string)Eval("Created_By")) %>, changed on <%# HttpUtility.HtmlEncode((string)Eval("Ch_On")) %></p></asp:Panel>
           </div>
           <div id="tabNotes" runat="server" class="content">
             <p>Item text: <%# HttpUtility.HtmlEncode(PRInfo.GetItemText((string)Eval("Preq_Item"))) %></p>

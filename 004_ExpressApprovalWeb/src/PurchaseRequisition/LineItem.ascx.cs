@@ -207,20 +207,10 @@ namespace ExpressApproval.Web.PurchaseRequisition
         {
             try
             {
-                UserPasswordCtl txtPassword = null;
-                DropDownList cboAction = null;
-
-                // The first row that contains a password control supplies both the password and
-                // the action list; later rows are ignored.
-                foreach (RepeaterItem rptItem in rptLineItems.Items)
-                {
-                    if (rptItem.FindControl("txtPassword") != null)
-                    {
-                        txtPassword = (UserPasswordCtl) rptItem.FindControl("txtPassword");
-                        cboAction = (DropDownList) rptItem.FindControl("cboAction");
-                        break;
-                    }
-                }
+                // The row of the clicked button supplies both the password and the action list.
+                Control rptItem = ((Control) sender).NamingContainer;
+                UserPasswordCtl txtPassword = (UserPasswordCtl) rptItem.FindControl("txtPassword");
+                DropDownList cboAction = (DropDownList) rptItem.FindControl("cboAction");
 
                 if (!IsSSOEnabledWeb)
                 {
@@ -230,8 +220,6 @@ namespace ExpressApproval.Web.PurchaseRequisition
                     }
                 }
 
-                // If no row has a password control, cboAction stays null and this line throws; the
-                // catch block then shows the error in the popup.
                 if (cboAction.SelectedValue == string.Empty)
                 {
                     AddError("Please select a valid action");

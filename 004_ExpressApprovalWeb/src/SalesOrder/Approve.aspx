@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ExpressApproval.Web.SalesOrder.Approve" %>
 <%@ Register TagPrefix="logic" Namespace="Common.Web.Logic" Assembly="ExpressApprovalWeb" %>
+<%@ Register TagPrefix="ajax" Namespace="AjaxControlToolkit" Assembly="Stubs" %>
 <%@ Register TagPrefix="input" Namespace="Common.Web.InputControls" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="einput" Namespace="Express.Common.Web.InputControls" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="express" Namespace="Express.Common.Web.Helper" Assembly="ExpressApprovalWeb" %>
@@ -9,7 +10,7 @@
 <%@ Register TagPrefix="uc" TagName="SOLineItem" Src="~/SalesOrder/LineItem.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Sales order</title></head>
+<head runat="server"><title>Sales order</title><script type="text/javascript" src="/javascript/jquery/jquery.min.js"></script></head>
 <body>
 <form id="form1" runat="server">
   <h1>Sales order</h1>
@@ -38,6 +39,10 @@
       </asp:Repeater>
       <div id="pager" runat="server"></div>
       <logic:Equal ID="Equal13" runat="server" Property="HasHeaderAttachments"><h2>Attachments</h2><express:AttachmentsView ID="ctlAttach" runat="server" /></logic:Equal>
+      <p><a id="lnkMoreDetails" runat="server" href="#">More details</a></p>
+      <ajax:CollapsiblePanelExtender ID="cpeMoreDetails" runat="server" TargetControlID="pnlMoreDetails" ExpandControlID="lnkMoreDetails"
+        CollapseControlID="lnkMoreDetails" Collapsed="true" OnResolveControlID="cpeMoreDetails_ResolveControlId" />
+      <asp:Panel ID="pnlMoreDetails" runat="server">
       <h2>Assigned to</h2>
       <asp:GridView ID="grdAssignedTo" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdAssignTo_RowDataBound">
         <Columns>
@@ -46,6 +51,7 @@
           <asp:BoundField DataField="UserName" HeaderText="SAP user" />
         </Columns>
       </asp:GridView>
+      </asp:Panel>
       <logic:Equal ID="lgcCanForward" runat="server" Property="CanForwardWorkflowItem"><p><a id="btnNotify" runat="server" href="#">Forward this work item</a></p></logic:Equal>
       <uc:Forward ID="ctlForward" runat="server" />
       <logic:Equal ID="lgcNotifyClient1" runat="server" Property="CanContactClient"><p><a id="btnNotifyClient" runat="server" href="#">Contact the creator</a></p></logic:Equal>

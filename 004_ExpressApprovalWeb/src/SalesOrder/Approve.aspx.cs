@@ -120,6 +120,9 @@ namespace ExpressApproval.Web.SalesOrder
             // The handler is attached on every request, including postbacks, because the event is
             // raised during postback processing and handlers do not persist between requests.
             ctlAction.ActionedItemEvent += ActionedHandler;
+            // Set on every request: the action and forward controls read it on their postbacks.
+            WorkflowItemId = Request.QueryString.Get("WorkflowItemId");
+            ctlForward.SetWorkflowItemId(WorkflowItemId);
 
             // Postbacks are handled by the child controls; the item and paging setup below only
             // runs on a fresh GET.
@@ -127,9 +130,6 @@ namespace ExpressApproval.Web.SalesOrder
             {
                 return;
             }
-
-            WorkflowItemId = Request.QueryString.Get("WorkflowItemId");
-            ctlForward.SetWorkflowItemId(WorkflowItemId);
 
             if (Request.QueryString["Page"] != null)
             {
@@ -153,8 +153,7 @@ namespace ExpressApproval.Web.SalesOrder
                     // The details are rebuilt when none are cached or the cache belongs to another
                     // sales order.
                     SalesOrderDetails = new SalesOrderInfo(UserQueueItem.WorkflowItemId, UserQueueItem.ItemId);
-                    // Store the id only after the load, so the comparison above matches on the
-                    // next paging request.
+                    // The id is kept in the session; the attachments below are keyed by it.
                     SalesOrderId = SalesOrderDetails.SalesOrderId;
                 }
 
@@ -162,8 +161,7 @@ namespace ExpressApproval.Web.SalesOrder
                     ref pager, "SalesOrder/Approve.aspx", string.Empty,
                     rptLineItems, "&WorkflowItemId=" + WorkflowItemId);
 
-                // Unlike service entries, this page uses the external attachment repository
-                // setting, keyed by the sales order id.
+                // This page uses the SalesOrderFilePath setting, keyed by the sales order id.
                 ctlAttach.Populate(SystemSetting.GetSetting(SystemSetting.SettingKey.SalesOrderFilePath), SalesOrderId);
 
                 grdAssignedTo.DataSource = new WorkflowHelper().GetRecipients(WorkflowItemId, UserSession.UserDetails.SAPUserName);

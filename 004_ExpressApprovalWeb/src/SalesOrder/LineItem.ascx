@@ -8,7 +8,7 @@
   <td><%= HttpUtility.HtmlEncode(ItemDetails.GetString("REQ_QTY")) %> <%= HttpUtility.HtmlEncode(ItemDetails.GetString("SALES_UNIT")) %></td>
   <td><%= HttpUtility.HtmlEncode(ItemDetails.GetString("NET_VALUE")) %> <%= HttpUtility.HtmlEncode(ItemDetails.GetString("CURRENCY")) %></td>
 </tr>
-<tr id="detailsRow" runat="server">
+<tr id="detailsRow" runat="server" style="display:none">
   <td colspan="5">
     <div id="box1" runat="server">
       <div class="header"><ul>

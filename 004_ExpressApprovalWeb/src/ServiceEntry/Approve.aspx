@@ -1,5 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ExpressApproval.Web.ServiceEntry.Approve" %>
 <%@ Register TagPrefix="logic" Namespace="Common.Web.Logic" Assembly="ExpressApprovalWeb" %>
+<%@ Register TagPrefix="ajax" Namespace="AjaxControlToolkit" Assembly="Stubs" %>
 <%@ Register TagPrefix="input" Namespace="Common.Web.InputControls" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="express" Namespace="Express.Common.Web.Helper" Assembly="ExpressApprovalWeb" %>
 <%@ Register TagPrefix="uc" TagName="ApproveCtl" Src="~/Helper/ApproveCtl.ascx" %>
@@ -34,6 +35,10 @@
       </asp:Repeater>
       <div id="pager" runat="server"></div>
       <logic:Equal ID="Equal13" runat="server" Property="HasAttachments"><h2>Attachments</h2><express:AttachmentsView ID="ctlAttach" runat="server" /></logic:Equal>
+      <p><a id="lnkMoreDetails" runat="server" href="#">More details</a></p>
+      <ajax:CollapsiblePanelExtender ID="cpeMoreDetails" runat="server" TargetControlID="pnlMoreDetails" ExpandControlID="lnkMoreDetails"
+        CollapseControlID="lnkMoreDetails" Collapsed="true" OnResolveControlID="cpeMoreDetails_ResolveControlId" />
+      <asp:Panel ID="pnlMoreDetails" runat="server">
       <h2>Assigned to</h2>
       <asp:GridView ID="grdAssignedTo" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdAssignTo_RowDataBound">
         <Columns>
@@ -42,6 +47,7 @@
           <asp:BoundField DataField="UserName" HeaderText="SAP user" />
         </Columns>
       </asp:GridView>
+      </asp:Panel>
       <logic:Equal ID="lgcCanForward" runat="server" Property="CanForwardWorkflowItem"><p><a id="btnNotify" runat="server" href="#">Forward this work item</a></p></logic:Equal>
       <uc:Forward ID="ctlForward" runat="server" />
       <h2>Decision</h2>

@@ -91,17 +91,18 @@ namespace ExpressApproval.Web.ServiceEntry
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Set on every request: the action and forward controls read it on their postbacks.
+            WorkflowItemId = Request.QueryString.Get("WorkflowItemId");
+            // The forward control needs the item id before any of its own handlers run on a later
+            // postback.
+            ctlForward.SetWorkflowItemId(WorkflowItemId);
+
            // Postbacks are handled by the child controls; the item and paging setup below only
            // runs on a fresh GET.
            if (IsPostBack)
             {
                 return;
             }
-
-            WorkflowItemId = Request.QueryString.Get("WorkflowItemId");
-            // The forward control needs the item id before any of its own handlers run on a later
-            // postback.
-            ctlForward.SetWorkflowItemId(WorkflowItemId);
 
             if (Request.QueryString["Page"] != null)
             {
@@ -128,8 +129,7 @@ namespace ExpressApproval.Web.ServiceEntry
                     // entry sheet. An example is two items opened one after the other in the same
                     // session.
                     ServiceEntryDetails = new ServiceEntryInfo(UserQueueItem.WorkflowItemId, UserQueueItem.ItemId);
-                    // Store the id only after the load, so the comparison above matches on the
-                    // next paging request.
+                    // The id is kept in the session for the heading and the attachments below.
                     EntrySheetId = ServiceEntryDetails.EntrySheetId;
                 }
 

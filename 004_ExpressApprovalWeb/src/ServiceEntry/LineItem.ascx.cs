@@ -16,12 +16,12 @@ namespace ExpressApproval.Web.ServiceEntry
     {
         /// <summary>
         /// Looks the item up by line number, then finds the account assignment through the item's
-        /// Pckg_No. GetItem must return an item, or the second lookup fails.
+        /// Pckg_No and line number. GetItem must return an item, or the second lookup fails.
         /// </summary>
         public void Populate(ServiceEntryInfo serviceEntryDetails, string itemId)
         {
             ServiceItem = serviceEntryDetails.GetItem(itemId);
-            AccountAssignment = serviceEntryDetails.GetAccountAssignment(ServiceItem.GetString("Pckg_No"));
+            AccountAssignment = serviceEntryDetails.GetAccountAssignment(ServiceItem.GetString("Pckg_No"), itemId);
         }
 
         public CommonRfcStructure ServiceItem
@@ -40,7 +40,7 @@ namespace ExpressApproval.Web.ServiceEntry
 
         public bool HasAccountAssignment
         {
-            // False when the lookup by package number found no assignment; the markup uses this to
+            // False when the lookup by package and line found no assignment; the markup uses this to
             // hide that section.
             get { return AccountAssignment != null; }
         }

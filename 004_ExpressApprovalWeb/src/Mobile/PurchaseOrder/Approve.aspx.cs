@@ -67,22 +67,21 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 				}
 
 				ctlAttach.Populate(BLayerCommon.SystemSetting.GetSetting(BLayerCommon.SystemSetting.SettingKey.PurchaseOrderFilePath), this.PONumber);
+
+				// This runs only on a first load, after POInfo has been set above.
+				if (!this.UserDecisionSupported)
+				{
+					rptReleaseItems.DataSource = this.POInfo.GetNextReleaseCodes();
+					rptReleaseItems.DataBind();
+
+                    // An empty release-code list is reported right away, because approving without a
+                    // code is refused later.
+                    if (rptReleaseItems.Items.Count == 0)
+                    {
+                        this.AddError("ExpressApproval could not identify any release codes for this purchase order.");
+                        WriteValidationMsg(messages, string.Empty);
+                    }
 			}
-
-			// This runs only on a first load, after POInfo has been set above. Without a queue
-			// item it relies on an order already held in Session.
-			if (!this.UserDecisionSupported)
-			{
-				rptReleaseItems.DataSource = this.POInfo.GetNextReleaseCodes();
-				rptReleaseItems.DataBind();
-
-                // An empty release-code list is reported right away, because approving without a
-                // code is refused later.
-                if (rptReleaseItems.Items.Count == 0)
-                {
-                    this.AddError("ExpressApproval could not identify any release codes for this purchase order.");
-                    WriteValidationMsg(messages, string.Empty);
-                }
 			}
 		}
 

@@ -26,7 +26,7 @@
             <li><asp:HiddenField ID="hiddenLineItem" runat="server" />
               <a href="LineItem.aspx?WorkflowItemId=<%# HttpUtility.UrlEncode(WorkflowItemId) %>&amp;LineItemId=<%# HttpUtility.UrlEncode(Convert.ToString(Eval("Preq_Item"))) %>"><%# Eval("Preq_Item") %></a>
               <%# HttpUtility.HtmlEncode(Eval("Short_Text")) %>, <%# Eval("Quantity") %>, <%# Eval("C_Amt_Bapi") %> <%# HttpUtility.HtmlEncode(Eval("Currency")) %><br />
-              <asp:CheckBox ID="chkSelected" runat="server" /> <asp:Label ID="lblDesciption" runat="server" Text="Release code: " /><asp:Label ID="lblReleaseCode" runat="server" /></li>
+              <logic:Equal runat="server" Property="UserDecisionSupported" Value="False"><asp:CheckBox ID="chkSelected" runat="server" Checked="true" /> <asp:Label ID="lblDesciption" runat="server" Text="Release code: " /><asp:Label ID="lblReleaseCode" runat="server" /></logic:Equal></li>
           </ItemTemplate>
           <FooterTemplate></ul></FooterTemplate>
         </asp:Repeater>

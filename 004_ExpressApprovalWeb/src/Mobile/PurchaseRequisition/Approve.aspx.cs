@@ -73,9 +73,9 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
         protected void Page_Load(object sender, System.EventArgs e)
         {
             ctlAction.ActionedItemEvent += ActionedHandler;
+            WorkflowItemId = this.Request.QueryString.Get("WorkflowItemId");
             if (!IsPostBack)
             {
-                WorkflowItemId = this.Request.QueryString.Get("WorkflowItemId");
                 if (UserQueueItem != null)
                 {
                     PRNumber = UserQueueItem.ItemId;

@@ -132,7 +132,7 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
         {
             ActionedEventArgs args = (ActionedEventArgs)e;
 
-            // The action counts as an approval only when its code equals the FLOWAPPRCODE setting.
+            // The action counts as an approval only when its code equals the UserDecisionApproveCode setting.
             bool isApproved = args.ActionCode == SystemSetting.GetSetting( SystemSetting.SettingKey.UserDecisionApproveCode );
 
             new ExpressApproval.BLayer.Email().SendSalesOrderCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, this.SalesOrderDetails, args.Comments, isApproved);

@@ -158,14 +158,15 @@ namespace ExpressApproval.BLayer.Helper
         }
 
         /// <summary>
-        /// Returns null when nothing matches, while GetItem throws. On several matches, the first
-        /// in SERIAL_NO order wins.
+        /// Returns null when nothing matches, while GetItem throws. The line's serial number comes
+        /// from its SRV_ACCASS_VALUES row (the first, in LINE_NO order).
         /// </summary>
-        public CommonRfcStructure GetAccountAssignment(string packageNo)
+        public CommonRfcStructure GetAccountAssignment(string packageNo, string lineNo)
         {
+            CommonRfcStructure line = this.Partner.Find(p => p.GetString("Pckg_No") == packageNo && p.GetString("Line_No") == lineNo);
             foreach (CommonRfcStructure acc in this.AccountAssignment)
             {
-                if (acc.GetString("Pckg_No") == packageNo)
+                if (line != null && acc.GetString("Pckg_No") == packageNo && acc.GetString("Serial_No") == line.GetString("Serial_No"))
                 {
                     return acc;
                 }
