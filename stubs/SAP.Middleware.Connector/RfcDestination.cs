@@ -1,6 +1,7 @@
-// Replacement for SAP .NET Connector 3.0 (SAP.Middleware.Connector): destinations, repository,
-// stateful sessions and exceptions. Only the members the code calls. A destination carries the
-// SAP user and password that every call made through it presents to the stand-in SAP system.
+// Replacement for SAP .NET Connector 3.0 (SAP.Middleware.Connector), first half: logon parameters,
+// destinations and their repository, stateful sessions and the connector's exceptions. Only the
+// members the code calls. A destination carries the SAP user and password that every call made
+// through it presents to the stand-in SAP system. Functions, structures and tables: RfcFunction.cs.
 using System;
 using System.Collections.Generic;
 
@@ -45,10 +46,7 @@ namespace SAP.Middleware.Connector
             return parameters.TryGetValue(key, out v) ? v ?? string.Empty : string.Empty;
         }
 
-        public string Name { get { return Get(RfcConfigParameters.Name); } }
         public string User { get { return Get(RfcConfigParameters.User); } }
-        public string Client { get { return Get(RfcConfigParameters.Client); } }
-        public string Language { get { return Get(RfcConfigParameters.Language); } }
         internal string Password { get { return Get(RfcConfigParameters.Password); } }
         public RfcRepository Repository { get; private set; }
 
@@ -98,7 +96,6 @@ namespace SAP.Middleware.Connector
     /// <summary>ABAP exception raised by the function module; Message is its key.</summary>
     public class RfcAbapException : Exception
     {
-        public RfcAbapException(string key) : base(key) { Key = key; }
-        public string Key { get; private set; }
+        public RfcAbapException(string key) : base(key) { }
     }
 }

@@ -1,7 +1,8 @@
-// Replacement for SAP .NET Connector 3.0 (SAP.Middleware.Connector), which cannot be had here.
-// Holds only the members the code calls. IRfcFunction.Invoke passes the parameters by ABAP name,
-// with the destination's SAP user and password, to the in-process stand-in SAP system
-// (SapStandIn.SapSystem) and maps its errors to the connector's exceptions.
+// Replacement for SAP .NET Connector 3.0 (SAP.Middleware.Connector), second half: functions,
+// structures and tables with the metadata the code reads. Only the members the code calls.
+// IRfcFunction.Invoke passes the parameters by ABAP name, with the destination's SAP user and
+// password, to the in-process stand-in SAP system (SapStandIn.SapSystem) and maps its errors to the
+// connector's exceptions. Destinations, sessions and exceptions: RfcDestination.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +15,6 @@ namespace SAP.Middleware.Connector
     public interface IRfcDataContainer
     {
         void SetValue(string name, object value);
-        object GetValue(string name);
         string GetString(string name);
         int GetInt(string name);
         decimal GetDecimal(string name);
@@ -55,8 +55,7 @@ namespace SAP.Middleware.Connector
     public class RfcFunctionMetadata
     {
         private readonly IDictionary<string, object> values;
-        internal RfcFunctionMetadata(string name, IDictionary<string, object> values) { Name = name; this.values = values; }
-        public string Name { get; private set; }
+        internal RfcFunctionMetadata(IDictionary<string, object> values) { this.values = values; }
         public RfcParameterMetadata this[string name]
         {
             get { return values.ContainsKey(name) ? new RfcParameterMetadata(name.ToUpperInvariant()) : null; }
@@ -73,15 +72,6 @@ namespace SAP.Middleware.Connector
             var s = value as RfcStructure;
             var t = value as RfcTable;
             Values[name] = s != null ? (object)s.Fields : t != null ? (object)t.Rows : value;
-        }
-
-        public object GetValue(string name)
-        {
-            object v;
-            Values.TryGetValue(name, out v);
-            if (v is IDictionary<string, object>) return GetStructure(name);
-            if (v is IList<IDictionary<string, object>>) return GetTable(name);
-            return v;
         }
 
         public string GetString(string name)
@@ -205,7 +195,7 @@ namespace SAP.Middleware.Connector
         internal RfcFunction(string name) { Name = name; }
         public string Name { get; private set; }
         protected override IDictionary<string, object> Values { get { return values; } }
-        public RfcFunctionMetadata Metadata { get { return new RfcFunctionMetadata(Name, values); } }
+        public RfcFunctionMetadata Metadata { get { return new RfcFunctionMetadata(values); } }
 
         public void Invoke(RfcDestination destination)
         {

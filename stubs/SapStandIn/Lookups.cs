@@ -1,5 +1,5 @@
 // Stand-in SAP system: F4 value lists (customer module Z_10SS_F4_VALUES) from the <valueLists> of the
-// data file, and the lock table read ENQUEUE_READ (the stand-in holds no locks).
+// data file, and the lock table read ENQUEUE_READ from its <locks>.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +30,14 @@ namespace SapStandIn
         [Serves("ENQUEUE_READ")]
         private static IDictionary<string, object> EnqueueRead(SapCall call)
         {
-            call.Result["ENQ"] = new List<IDictionary<string, object>>();
-            call.Result["NUMBER"] = 0;
+            var locks = Data.Elements("locks").Elements("lock").Where(l => (call.Str("GCLIENT").Length == 0 || call.Str("GCLIENT") == Client)
+                    && (call.Str("GNAME").Length == 0 || (string)l.Attribute("name") == call.Str("GNAME"))
+                    && ((string)l.Attribute("arg") ?? "").StartsWith(call.Str("GARG"), StringComparison.OrdinalIgnoreCase)
+                    && (call.Str("GUNAME").Length == 0 || string.Equals((string)l.Attribute("user"), call.Str("GUNAME"), StringComparison.OrdinalIgnoreCase)))
+                .Select(l => Row("GCLIENT", Client, "GNAME", (string)l.Attribute("name"), "GARG", (string)l.Attribute("arg"),
+                    "GMODE", "E", "GUNAME", ((string)l.Attribute("user") ?? "").ToUpperInvariant())).ToList();
+            call.Result["ENQ"] = locks;
+            call.Result["NUMBER"] = locks.Count;
             call.Result["SUBRC"] = 0;
             return call.Result;
         }

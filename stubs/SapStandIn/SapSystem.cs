@@ -23,6 +23,9 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 
+// The tests arrange the loaded data (e.g. a lock held by another user) as SAP users would leave it.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ExpressApproval.Tests")]
+
 namespace SapStandIn
 {
     /// <summary>Logon refused: unknown user or wrong password.</summary>

@@ -360,7 +360,7 @@ namespace ExpressApproval.BLayer.Helper
             if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)
                 return ActionWorkflow(this.ConfirmationNo, this.workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             else if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)
-                return ActionDecision(this.ConfirmationNo, this.workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
+                return ActionDecision(this.HeaderBusinessProcess, this.workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             throw new Exception("Unknown SRMWorkflowActionMethod setting");
         }
 

@@ -99,14 +99,14 @@ namespace ExpressApproval.BLayer.Helper
             notFound = false;
             if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)//release 6 and before
             {            
-                // Both paths pass ContractNumber (the header OBJECT_ID), whereas the cart passes
-                // its GUID on the 7+ path. The final else cannot be reached, since the two
+                // Below 7 the contract number (the header OBJECT_ID) is passed, from 7 on the
+                // header GUID, as for the cart. The final else cannot be reached, since the two
                 // conditions cover every int.
                 return ActionWorkflow(ContractNumber, workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             }
             else if (SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion) >= 7)//release 7 and above
             {
-                return ActionDecision(ContractNumber, workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
+                return ActionDecision(Header.GetString("GUID"), workflowItemId, objKey, actionType, out response, username, pwd, userDetails, approveMethod, request, channel, comments, out notFound, userIdQueueWhoIsApproving);
             }
             else
             {
