@@ -1,10 +1,10 @@
 // Replacement of the AjaxControlToolkit (not available here) with only the members the site uses:
 // ModalPopupExtender (TargetControlID, PopupControlID, CancelControlID, Show) and
 // CollapsiblePanelExtender (TargetControlID, ExpandControlID, CollapseControlID, Collapsed), both on
-// an ExtenderControlBase whose ResolveControlID event (ResolveControlEventArgs) finds the controls
-// that neither the naming container nor the page holds. An extender renders nothing: it sets the
-// display style of its panel on the server and adds a few lines of plain script that show and hide
-// the panel on clicks.
+// an ExtenderControlBase whose ResolveControlID event (ResolveControlEventArgs) is raised to find
+// the controls it names, before the naming container and the page are searched. An extender renders
+// nothing: it sets the display style of its panel on the server and adds a few lines of plain script
+// that show and hide the panel on clicks.
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -30,21 +30,17 @@ namespace AjaxControlToolkit
     {
         public string TargetControlID { get; set; }
 
-        /// <summary>Raised when a named control is found neither beside the extender nor on the page.</summary>
+        /// <summary>Raised to find each named control; what it leaves unfound is looked up beside the extender, then on the page.</summary>
         public event ResolveControlEventHandler ResolveControlID;
 
         protected Control FindTarget(string id)
         {
             if (string.IsNullOrEmpty(id))
                 return null;
-            Control c = NamingContainer.FindControl(id) ?? Page.FindControl(id);
-            if (c == null && ResolveControlID != null)
-            {
-                var e = new ResolveControlEventArgs(id);
+            var e = new ResolveControlEventArgs(id);
+            if (ResolveControlID != null)
                 ResolveControlID(this, e);
-                c = e.Control;
-            }
-            return c;
+            return e.Control ?? NamingContainer.FindControl(id) ?? Page.FindControl(id);
         }
 
         protected static void SetDisplay(Control c, bool shown)

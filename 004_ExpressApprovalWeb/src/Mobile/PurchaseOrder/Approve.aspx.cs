@@ -81,7 +81,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
                         this.AddError("ExpressApproval could not identify any release codes for this purchase order.");
                         WriteValidationMsg(messages, string.Empty);
                     }
-			}
+				}
 			}
 		}
 
