@@ -36,14 +36,6 @@ namespace ExpressApproval.Tests.BLayer
         bool Run(Act act, string wi, Decision type, out List<ValidationMsg> msgs, string pwd = "Approve#3") =>
             act(wi, "", type, out msgs, "APPROVER3", pwd, a3, SAPSettings.AuthMethod.UserPassword, null, CacheEngineBase.Channel.Portal, "Checked", out _, a3.UserId);
 
-        static void WithVersion(int version, System.Action action)
-        {
-            int old = SystemSetting.GetSetting(SystemSetting.SettingKeyInt.SRMMajorVersion);
-            SystemSetting.UpdateSetting(SystemSetting.SettingKeyInt.SRMMajorVersion, version.ToString());
-            try { action(); }
-            finally { SystemSetting.UpdateSetting(SystemSetting.SettingKeyInt.SRMMajorVersion, old.ToString()); }
-        }
-
         [Fact]
         public void CartAndContractLoad()
         {
@@ -90,7 +82,7 @@ namespace ExpressApproval.Tests.BLayer
         [InlineData(7, Decision.Reject)]
         public void EachDocumentIsDecidedThroughBothInterfaces(int version, Decision type)
         {
-            WithVersion(version, () =>
+            With(SystemSetting.SettingKeyInt.SRMMajorVersion, version, () =>
             {
                 var acts = new Dictionary<string, Act>
                 {
@@ -128,7 +120,7 @@ namespace ExpressApproval.Tests.BLayer
         public void WrongPasswordFailsAndKeepsTheItem(int version)
         {
             List<ValidationMsg> msgs = null;
-            WithVersion(version, () =>
+            With(SystemSetting.SettingKeyInt.SRMMajorVersion, version, () =>
                 Assert.False(Run(new SRMContract("000000510002", G + "0002").ActionContract, "000000510002", Decision.Approve, out msgs, "wrong")));
             Assert.StartsWith("Logon Exception: Name or password is incorrect", Assert.Single(msgs).Message);
             Assert.True(UserQueue.IsWorkflowItemInQueue("000000510002", a3.UserId, true));

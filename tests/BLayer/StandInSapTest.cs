@@ -41,5 +41,13 @@ namespace ExpressApproval.Tests.BLayer
             try { action(); }
             finally { SystemSetting.UpdateSetting(key, old.ToString()); }
         }
+
+        protected static void With(SystemSetting.SettingKeyInt key, int value, Action action)
+        {
+            int old = SystemSetting.GetSetting(key);
+            SystemSetting.UpdateSetting(key, value.ToString());
+            try { action(); }
+            finally { SystemSetting.UpdateSetting(key, old.ToString()); }
+        }
     }
 }
