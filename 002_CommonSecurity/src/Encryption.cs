@@ -97,13 +97,31 @@ namespace Common.Security
 			return plainText;
 		}
 
+        // A password hash is a random salt and its PBKDF2 (SHA-256) key, both base64, joined by ':'.
         public string HashPassword(string inputValue)
         {
-            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator random = RandomNumberGenerator.Create()) { random.GetBytes(salt); }
+            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(DerivePassword(inputValue, salt));
+        }
 
-            byte[] bytePassword = Encoding.ASCII.GetBytes(inputValue);
-            bytePassword = md5.ComputeHash(bytePassword);
-            return Encoding.ASCII.GetString(bytePassword);
+        public bool VerifyPassword(string inputValue, string hashedValue)
+        {
+            string[] parts = hashedValue.Split(':');
+            if (parts.Length != 2) { return false; }
+            byte[] expected = Convert.FromBase64String(parts[1]);
+            byte[] actual = DerivePassword(inputValue, Convert.FromBase64String(parts[0]));
+            int difference = expected.Length ^ actual.Length;
+            for (int i = 0; i < expected.Length && i < actual.Length; i++) { difference |= expected[i] ^ actual[i]; }
+            return difference == 0;
+        }
+
+        private static byte[] DerivePassword(string inputValue, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(inputValue), salt, 100000, HashAlgorithmName.SHA256))
+            {
+                return pbkdf2.GetBytes(32);
+            }
         }
 
 

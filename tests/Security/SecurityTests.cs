@@ -15,10 +15,13 @@ namespace ExpressApproval.Tests.Security
         }
 
         [Fact]
-        public void HashPasswordIsStableAndDiffersByPassword()
+        public void HashPasswordIsSaltedAndVerifiesOnlyItsOwnPassword()
         {
-            Assert.Equal(new Encryption().HashPassword("pw1"), new Encryption().HashPassword("pw1"));
-            Assert.NotEqual(new Encryption().HashPassword("pw1"), new Encryption().HashPassword("pw2"));
+            string hash = new Encryption().HashPassword("pw1");
+            Assert.NotEqual(hash, new Encryption().HashPassword("pw1"));
+            Assert.True(new Encryption().VerifyPassword("pw1", hash));
+            Assert.False(new Encryption().VerifyPassword("pw2", hash));
+            Assert.False(new Encryption().VerifyPassword("p\u00f6ssword", new Encryption().HashPassword("p\u00e4ssword")));
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace SAP_WAPI_CREATE_WORKLIST {
 
 		private string _Def_Guid;
 
-		private string _Wi_Crtts;
+		private decimal _Wi_Crtts;
 
 		private int _Note_Count;
 
@@ -484,13 +484,13 @@ namespace SAP_WAPI_CREATE_WORKLIST {
 		}
 
 		/// <summary>
-		/// Its Unicode length is not double the byte length as elsewhere: both are 11 with 7
+		/// A packed number (BCD). Its Unicode length is not double the byte length as elsewhere: both are 11 with 7
 		/// decimals. It starts at 600, and the next field starts at 612, leaving a gap of one byte;
 		/// in Unicode the next field starts at 1212, leaving a gap of one as well.
 		/// </summary>
-		[RfcField(AbapName="WI_CRTTS", RfcType=RFCTYPE.RFCTYPE_CHAR, Length=11, Length2=11, Decimals=7, Offset=600, Offset2=1200)]
+		[RfcField(AbapName="WI_CRTTS", RfcType=RFCTYPE.RFCTYPE_BCD, Length=11, Length2=11, Decimals=7, Offset=600, Offset2=1200)]
 		[XmlElement("WI_CRTTS", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-		public string Wi_Crtts {
+		public decimal Wi_Crtts {
 			get {
 				return this._Wi_Crtts;
 			}
