@@ -39,6 +39,7 @@ namespace BLayer
             new Lookup("WBS_ELEMENT", "POSID", "POST1", "COBL", "PRPMP"),
             new Lookup("CALCTYPCON", "_LOW", "_TEXT", "BAPISDCOND", String.Empty)};
         private static bool CurrentlyProcessing = false;
+        private static readonly object ProcessingLock = new object();
 
         private static readonly Lookup[] LookupFieldsSRM = new [] {
             new Lookup("USER", "NA", "NA", "CUSTOM", String.Empty)};
@@ -79,13 +80,16 @@ namespace BLayer
             NLog.MDC.Set("LogGuid", Guid.NewGuid().ToString());
             // Guards against overlapping runs; the flag is cleared in the finally block so an
             // exception does not leave the engine locked.
-            if (CurrentlyProcessing == true)
+            lock (ProcessingLock)
             {
-                cacheAlreadyRunning = true;
-                logger.Info("Workflow engine process ended - is is currently already running.");
-                return false;
+                if (CurrentlyProcessing == true)
+                {
+                    cacheAlreadyRunning = true;
+                    logger.Info("Workflow engine process ended - is is currently already running.");
+                    return false;
+                }
+                CurrentlyProcessing = true;
             }
-            CurrentlyProcessing = true;
             try
             {
                 if (ServiceHelper.ApplicationName() != "SRMApproval")
@@ -414,9 +418,15 @@ namespace BLayer
                 TAB512Table iData = new TAB512Table();
                 // "~" is the field delimiter, which is why each returned line is split on '~'
                 // below into WI_ID and USER_ID.
-                iRt.Rfc_Read_Table("~", "", "SWWUSERWI", 0, 0, ref iData, ref iFields, ref iOptions);
-                logger.Debug("End - call RFC_READ_TABLE SWWUSERWI");
-                Connection.ReturnConnection(iRt.Connection);
+                try
+                {
+                    iRt.Rfc_Read_Table("~", "", "SWWUSERWI", 0, 0, ref iData, ref iFields, ref iOptions);
+                    logger.Debug("End - call RFC_READ_TABLE SWWUSERWI");
+                }
+                finally
+                {
+                    Connection.ReturnConnection(iRt.Connection);
+                }
 
                 foreach (TAB512 tData in iData)
                 {
@@ -550,24 +560,30 @@ namespace BLayer
             SAP_WAPI_CREATE_WORKLIST.SWR_MESSAGTable rtMessages = new SAP_WAPI_CREATE_WORKLIST.SWR_MESSAGTable();
             WI_ADD_ATTR = new SAP_WAPI_CREATE_WORKLIST.SWR_WIADDATTRTable();
             WI_HDR = new SAP_WAPI_CREATE_WORKLIST.SWR_WIHDRTable();
-            rfc.Sap_Wapi_Create_Worklist(
-                                         WI_STAT,
-                                         WI_TASKS,
-                                         String.Empty,
-                                         "",
-                                         "",
-                                         "",
-                                         user.SAPUserName,
-                                         out retCode,
-                                         ref rtMessages,
-                                         ref messageTable,
-                                         ref WI_STAT,
-                                         ref WI_TASKS,
-                                         ref WI_HDR,
-                                         ref WI_ADD_ATTR);
+            try
+            {
+                rfc.Sap_Wapi_Create_Worklist(
+                                             WI_STAT,
+                                             WI_TASKS,
+                                             String.Empty,
+                                             "",
+                                             "",
+                                             "",
+                                             user.SAPUserName,
+                                             out retCode,
+                                             ref rtMessages,
+                                             ref messageTable,
+                                             ref WI_STAT,
+                                             ref WI_TASKS,
+                                             ref WI_HDR,
+                                             ref WI_ADD_ATTR);
 
-            logger.Debug("Finish - call SAP users users queue - " + user.UserName);
-            Connection.ReturnConnection(rfc.Connection);
+                logger.Debug("Finish - call SAP users users queue - " + user.UserName);
+            }
+            finally
+            {
+                Connection.ReturnConnection(rfc.Connection);
+            }
 
             Hashtable iUserHash = new Hashtable();
 
@@ -631,70 +647,76 @@ namespace BLayer
             GetObjects.Get_Objects rfc = new GetObjects.Get_Objects();
             rfc.Connection = SAPSettings.MasterConnection;
 
-            foreach (SAP_WAPI_CREATE_WORKLIST.SWR_WIHDR rfcitem in uwlitemsList)
+            try
             {
-                bool isMapped;
-                string extType;
-                WorkflowDS.tblWorkflowTypeMapRow workflowTypeMap = WorkflowTypeMap.GetTypeByExternalType(rfcitem.Wi_Rh_Task, out isMapped, out extType);
-                // Unmapped task types are still stored, as type Other with map id -1, so they are
-                // not looked up again on the next pass.
-                if(!isMapped)
+                foreach (SAP_WAPI_CREATE_WORKLIST.SWR_WIHDR rfcitem in uwlitemsList)
                 {
-                    lock(cachedData.UserQueueList)
+                    bool isMapped;
+                    string extType;
+                    WorkflowDS.tblWorkflowTypeMapRow workflowTypeMap = WorkflowTypeMap.GetTypeByExternalType(rfcitem.Wi_Rh_Task, out isMapped, out extType);
+                    // Unmapped task types are still stored, as type Other with map id -1, so they are
+                    // not looked up again on the next pass.
+                    if(!isMapped)
                     {
-                        cachedData.UserQueueList.Add(new UserQueue("NA", userId, rfcitem.Wi_Id, rfcitem, WorkflowTypeEnum.Other, "NA", extType, isMapped, -1, rfcitem.Wi_Chckwi, sapUserName));
+                        lock(cachedData.UserQueueList)
+                        {
+                            cachedData.UserQueueList.Add(new UserQueue("NA", userId, rfcitem.Wi_Id, rfcitem, WorkflowTypeEnum.Other, "NA", extType, isMapped, -1, rfcitem.Wi_Chckwi, sapUserName));
+                        }
+                        logger.Debug("GetAdditionalWorkflowInfo - no type found for item - " + rfcitem.Wi_Id);     
+                        continue;   
                     }
-                    logger.Debug("GetAdditionalWorkflowInfo - no type found for item - " + rfcitem.Wi_Id);     
-                    continue;   
-                }
 
-                GetObjects.SWR_OBJ_2Table OBJECT_ITEMS = new GetObjects.SWR_OBJ_2Table();
-                GetObjects.SWR_OBJECTTable OBJECT = new GetObjects.SWR_OBJECTTable();
-                GetObjects.SWR_MSTRUCTable messageTable = new GetObjects.SWR_MSTRUCTable();
-                GetObjects.SWR_MESSAGTable rtMessages = new GetObjects.SWR_MESSAGTable();
-                int retCode;
-                GetObjects.SWR_OBJECT object1 = null;
-                GetObjects.SWR_OBJ_2 object2 = null;
+                    GetObjects.SWR_OBJ_2Table OBJECT_ITEMS = new GetObjects.SWR_OBJ_2Table();
+                    GetObjects.SWR_OBJECTTable OBJECT = new GetObjects.SWR_OBJECTTable();
+                    GetObjects.SWR_MSTRUCTable messageTable = new GetObjects.SWR_MSTRUCTable();
+                    GetObjects.SWR_MESSAGTable rtMessages = new GetObjects.SWR_MESSAGTable();
+                    int retCode;
+                    GetObjects.SWR_OBJECT object1 = null;
+                    GetObjects.SWR_OBJ_2 object2 = null;
 
-                string wiToUse = rfcitem.Wi_Id;                
-                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WrkFlowReadCHCKWI))
-                {
-                    // With WrkFlowReadCHCKWI the object lookup uses 12 characters taken from
-                    // position 20 of Wi_Creator instead of the item id; Wi_Creator shorter than 32
-                    // characters makes Substring throw.
-                    wiToUse = rfcitem.Wi_Creator.Substring(20, 12);
-                }
-                logger.Debug("Reference id used to call Sap_Wapi_Get_Objects is " + wiToUse);
-                rfc.Sap_Wapi_Get_Objects("", sapUserName, wiToUse, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);                
-                bool isTypeMapped = false;
-                string type = string.Empty;
-                // Every object row whose type equals the mapped business object adds a queue
-                // entry, so several matching objects give several entries for one work item.
-                foreach (GetObjects.SWR_OBJ_2 objectRow in OBJECT_ITEMS)
-                {
-                    type = objectRow.Typeid;
-                    if (objectRow.Typeid == workflowTypeMap.BusinessObject)
+                    string wiToUse = rfcitem.Wi_Id;                
+                    if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WrkFlowReadCHCKWI))
                     {
-                        isTypeMapped = true;
+                        // With WrkFlowReadCHCKWI the object lookup uses 12 characters taken from
+                        // position 20 of Wi_Creator instead of the item id; Wi_Creator shorter than 32
+                        // characters makes Substring throw.
+                        wiToUse = rfcitem.Wi_Creator.Substring(20, 12);
+                    }
+                    logger.Debug("Reference id used to call Sap_Wapi_Get_Objects is " + wiToUse);
+                    rfc.Sap_Wapi_Get_Objects("", sapUserName, wiToUse, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);                
+                    bool isTypeMapped = false;
+                    string type = string.Empty;
+                    // Every object row whose type equals the mapped business object adds a queue
+                    // entry, so several matching objects give several entries for one work item.
+                    foreach (GetObjects.SWR_OBJ_2 objectRow in OBJECT_ITEMS)
+                    {
+                        type = objectRow.Typeid;
+                        if (objectRow.Typeid == workflowTypeMap.BusinessObject)
+                        {
+                            isTypeMapped = true;
+                            lock (cachedData.UserQueueList)
+                            {
+                                cachedData.UserQueueList.Add(new UserQueue(objectRow.Instid, userId, rfcitem.Wi_Id, rfcitem, (WorkflowTypeEnum)Enum.Parse(typeof(WorkflowTypeEnum), workflowTypeMap.WorkflowType), objectRow.Typeid, extType, isMapped, workflowTypeMap.WorkflowMapId, rfcitem.Wi_Chckwi, sapUserName));
+                            }
+                            logger.Debug("GetAdditionalWorkflowInfo - type found (" + workflowTypeMap.BusinessObject + ") for item - " + rfcitem.Wi_Id);                            
+                        }
+                    }
+                    // When no object matches, the item is stored as Other carrying the last type seen,
+                    // or an empty string if SAP returned no objects.
+                    if (!isTypeMapped)
+                    {
                         lock (cachedData.UserQueueList)
                         {
-                            cachedData.UserQueueList.Add(new UserQueue(objectRow.Instid, userId, rfcitem.Wi_Id, rfcitem, (WorkflowTypeEnum)Enum.Parse(typeof(WorkflowTypeEnum), workflowTypeMap.WorkflowType), objectRow.Typeid, extType, isMapped, workflowTypeMap.WorkflowMapId, rfcitem.Wi_Chckwi, sapUserName));
+                            cachedData.UserQueueList.Add(new UserQueue("NA", userId, rfcitem.Wi_Id, rfcitem, WorkflowTypeEnum.Other, type, extType, false, -1, rfcitem.Wi_Chckwi, sapUserName));
                         }
-                        logger.Debug("GetAdditionalWorkflowInfo - type found (" + workflowTypeMap.BusinessObject + ") for item - " + rfcitem.Wi_Id);                            
+                        logger.Debug("GetAdditionalWorkflowInfo - no type found for item - " + rfcitem.Wi_Id);    
                     }
-                }
-                // When no object matches, the item is stored as Other carrying the last type seen,
-                // or an empty string if SAP returned no objects.
-                if (!isTypeMapped)
-                {
-                    lock (cachedData.UserQueueList)
-                    {
-                        cachedData.UserQueueList.Add(new UserQueue("NA", userId, rfcitem.Wi_Id, rfcitem, WorkflowTypeEnum.Other, type, extType, false, -1, rfcitem.Wi_Chckwi, sapUserName));
-                    }
-                    logger.Debug("GetAdditionalWorkflowInfo - no type found for item - " + rfcitem.Wi_Id);    
                 }
             }
-            Connection.ReturnConnection(rfc.Connection);
+            finally
+            {
+                Connection.ReturnConnection(rfc.Connection);
+            }
         }
         private static bool LoadUserData()
         {
@@ -731,7 +753,14 @@ namespace BLayer
             GetObjects.SWR_OBJECT object1 = null;
             GetObjects.SWR_OBJ_2 object2 = null;
 
-            rfc.Sap_Wapi_Get_Objects("", sapUserName, workItemId, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);
+            try
+            {
+                rfc.Sap_Wapi_Get_Objects("", sapUserName, workItemId, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);
+            }
+            finally
+            {
+                Connection.ReturnConnection(rfc.Connection);
+            }
          
 			foreach (GetObjects.SWR_OBJ_2 objectRow in OBJECT_ITEMS)
             {

@@ -59,9 +59,14 @@ namespace ExpressApproval.BLayer
 
                 // SAP reads the decisions in the context of the approver's SAP user, so the list
                 // reflects what that user may choose.
-                proxy.Sap_Wapi_Decision_Read("", sapUserName, userQueueItem.WorkflowItemId, out containerName, out returncode, ref actions, ref messageLines, ref logList);
-
-                Connection.ReturnConnection(proxy.Connection);
+                try
+                {
+                    proxy.Sap_Wapi_Decision_Read("", sapUserName, userQueueItem.WorkflowItemId, out containerName, out returncode, ref actions, ref messageLines, ref logList);
+                }
+                finally
+                {
+                    Connection.ReturnConnection(proxy.Connection);
+                }
 
                 logger.Debug("Actions count for work item - #" + userQueueItem.WorkflowItemId + " = " + actions.Count);
 
@@ -250,7 +255,14 @@ namespace ExpressApproval.BLayer
             var logList = new WORKITEM_RECIPIENTS.SWR_MSTRUCTable();
             var messageLines = new WORKITEM_RECIPIENTS.SWR_MESSAGTable();
 
-            proxy.Sap_Wapi_Workitem_Recipients("", sapUserName, workflowItemId, out returncode, ref messageLines, ref logList, ref recipientList, ref approvers);
+            try
+            {
+                proxy.Sap_Wapi_Workitem_Recipients("", sapUserName, workflowItemId, out returncode, ref messageLines, ref logList, ref recipientList, ref approvers);
+            }
+            finally
+            {
+                Connection.ReturnConnection(proxy.Connection);
+            }
 
             var helper = new SAPUser();
 
@@ -382,10 +394,15 @@ namespace ExpressApproval.BLayer
             logger.Debug("Start - call RFC_READ_TABLE SWIWIOBJCT");
             // "~" is the column delimiter that the split below relies on. A row count of 0 reads
             // every matching row.
-            proxy.Rfc_Read_Table("~", "", "SWIWIOBJCT", 0, 0, ref content, ref @fields, ref @WHERE);
-            logger.Debug("End - call RFC_READ_TABLE SWIWIOBJCT");
-
-            Connection.ReturnConnection(proxy.Connection);
+            try
+            {
+                proxy.Rfc_Read_Table("~", "", "SWIWIOBJCT", 0, 0, ref content, ref @fields, ref @WHERE);
+                logger.Debug("End - call RFC_READ_TABLE SWIWIOBJCT");
+            }
+            finally
+            {
+                Connection.ReturnConnection(proxy.Connection);
+            }
 
             var agentHelper = new SAPUser();
             var log = new Log();
@@ -470,8 +487,14 @@ namespace ExpressApproval.BLayer
             WAPI_FORWARD_WORKITEM.SWR_MESSAGTable messageLines = null;
 
             // call forward
-            proxy.Sap_Wapi_Forward_Workitem(fromUser.SAPUserName, "X", "", sendToSAPUserName, workItemId, out item_status, out returnCode, ref messageLines, ref log_list, ref agent_ids);
-            Connection.ReturnConnection(proxy.Connection);
+            try
+            {
+                proxy.Sap_Wapi_Forward_Workitem(fromUser.SAPUserName, "X", "", sendToSAPUserName, workItemId, out item_status, out returnCode, ref messageLines, ref log_list, ref agent_ids);
+            }
+            finally
+            {
+                Connection.ReturnConnection(proxy.Connection);
+            }
 
             errors = new List<ValidationMsg>();
             if (returnCode == 0)
