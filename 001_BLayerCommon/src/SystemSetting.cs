@@ -20,17 +20,19 @@ namespace BLayerCommon
         static Hashtable settingList = null;
 
         /// <summary>
-        /// Loads all settings under the lock the first time. The key lookup then runs outside the
-        /// lock against whatever table is current.
+        /// Loads all settings under the lock the first time; the table is kept only once it is
+        /// filled. The key lookup then runs outside the lock against the table taken under it.
         /// </summary>
         private static string GetSetting(string key)
         {
+            Hashtable list;
             lock (threadLock)
             {
-                if (settingList == null)
+                list = settingList;
+                if (list == null)
                 {
                     //Read settings into memory
-                    settingList = new Hashtable();
+                    list = new Hashtable();
 
                     AdminDSTableAdapters.tblSettingTableAdapter settingAdapter = new AdminDSTableAdapters.tblSettingTableAdapter();
                     AdminDS.tblSettingDataTable dt = new AdminDS.tblSettingDataTable();
@@ -47,16 +49,17 @@ namespace BLayerCommon
                     {
                         // If a key appears more than once, the first row read wins and the rest
                         // are ignored.
-                        if (!settingList.ContainsKey(r.SettingKey))
-                            settingList.Add(r.SettingKey, r.SettingValue);
+                        if (!list.ContainsKey(r.SettingKey))
+                            list.Add(r.SettingKey, r.SettingValue);
                     }
+                    settingList = list;
                 }
             }
 
-            if (!settingList.ContainsKey(key))
+            if (!list.ContainsKey(key))
                 throw new Exception(string.Format(Resources.BLayerCommon.SettingKey0NotFound, key));
             else
-                return settingList[key].ToString();
+                return list[key].ToString();
         }
 
         /// <summary>

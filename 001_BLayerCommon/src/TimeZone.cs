@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
@@ -76,7 +77,7 @@ namespace BLayerCommon
         }
 
         /// <summary>
-        /// Matches the OS standard name against the registry subkey names, with two fallbacks if no
+        /// Matches the OS standard name against the zones' standard names, with two fallbacks if no
         /// match is found. The result is cached after the first success and is not locked.
         /// </summary>
         public static TimeZone LocalTimeZone
@@ -89,10 +90,9 @@ namespace BLayerCommon
                     {
                         TIME_ZONE_INFORMATION timeZoneInformation;
                         NativeMethods.GetTimeZoneInformation(out timeZoneInformation);
-                        // The lookup uses the localized StandardName as a key into a table keyed
-                        // by registry subkey. When the two differ, this throws and the fallback
-                        // runs.
-                        _localTime = Zones[timeZoneInformation.StandardName];
+                        // The localized StandardName is the registry Std value, which can differ
+                        // from the subkey; no match throws and the fallback runs.
+                        _localTime = Zones.Values.First(z => z.StdName == timeZoneInformation.StandardName);
                     }
                 }
                 catch (Exception)
@@ -146,17 +146,18 @@ namespace BLayerCommon
 
         /// <summary>
         /// The XOR handles both hemispheres. In the north, daylight time starts earlier in the year
-        /// than standard time, so it applies outside [StandardDay, DaylightSavingDay). In the south
-        /// it applies inside that range. Zones without daylight saving have both days equal, so the
-        /// result is always false. The test compares only day numbers, not times of day.
+        /// than standard time, so it applies inside [DaylightSavingDay, StandardDay). In the south
+        /// it applies outside [StandardDay, DaylightSavingDay). Zones without daylight saving have
+        /// both days equal, so the result is always false. The test compares only day numbers, not
+        /// times of day.
         /// </summary>
         public static int GetCurrentBias(TimeZone tz)
         {
             //DaylightSavingBias applies when the current DayOfYear falls in the daylight saving period,
             //otherwise StdBias applies.
             bool isDaylightSavingsTime =  ((tz.StandardDay < tz.DaylightSavingDay) ^
-                                          ((DateTime.Now.DayOfYear >= tz.StandardDay ) &&
-                                          (DateTime.Now.DayOfYear < tz.DaylightSavingDay)));
+                                          ((DateTime.Now.DayOfYear >= Math.Min(tz.StandardDay, tz.DaylightSavingDay)) &&
+                                          (DateTime.Now.DayOfYear < Math.Max(tz.StandardDay, tz.DaylightSavingDay))));
             if ( isDaylightSavingsTime)
                 return tz.DaylightSavingBias;
             else
@@ -193,14 +194,14 @@ namespace BLayerCommon
             get
             {
                 // Double-checked lock so the registry is read only once, even if threads race on
-                // first access.
+                // first access; the table is published only once it is complete.
                 if (_zones == null)
                 {
                     lock (SLockZones)
                     {
                         if (_zones == null)
                         {
-                            _zones = new Dictionary<string, TimeZone>(StringComparer.OrdinalIgnoreCase);
+                            var zones = new Dictionary<string, TimeZone>(StringComparer.OrdinalIgnoreCase);
                             using (RegistryKey RegTz = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Time Zones"))
                                 if (RegTz != null)
                                 {
@@ -224,10 +225,11 @@ namespace BLayerCommon
                                                 // rules, with year 0 and a week number in wDay.
                                                 Zone.DaylightSavingDay = SystemTimeToDateTime(ref Tzi.daylightDate).DayOfYear;
                                                 Zone.StandardDay = SystemTimeToDateTime(ref Tzi.standardDate).DayOfYear;
-                                                _zones.Add(SubKey, Zone);
+                                                zones.Add(SubKey, Zone);
                                             }
                                     }
                                 }
+                            _zones = zones;
                         }
                     }
                 }

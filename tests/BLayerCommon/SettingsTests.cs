@@ -35,6 +35,22 @@ namespace ExpressApproval.Tests.BLayerCommon
         }
 
         [Fact]
+        public void FailedFirstReadKeepsNoEmptyTable()
+        {
+            Db.Scalar("ALTER TABLE tblSetting RENAME TO tblSettingAway");
+            SystemSetting.ClearSettings();
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => SystemSetting.GetSetting(SystemSetting.SettingKey.InternalURL));
+            }
+            finally
+            {
+                Db.Scalar("ALTER TABLE tblSettingAway RENAME TO tblSetting");
+            }
+            Assert.Equal("http://127.0.0.1:8080/", SystemSetting.GetSetting(SystemSetting.SettingKey.InternalURL));
+        }
+
+        [Fact]
         public void UpdateSettingStoresAndNextReadSeesIt()
         {
             SystemSetting.UpdateSetting(SystemSetting.SettingKeyInt.SEDateFilter, "30");

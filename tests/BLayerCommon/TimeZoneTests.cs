@@ -27,6 +27,14 @@ namespace ExpressApproval.Tests.BLayerCommon
         }
 
         [Fact]
+        public void NorthernZoneUsesDaylightBiasBetweenItsDaylightAndStandardDays()
+        {
+            int today = DateTime.Now.DayOfYear;
+            var north = new global::BLayerCommon.TimeZone { DaylightSavingDay = today, StandardDay = today + 1, StdBias = 60, DaylightSavingBias = 120 };
+            Assert.Equal(120, TimeZoneInfo.GetCurrentBias(north));
+        }
+
+        [Fact]
         public void TimeIsConvertedBetweenZones()
         {
             var at = new DateTime(2026, 1, 15, 10, 0, 0);
