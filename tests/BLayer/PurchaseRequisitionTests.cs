@@ -83,6 +83,16 @@ namespace ExpressApproval.Tests.BLayer
         }
 
         [Fact]
+        public void ALastCodeFoundAlreadyReleasedStillCountsAsDone()
+        {
+            // 00020 gets A1 now; 00010 has A1 already (ME103) and still waits for A2, so the work item stays.
+            var pr = new PurchaseRequisitionInfo("0010000202", true);
+            With(SystemSetting.SettingKeyBoolean.SendNotificationToCreator, true, () =>
+                Assert.True(Approve(pr, "000000410031", a1, "Approve#1", out _, "00020|A1", "00010|A1")));
+            Assert.Single(Mails("buyer1@example.com"));
+        }
+
+        [Fact]
         public void OverallReleaseReleasesEveryItem()
         {
             var pr = Load("000000410021", a1);

@@ -23,7 +23,14 @@ namespace ExpressApproval.BLayer.Helper
             // The single row added to itbI is both the request key and, after the call, the
             // returned text lines, because the table is passed by ref; the loop below reads it
             // back.
-            proxy.Rfc_Read_Text(ref itret, ref ibapidoddraKEYS, ref itbI);
+            try
+            {
+                proxy.Rfc_Read_Text(ref itret, ref ibapidoddraKEYS, ref itbI);
+            }
+            finally
+            {
+                SAP.Connector.Connection.ReturnConnection(proxy.Connection);
+            }
             foreach (ReadText.IBIPTEXTLN item in itbI)
             {
                 // Blank or null lines are skipped, and lines are joined with no separator, so line
@@ -33,9 +40,6 @@ namespace ExpressApproval.BLayer.Helper
                     result += item.Tdline;
                 }
             }
-            // The connection is handed back only on the success path; an exception from the call
-            // skips this.
-            SAP.Connector.Connection.ReturnConnection(proxy.Connection);
             return result;
         }
 

@@ -24,6 +24,7 @@ namespace ExpressApproval.BLayer.Helper
         /// Static, so shared by all instances; see GetReleaseStepsList.
         /// </summary>
         private static List<ReleaseStep> ReleaseStepList;
+        private static readonly object ReleaseStepListLock = new object();
         private List<string> RejectedItems;
 
         private static DateTime ReleaseStepListTime = DateTime.Now;
@@ -51,11 +52,16 @@ namespace ExpressApproval.BLayer.Helper
             GetDetails.BAPIEBANTXTable Text = new GetDetails.BAPIEBANTXTable();
             GetDetails.BAPIRETURNTable Return = new GetDetails.BAPIRETURNTable();
 
-            sapRfc.Bapi_Requisition_Getdetail("X", "X", prNumber, "X", "X", ref Account, ref ContractLimit, ref Items, ref Limits, ref Services, ref ServiceText, ref AcctAssignment, ref Text, ref Return);
-
-            // The pooled connection goes back as soon as the call returns. The tables are already
-            // filled, so nothing below needs it.
-            Connection.ReturnConnection(sapRfc.Connection);
+            try
+            {
+                sapRfc.Bapi_Requisition_Getdetail("X", "X", prNumber, "X", "X", ref Account, ref ContractLimit, ref Items, ref Limits, ref Services, ref ServiceText, ref AcctAssignment, ref Text, ref Return);
+            }
+            finally
+            {
+                // The pooled connection goes back as soon as the call returns or throws. The
+                // tables are already filled, so nothing below needs it.
+                Connection.ReturnConnection(sapRfc.Connection);
+            }
 
             // Error and abort messages are only logged, with the requisition number prefixed.
             // Construction carries on with whatever the tables hold.
@@ -139,9 +145,14 @@ namespace ExpressApproval.BLayer.Helper
                 TAB512Table Data = new TAB512Table();
 
 
-                sapRfc.Rfc_Read_Table("|", "", "EBAN", 0, 0, ref Data, ref Fields, ref Options);
-
-                Connection.ReturnConnection(sapRfc.Connection);
+                try
+                {
+                    sapRfc.Rfc_Read_Table("|", "", "EBAN", 0, 0, ref Data, ref Fields, ref Options);
+                }
+                finally
+                {
+                    Connection.ReturnConnection(sapRfc.Connection);
+                }
 
                 // No rows means the requisition does not exist. This throws rather than reporting
                 // every item as not rejected.
@@ -219,160 +230,169 @@ namespace ExpressApproval.BLayer.Helper
             List<string> releasedItems = new List<string>();
             string lineresult, linemessage;
             bool lineIsAlreadyReleased;
-            do
+            try
             {
-                stillreleasing = false;
-                // Each pass starts with an empty response, so only messages from the last pass are
-                // returned.
-                response.Clear();
-                foreach (string release in releaseCodes)
+                do
                 {
-                    // An entry without '|' throws IndexOutOfRangeException here. This is outside
-                    // the try, so the exception leaves the method.
-                    lineresult = release.Split('|')[0].ToString();
-                    linemessage = release.Split('|')[1].ToString();
-
-                    // The queue is checked before each code. If the item has left the queue after
-                    // at least one release, the call counts as a success. Setting lineItemApproved
-                    // to the total ends the do loop, because break only leaves the foreach.
-                    if (!UserQueue.IsWorkflowItemInQueue(workflowItemId, userDetails.UserId, true))
+                    stillreleasing = false;
+                    // Each pass starts with an empty response, so only messages from the last pass are
+                    // returned.
+                    response.Clear();
+                    foreach (string release in releaseCodes)
                     {
-                        if (lineItemApproved == 0)
-                        {
-                            Success = false;
-                            response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "This Purchase Requisition is no longer in your queue."));
-                        }
-                        else
-                        {
-                            response.Clear();
-                            Success = true;
-                        }
-                        lineItemApproved = releaseCodes.Count;
-                        break;
-                    }
+                        // An entry without '|' throws IndexOutOfRangeException here. This is outside
+                        // the try, so the exception leaves the method.
+                        lineresult = release.Split('|')[0].ToString();
+                        linemessage = release.Split('|')[1].ToString();
 
-                    // Entries already handled in an earlier pass are skipped, including ones SAP
-                    // reported as already released.
-                    if (!releasedItems.Contains(release))
-                    {
-                        lineIsAlreadyReleased = false;
-
-                        ReleaseLine.BAPIRETURNTable returnTblRelease = new ReleaseLine.BAPIRETURNTable();
-                        try
+                        // The queue is checked before each code. If the item has left the queue after
+                        // at least one release, the call counts as a success. Setting lineItemApproved
+                        // to the total ends the do loop, because break only leaves the foreach.
+                        if (!UserQueue.IsWorkflowItemInQueue(workflowItemId, userDetails.UserId, true))
                         {
-                            SAPrfcRel.Bapi_Requisition_Release(lineresult, string.Empty, PRNumber, linemessage, string.Empty, out _, out _, ref returnTblRelease);
-                            Success = true;
-                        }
-                        catch (RfcCommunicationException ex)
-                        {
-                            response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "Cannot connect to SAP. Please check your network and connection settings."));
-                            logger.Error("Cannot connect to SAP. Please check your network and connection settings.", ex);
-                            Success = false;
-                            return false;
-                        }
-                        catch (RfcLogonException ex)
-                        {
-                            response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "Login error - " + ex.Message));
-                            logger.Error("Login error - " + ex.Message, ex);
-                            Success = false;
-                            return false;
-                        }
-                        catch (RfcAbapException ex)
-                        {
-                            string errMessage;
-                            if (ex.Message == "ENQUEUE_FAIL")
-                                errMessage = "This Purchase Requistion is blocked. (ENQUEUE_FAIL).";
-                            else if (ex.Message == "AUTHORITY_CHECK_FAIL")
-                                errMessage = "No Authorization to Release (AUTHORITY_CHECK_FAIL).";
-                            else if (ex.Message == "DOCUMENT_NOT_FOUND")
-                                errMessage = "Purchase Requisition not found (DOCUMENT_NOT_FOUND).";
-                            else if (ex.Message == "PREREQUISITE_FAIL")
-                                errMessage = "Release Prerequisite Not Satisfied (PREREQUISITE_FAIL).";
-                            else if (ex.Message == "RELEASE_ALREADY_POSTED")
-                                errMessage = "Release Already Effected (RELEASE_ALREADY_POSTED).";
-                            else if (ex.Message == "RESPONSIBILITY_FAIL")
-                                errMessage = "Responsibility for Release Missing (RESPONSIBILITY_FAIL).";
-                            else
-                                errMessage = "An ABAP exception occurred - " + ex.Message;
-
-                            response.Add(new ValidationMsg("ApproveReq", System.Diagnostics.EventLogEntryType.Error, errMessage));
-                            logger.Error(errMessage, ex);
-                            Success = false;
-                            return false;
-                        }
-                        catch (Exception ex)
-                        {
-                            response.Add(new ValidationMsg("ApproveReq", System.Diagnostics.EventLogEntryType.Error, ex.Message));
-                            logger.Error(ex.Message, ex);
-                            Success = false;
-                            return false;
-                        }
-
-                        foreach (ReleaseLine.BAPIRETURN he in returnTblRelease)
-                        {
-                            if (he.Type == "E")
+                            if (lineItemApproved == 0)
                             {
-                                switch (he.Code)
-                                {
-                                    // ME103 is treated as already released. The entry counts as
-                                    // done but is not logged and is not written to the approval
-                                    // log.
-                                    case "ME103":
-                                        lineIsAlreadyReleased = true;
-                                        break;
-                                    default:
-                                        response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
-                                        break;
-                                }
-                                // Any error row marks this attempt as failed. Success was reset to
-                                // true just before the call, so each attempt is judged only on its
-                                // own return table.
                                 Success = false;
+                                response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "This Purchase Requisition is no longer in your queue."));
                             }
+                            else
+                            {
+                                response.Clear();
+                                Success = true;
+                            }
+                            lineItemApproved = releaseCodes.Count;
+                            break;
                         }
 
-                        if (Success || lineIsAlreadyReleased)
+                        // Entries already handled in an earlier pass are skipped, including ones SAP
+                        // reported as already released.
+                        if (!releasedItems.Contains(release))
                         {
-                            releasedItems.Add(release);
-                            if (Success)
+                            lineIsAlreadyReleased = false;
+
+                            ReleaseLine.BAPIRETURNTable returnTblRelease = new ReleaseLine.BAPIRETURNTable();
+                            try
                             {
-                                logger.Info("Purchase Requisition - " + this.PRNumber + lineresult + " approved with Release Code - " + linemessage);
-                                log.LogApproval(PRNumberShort, lineresult, string.Empty, linemessage, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
-                                // A successful release clears the error messages gathered earlier
-                                // in the same pass.
-                                response.Clear();
+                                SAPrfcRel.Bapi_Requisition_Release(lineresult, string.Empty, PRNumber, linemessage, string.Empty, out _, out _, ref returnTblRelease);
+                                Success = true;
                             }
-                            // Any progress in this pass allows one more pass for the entries that
-                            // failed. Example: with entries A and B, A fails and B succeeds, so
-                            // the next pass tries A again. If A fails again and nothing else is
-                            // released, the loop ends.
-                            stillreleasing = true;
-                            lineItemApproved++;
+                            catch (RfcCommunicationException ex)
+                            {
+                                response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "Cannot connect to SAP. Please check your network and connection settings."));
+                                logger.Error("Cannot connect to SAP. Please check your network and connection settings.", ex);
+                                Success = false;
+                                return false;
+                            }
+                            catch (RfcLogonException ex)
+                            {
+                                response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "Login error - " + ex.Message));
+                                logger.Error("Login error - " + ex.Message, ex);
+                                Success = false;
+                                return false;
+                            }
+                            catch (RfcAbapException ex)
+                            {
+                                string errMessage;
+                                if (ex.Message == "ENQUEUE_FAIL")
+                                    errMessage = "This Purchase Requistion is blocked. (ENQUEUE_FAIL).";
+                                else if (ex.Message == "AUTHORITY_CHECK_FAIL")
+                                    errMessage = "No Authorization to Release (AUTHORITY_CHECK_FAIL).";
+                                else if (ex.Message == "DOCUMENT_NOT_FOUND")
+                                    errMessage = "Purchase Requisition not found (DOCUMENT_NOT_FOUND).";
+                                else if (ex.Message == "PREREQUISITE_FAIL")
+                                    errMessage = "Release Prerequisite Not Satisfied (PREREQUISITE_FAIL).";
+                                else if (ex.Message == "RELEASE_ALREADY_POSTED")
+                                    errMessage = "Release Already Effected (RELEASE_ALREADY_POSTED).";
+                                else if (ex.Message == "RESPONSIBILITY_FAIL")
+                                    errMessage = "Responsibility for Release Missing (RESPONSIBILITY_FAIL).";
+                                else
+                                    errMessage = "An ABAP exception occurred - " + ex.Message;
+
+                                response.Add(new ValidationMsg("ApproveReq", System.Diagnostics.EventLogEntryType.Error, errMessage));
+                                logger.Error(errMessage, ex);
+                                Success = false;
+                                return false;
+                            }
+                            catch (Exception ex)
+                            {
+                                response.Add(new ValidationMsg("ApproveReq", System.Diagnostics.EventLogEntryType.Error, ex.Message));
+                                logger.Error(ex.Message, ex);
+                                Success = false;
+                                return false;
+                            }
+
+                            foreach (ReleaseLine.BAPIRETURN he in returnTblRelease)
+                            {
+                                if (he.Type == "E")
+                                {
+                                    switch (he.Code)
+                                    {
+                                        // ME103 is treated as already released. The entry counts as
+                                        // done but is not logged and is not written to the approval
+                                        // log.
+                                        case "ME103":
+                                            lineIsAlreadyReleased = true;
+                                            break;
+                                        default:
+                                            response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
+                                            break;
+                                    }
+                                    // Any error row marks this attempt as failed. Success was reset to
+                                    // true just before the call, so each attempt is judged only on its
+                                    // own return table.
+                                    Success = false;
+                                }
+                            }
+
+                            if (Success || lineIsAlreadyReleased)
+                            {
+                                releasedItems.Add(release);
+                                if (Success)
+                                {
+                                    logger.Info("Purchase Requisition - " + this.PRNumber + lineresult + " approved with Release Code - " + linemessage);
+                                    log.LogApproval(PRNumberShort, lineresult, string.Empty, linemessage, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
+                                    // A successful release clears the error messages gathered earlier
+                                    // in the same pass.
+                                    response.Clear();
+                                }
+                                // An entry already released is done as well, so it does not fail the
+                                // call when it is the last one handled.
+                                Success = true;
+                                // Any progress in this pass allows one more pass for the entries that
+                                // failed. Example: with entries A and B, A fails and B succeeds, so
+                                // the next pass tries A again. If A fails again and nothing else is
+                                // released, the loop ends.
+                                stillreleasing = true;
+                                lineItemApproved++;
+                            }
+
                         }
 
                     }
+                } while (lineItemApproved < releaseCodes.Count && stillreleasing != false);
 
-                }
-            } while (lineItemApproved < releaseCodes.Count && stillreleasing != false);
-
-            // The queue refresh and confirmation email run only when the last attempt succeeded.
-            if (Success)
-            {
-                UserQueue.GetUsersQueue(userDetails.UserId, true);
-
-                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
+                // The queue refresh and confirmation email run only when the last attempt released its
+                // code or found it already released.
+                if (Success)
                 {
-                    Email email = new Email();
-                    email.SendPurchaseRequisitionCreatorConfirmationEmail(userDetails.FirstName, userDetails.LastName, this, comments, true);
+                    UserQueue.GetUsersQueue(userDetails.UserId, true);
+
+                    if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SendNotificationToCreator))
+                    {
+                        Email email = new Email();
+                        email.SendPurchaseRequisitionCreatorConfirmationEmail(userDetails.FirstName, userDetails.LastName, this, comments, true);
+                    }
+
                 }
-
             }
+            finally
+            {
+                SAPrfc.Connection.Close();
+                SAPrfc.Dispose();
 
-            SAPrfc.Connection.Close();
-            SAPrfc.Dispose();
-
-            SAPrfcRel.Connection.Close();
-            SAPrfcRel.Dispose();
+                SAPrfcRel.Connection.Close();
+                SAPrfcRel.Dispose();
+            }
 
             return Success;
         }
@@ -390,6 +410,8 @@ namespace ExpressApproval.BLayer.Helper
             if (!UserQueue.IsWorkflowItemInQueue(workflowItemId, userDetails.UserId, true))
             {
                 response.Add(new ValidationMsg("ApprovePurchaseReq", System.Diagnostics.EventLogEntryType.Error, "This Purchase Requisition is no longer in your queue."));
+                SAPrfc.Connection.Close();
+                SAPrfc.Dispose();
                 return false;
             }
 
@@ -447,6 +469,11 @@ namespace ExpressApproval.BLayer.Helper
                 logger.Error(ex.Message, ex);
                 return false;
             }
+            finally
+            {
+                SAPrfc.Connection.Close();
+                SAPrfc.Dispose();
+            }
 
             // Logging, queue refresh and email happen only when the return table had no error row.
             logger.Info("Purchase Requisition Overall release - " + this.PRNumber + " approved with Release Code - " + releaseCode);
@@ -460,9 +487,6 @@ namespace ExpressApproval.BLayer.Helper
                 Email email = new Email();
                 email.SendPurchaseRequisitionCreatorConfirmationEmail(userDetails.FirstName, userDetails.LastName, this, comments, true);
             }
-
-            SAPrfc.Connection.Close();
-            SAPrfc.Dispose();
 
             return true;
         }
@@ -489,9 +513,10 @@ namespace ExpressApproval.BLayer.Helper
                 return false;
             }
 
+            PR_REJECT.PR_REJECT myPR_REJECT = null;
             try
             {
-                PR_REJECT.PR_REJECT myPR_REJECT = new PR_REJECT.PR_REJECT(new SAPSettings().GetAuthorisationConnectionString(approveMethod, username, pwd, request));
+                myPR_REJECT = new PR_REJECT.PR_REJECT(new SAPSettings().GetAuthorisationConnectionString(approveMethod, username, pwd, request));
 
                 PR_REJECT.BAPIRET2_T Return = new PR_REJECT.BAPIRET2_T();
                 PR_REJECT.Z10SS_TAB_PUR_REQ_REJECT itab_rej = new PR_REJECT.Z10SS_TAB_PUR_REQ_REJECT();
@@ -551,6 +576,14 @@ namespace ExpressApproval.BLayer.Helper
                 logger.ErrorException(errMsg, ex);
                 return false;
             }
+            finally
+            {
+                if (myPR_REJECT != null)
+                {
+                    myPR_REJECT.Connection.Close();
+                    myPR_REJECT.Dispose();
+                }
+            }
 
             // Logged against LineItemNo, which is empty for header-level instances.
             log.LogRejection(PRNumberShort, LineItemNo, username, firstName, lastName, channel.ToString(), approveMethod, comments);
@@ -587,8 +620,14 @@ namespace ExpressApproval.BLayer.Helper
 
                 GetReleaseInfo.GetReleaseInfo SAPrfc = new GetReleaseInfo.GetReleaseInfo();
                 SAPrfc.Connection = SAPSettings.MasterConnection;
-                SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
-                Connection.ReturnConnection(SAPrfc.Connection);
+                try
+                {
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                }
+                finally
+                {
+                    Connection.ReturnConnection(SAPrfc.Connection);
+                }
 
                 if (Rel_Nedd == null || Rel_Nedd.Count == 0)
                 {
@@ -655,7 +694,7 @@ namespace ExpressApproval.BLayer.Helper
         /// <summary>
         /// Builds one row per pending code per item, with columns LineItemNo, ReleaseCode,
         /// IsRejected and OverallApproval. A rejected item gets a single row with the literal code
-        /// "Rejected". Any exception returns a DataTable without these columns.
+        /// "Rejected". Any exception returns an empty table with these columns.
         /// </summary>
         public DataTable GetNextReleaseCodes()
         {
@@ -675,8 +714,14 @@ namespace ExpressApproval.BLayer.Helper
             {
                 GetReleaseInfo.GetReleaseInfo SAPrfc = new GetReleaseInfo.GetReleaseInfo();
                 SAPrfc.Connection = SAPSettings.MasterConnection;
-                SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
-                Connection.ReturnConnection(SAPrfc.Connection);
+                try
+                {
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                }
+                finally
+                {
+                    Connection.ReturnConnection(SAPrfc.Connection);
+                }
 
                 foreach (GetReleaseInfo.BAPIRLGNRQ info in Rel_Return)
                 {
@@ -822,7 +867,7 @@ namespace ExpressApproval.BLayer.Helper
             catch (Exception ex)
             {
                 logger.ErrorException(ex.Message, ex);
-                return new DataTable();
+                return tbl.Clone();
             }
         }
 
@@ -838,7 +883,7 @@ namespace ExpressApproval.BLayer.Helper
                 return ReleaseStepList;
             }
 
-            lock (this)
+            lock (ReleaseStepListLock)
             {
                 ReadTable sapRfc = new ReadTable();
                 sapRfc.Connection = SAPSettings.MasterConnection;
@@ -866,19 +911,27 @@ namespace ExpressApproval.BLayer.Helper
 
                 TAB512Table Data = new TAB512Table();
 
-                sapRfc.Rfc_Read_Table("|", "", "T16FS", 0, 0, ref Data, ref Fields, ref Options);
+                try
+                {
+                    sapRfc.Rfc_Read_Table("|", "", "T16FS", 0, 0, ref Data, ref Fields, ref Options);
+                }
+                finally
+                {
+                    Connection.ReturnConnection(sapRfc.Connection);
+                }
 
-                Connection.ReturnConnection(sapRfc.Connection);
-
-                ReleaseStepList = new List<ReleaseStep>();
+                // Filled before it is published, so readers outside the lock never see a partial
+                // list.
+                List<ReleaseStep> steps = new List<ReleaseStep>();
 
                 string[] rowSplit;
                 foreach (TAB512 tmp in Data)
                 {
                     rowSplit = tmp.Wa.Split('|');
-                    ReleaseStepList.Add(new ReleaseStep(rowSplit[0], rowSplit[1], rowSplit[2], rowSplit[3], rowSplit[4], rowSplit[5], rowSplit[6], rowSplit[7], rowSplit[8], rowSplit[9]));
+                    steps.Add(new ReleaseStep(rowSplit[0], rowSplit[1], rowSplit[2], rowSplit[3], rowSplit[4], rowSplit[5], rowSplit[6], rowSplit[7], rowSplit[8], rowSplit[9]));
                 }
 
+                ReleaseStepList = steps;
                 // The timestamp is set after the list is filled, so the 8-hour window counts from
                 // the last completed read.
                 ReleaseStepListTime = DateTime.Now;
