@@ -45,6 +45,23 @@ namespace ExpressApproval.Tests.BLayer
         }
 
         [Fact]
+        public void MappingOfATypeOutsideTheApplicationIsStillFound()
+        {
+            new WorkflowTypeMap().Insert(WorkflowTypeEnum.ShoppingCart, "BUS2121", "TSSCTEST01", true);
+            WorkflowDS.tblWorkflowTypeMapRow row = WorkflowTypeMap.WorkflowMapping.Single(r => r.ExternalType == "TSSCTEST01");
+            try
+            {
+                Assert.Equal(row.WorkflowMapId, WorkflowTypeMap.GetTypeByExternalType("TSSCTEST01", out bool found, out string desc).WorkflowMapId);
+                Assert.True(found);
+                Assert.Equal("ShoppingCart", desc);
+            }
+            finally
+            {
+                new WorkflowTypeMap().DeleteByWorkflowMapId(row.WorkflowMapId);
+            }
+        }
+
+        [Fact]
         public void UnmappedTaskIsOther()
         {
             Assert.Null(WorkflowTypeMap.GetTypeByExternalType("TS90000081", out bool found, out string desc));

@@ -50,9 +50,10 @@ namespace ExpressApproval.BLayer
 
             found = true;
             // The description comes from GetSupportedTypeList, which reads the database on every
-            // call and filters by application name.
+            // call and filters by application name. A type filtered out for this application is
+            // described by its stored name.
             DataRow[] typeItems = GetSupportedTypeList().Select("WorkflowTypeName='" + items[0]["WorkflowType"] + "'");
-            workflowTypeDesc = typeItems[0]["WorkflowTypeDesc"].ToString();
+            workflowTypeDesc = typeItems.Length > 0 ? typeItems[0]["WorkflowTypeDesc"].ToString() : items[0]["WorkflowType"].ToString();
             return (WorkflowDS.tblWorkflowTypeMapRow)items[0];
         }
 
@@ -72,11 +73,13 @@ namespace ExpressApproval.BLayer
         {
             get
             {
-                if (_WorkflowMapping == null)
+                // Read once, so a concurrent reset to null cannot be returned after the check.
+                WorkflowDS.tblWorkflowTypeMapDataTable mapping = _WorkflowMapping;
+                if (mapping == null)
                 {
-                    _WorkflowMapping = GetAll();
+                    _WorkflowMapping = mapping = GetAll();
                 }
-                return _WorkflowMapping;
+                return mapping;
             }
         }
 

@@ -523,233 +523,238 @@ namespace ExpressApproval.BLayer.Helper
 
             bool useExtFunctionalityToGetRefreshedReleaseStatus = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.use_extended_BAPI_functionality);
 
-            // loop through all delegations, until it's done
-            do
+            try
             {
-                signOffListAmended = false;
-
-                response.Clear();
-
-                foreach (string releaseCode in releaseCodes)
+                // loop through all delegations, until it's done
+                do
                 {
-                    // Checked before every code because the order may be fully released by an
-                    // earlier code in this call or by someone else meanwhile. On the first pass
-                    // that is reported as an error; on later passes this call did the releasing,
-                    // so the leftover responses are cleared and the result counts as approved.
-                    if (released || IsPOApprovedInSAP())
-                    {
-                        if (loopCounter == 0)
-                        {
-                            approved = false;
-                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                            returnMessage.Type = "E";
-                            returnMessage.Message = string.Format("Purchase Order {0} has already been approved.", Header.Po_Number);
-                            response.Add(returnMessage);
-                        }
-                        else
-                        {
-                            response.Clear();
-                            approved = true;
-                        }
-                        // Setting loopCounter to the code count ends the outer do loop as well as
-                        // this foreach.
-                        loopCounter = releaseCodes.Count;
-                        break;
-                    }
+                    signOffListAmended = false;
 
-                    // Codes already applied in an earlier pass are skipped, so each code is
-                    // released at most once per call.
-                    if (!approvedCodesToCheck.Contains(releaseCode))
+                    response.Clear();
+
+                    foreach (string releaseCode in releaseCodes)
                     {
-                        try
+                        // Checked before every code because the order may be fully released by an
+                        // earlier code in this call or by someone else meanwhile. On the first pass
+                        // that is reported as an error; on later passes this call did the releasing,
+                        // so the leftover responses are cleared and the result counts as approved.
+                        if (released || IsPOApprovedInSAP())
                         {
-                            // update the PO header only once, before the first release
-                            if (!headerUpdated)
+                            if (loopCounter == 0)
                             {
-                                List<ValidationMsg> headerUpdateResponse = new List<ValidationMsg>();
-                                if (UpdatePurchaseOrder(username, firstName + " " + lastName, comments, applyVendorProcess, ourRefValue, vendorId, ref headerUpdateResponse, approveMethod, username, pwd, request))
+                                approved = false;
+                                ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                returnMessage.Type = "E";
+                                returnMessage.Message = string.Format("Purchase Order {0} has already been approved.", Header.Po_Number);
+                                response.Add(returnMessage);
+                            }
+                            else
+                            {
+                                response.Clear();
+                                approved = true;
+                            }
+                            // Setting loopCounter to the code count ends the outer do loop as well as
+                            // this foreach.
+                            loopCounter = releaseCodes.Count;
+                            break;
+                        }
+
+                        // Codes already applied in an earlier pass are skipped, so each code is
+                        // released at most once per call.
+                        if (!approvedCodesToCheck.Contains(releaseCode))
+                        {
+                            try
+                            {
+                                // update the PO header only once, before the first release
+                                if (!headerUpdated)
                                 {
-                                    headerUpdated = true;
-                                }
-                                else
-                                {
-                                    foreach (ValidationMsg msg in headerUpdateResponse)
+                                    List<ValidationMsg> headerUpdateResponse = new List<ValidationMsg>();
+                                    if (UpdatePurchaseOrder(username, firstName + " " + lastName, comments, applyVendorProcess, ourRefValue, vendorId, ref headerUpdateResponse, approveMethod, username, pwd, request))
                                     {
-                                        // ensure you return the error generated while trying to update the PO
-                                        ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                                        returnMessage.Type = "E";
-                                        returnMessage.Message = msg.Message;
-                                        response.Add(returnMessage);
+                                        headerUpdated = true;
                                     }
-                                    return false;
+                                    else
+                                    {
+                                        foreach (ValidationMsg msg in headerUpdateResponse)
+                                        {
+                                            // ensure you return the error generated while trying to update the PO
+                                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                            returnMessage.Type = "E";
+                                            returnMessage.Message = msg.Message;
+                                            response.Add(returnMessage);
+                                        }
+                                        return false;
+                                    }
                                 }
-                            }
 
-                            string bapiCommitMode = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait) ? "X" : string.Empty;
+                                string bapiCommitMode = SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait) ? "X" : string.Empty;
 
-                            // strReleaseIndicator, strReleaseStatus and intReturnCode are
-                            // overwritten by every call, so after the loop they reflect only the
-                            // last code attempted. response is filled with that call's messages.
-                            releasePo.Bapi_Po_Release(bapiCommitMode, releaseCode, Header.Po_Number, string.Empty, ref strReleaseIndicator, ref strReleaseStatus, ref intReturnCode, ref response);
+                                // strReleaseIndicator, strReleaseStatus and intReturnCode are
+                                // overwritten by every call, so after the loop they reflect only the
+                                // last code attempted. response is filled with that call's messages.
+                                releasePo.Bapi_Po_Release(bapiCommitMode, releaseCode, Header.Po_Number, string.Empty, ref strReleaseIndicator, ref strReleaseStatus, ref intReturnCode, ref response);
 
-                            // NB - even should commit in wait mode be enabled, this call should be made to ensure that the RFC server commits
-                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait))
-                            {
-                                logger.Debug("Approve PO - before committing approval");
-                                bool commitOK = releasePo.CommitWork();
-                                logger.Debug("Approve PO - after committing approval. Result = " + commitOK.ToString());
-
-                                if (!commitOK)
+                                // NB - even should commit in wait mode be enabled, this call should be made to ensure that the RFC server commits
+                                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ApproveCommitThenWait))
                                 {
-                                    logger.Error("error committing PO approval PO# " + Header.Po_Number);
+                                    logger.Debug("Approve PO - before committing approval");
+                                    bool commitOK = releasePo.CommitWork();
+                                    logger.Debug("Approve PO - after committing approval. Result = " + commitOK.ToString());
 
-                                    ReleasePO.BAPIRETURN returnMessage1 = new ReleasePO.BAPIRETURN();
-                                    returnMessage1.Type = "E";
-                                    returnMessage1.Message = "Error committing PO approval PO# " + Header.Po_Number;
-                                    response.Add(returnMessage1);
+                                    if (!commitOK)
+                                    {
+                                        logger.Error("error committing PO approval PO# " + Header.Po_Number);
 
-                                    return false;
+                                        ReleasePO.BAPIRETURN returnMessage1 = new ReleasePO.BAPIRETURN();
+                                        returnMessage1.Type = "E";
+                                        returnMessage1.Message = "Error committing PO approval PO# " + Header.Po_Number;
+                                        response.Add(returnMessage1);
+
+                                        return false;
+                                    }
                                 }
-                            }
 
-                            // When this setting is on, released is taken from the indicator
-                            // returned by the release call and stops further passes. When it is
-                            // off, released stays false and completion is detected only through
-                            // IsPOApprovedInSAP.
-                            if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.UseReleaseInd))
-                            {
-                                logger.Debug("ApprovePurchaseOrder - using NEW UseReleaseInd method to determine approval");
-                                released = new LookupCacheReleaseCodes().IsReleasedByIndicator(strReleaseIndicator);
-                            }
-
-                            // This is provisional. Any "E" message in response below resets it to
-                            // false for this code.
-                            approved = true;
-                        }
-                        catch (SAP.Connector.RfcCommunicationException ex)
-                        {
-                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                            returnMessage.Type = "E";
-                            returnMessage.Message = "Cannot connect to SAP. Please check your network and connection settings.";
-                            response.Add(returnMessage);
-                            logger.Warn(returnMessage.Message, ex);
-                            return false;
-                        }
-                        catch (SAP.Connector.RfcLogonException ex)
-                        {
-                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                            returnMessage.Type = "E";
-                            returnMessage.Message = ex.Message;
-                            response.Add(returnMessage);
-                            logger.Warn(returnMessage.Message, ex);
-                            return false;
-                        }
-                        catch (SAP.Connector.RfcAbapException ex)
-                        {
-                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                            returnMessage.Type = "E";
-
-                            switch (ex.Message)
-                            {
-                                case "ENQUEUE_FAIL":
-                                    returnMessage.Message = "This Purchase Order is blocked. (ENQUEUE_FAIL).";
-                                    break;
-
-                                case "AUTHORITY_CHECK_FAIL":
-                                    returnMessage.Message = "No Authorization to Release (AUTHORITY_CHECK_FAIL).";
-                                    break;
-
-                                case "DOCUMENT_NOT_FOUND":
-                                    returnMessage.Message = "Purchase Order not found (DOCUMENT_NOT_FOUND).";
-                                    break;
-
-                                case "PREREQUISITE_FAIL":
-                                    returnMessage.Message = "Release Prerequisite Not Satisfied (PREREQUISITE_FAIL).";
-                                    break;
-
-                                case "RELEASE_ALREADY_POSTED":
-                                    returnMessage.Message = "Release Already Effected (RELEASE_ALREADY_POSTED).";
-                                    break;
-
-                                case "RESPONSIBILITY_FAIL":
-                                    returnMessage.Message = "Responsibility for Release Missing (RESPONSIBILITY_FAIL).";
-                                    break;
-
-                                default:
-                                    // The concatenated string is never empty, so this always
-                                    // yields the raw ABAP exception text and never "Unknown
-                                    // Error".
-                                    returnMessage.Message = ("An ABAP exception occurred - " + ex.Message) == string.Empty ? "Unknown Error" : ex.Message;
-                                    break;
-                            }
-
-                            response.Add(returnMessage);
-                            logger.ErrorException(returnMessage.Message, ex);
-                            return false;
-                        }
-                        catch (Exception ex)
-                        {
-                            ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
-                            returnMessage.Type = "E";
-                            returnMessage.Message = "Exception - " + ex.Message;
-                            response.Add(returnMessage);
-                            logger.ErrorException(returnMessage.Message, ex);
-                            return false;
-                        }
-
-                        // The message code ME103 marks the code as handled without being approved.
-                        // It is added to approvedCodesToCheck so it is not retried, but it is not
-                        // logged as an approval.
-                        bool isSoxIssueCore = false;
-                        foreach (ReleasePO.BAPIRETURN returnMessage in response)
-                        {
-                            if (returnMessage.Type == "E")
-                            {
-                                returnMessage.Message += ". Code = " + releaseCode;
-                                logger.Debug(String.Format("Error returned from SAP while releasing PO# {0}", Header.Po_Number) + " - (" + returnMessage.Code + ") " + returnMessage.Message);
-
-                                switch (returnMessage.Code)
+                                // When this setting is on, released is taken from the indicator
+                                // returned by the release call and stops further passes. When it is
+                                // off, released stays false and completion is detected only through
+                                // IsPOApprovedInSAP.
+                                if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.UseReleaseInd))
                                 {
-                                    case "ME103":
-                                        isSoxIssueCore = true;
+                                    logger.Debug("ApprovePurchaseOrder - using NEW UseReleaseInd method to determine approval");
+                                    released = new LookupCacheReleaseCodes().IsReleasedByIndicator(strReleaseIndicator);
+                                }
+
+                                // This is provisional. Any "E" message in response below resets it to
+                                // false for this code.
+                                approved = true;
+                            }
+                            catch (SAP.Connector.RfcCommunicationException ex)
+                            {
+                                ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                returnMessage.Type = "E";
+                                returnMessage.Message = "Cannot connect to SAP. Please check your network and connection settings.";
+                                response.Add(returnMessage);
+                                logger.Warn(returnMessage.Message, ex);
+                                return false;
+                            }
+                            catch (SAP.Connector.RfcLogonException ex)
+                            {
+                                ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                returnMessage.Type = "E";
+                                returnMessage.Message = ex.Message;
+                                response.Add(returnMessage);
+                                logger.Warn(returnMessage.Message, ex);
+                                return false;
+                            }
+                            catch (SAP.Connector.RfcAbapException ex)
+                            {
+                                ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                returnMessage.Type = "E";
+
+                                switch (ex.Message)
+                                {
+                                    case "ENQUEUE_FAIL":
+                                        returnMessage.Message = "This Purchase Order is blocked. (ENQUEUE_FAIL).";
+                                        break;
+
+                                    case "AUTHORITY_CHECK_FAIL":
+                                        returnMessage.Message = "No Authorization to Release (AUTHORITY_CHECK_FAIL).";
+                                        break;
+
+                                    case "DOCUMENT_NOT_FOUND":
+                                        returnMessage.Message = "Purchase Order not found (DOCUMENT_NOT_FOUND).";
+                                        break;
+
+                                    case "PREREQUISITE_FAIL":
+                                        returnMessage.Message = "Release Prerequisite Not Satisfied (PREREQUISITE_FAIL).";
+                                        break;
+
+                                    case "RELEASE_ALREADY_POSTED":
+                                        returnMessage.Message = "Release Already Effected (RELEASE_ALREADY_POSTED).";
+                                        break;
+
+                                    case "RESPONSIBILITY_FAIL":
+                                        returnMessage.Message = "Responsibility for Release Missing (RESPONSIBILITY_FAIL).";
+                                        break;
+
+                                    default:
+                                        // The concatenated string is never empty, so this always
+                                        // yields the raw ABAP exception text and never "Unknown
+                                        // Error".
+                                        returnMessage.Message = ("An ABAP exception occurred - " + ex.Message) == string.Empty ? "Unknown Error" : ex.Message;
                                         break;
                                 }
 
-                                // With extended functionality on, once any code in this call has
-                                // succeeded, a later error on another code is also treated like
-                                // ME103 rather than as a failure.
-                                if (useExtFunctionalityToGetRefreshedReleaseStatus && approvedButNeedReapprovalByOtherUsers.Count > 0)
-                                {
-                                    isSoxIssueCore = true;
-                                }
-
-                                approved = false;
+                                response.Add(returnMessage);
+                                logger.ErrorException(returnMessage.Message, ex);
+                                return false;
                             }
-                        }
-                        // Only approved codes are logged and cleared from response. Error messages
-                        // from an ME103 code remain in response for the caller.
-                        if (approved || isSoxIssueCore)
-                        {
-                            approvedCodesToCheck.Add(releaseCode);
-
-                            if (approved)
+                            catch (Exception ex)
                             {
-                                approvedButNeedReapprovalByOtherUsers.Add(releaseCode);
-
-                                logger.Info(string.Format("Purchase Order - {0} approved with Release Code - {1}", Header.Po_Number, releaseCode));
-                                logObj.LogApproval(Header.Po_Number, string.Empty, string.Empty, releaseCode, username, firstName, lastName, channel.ToString(), approveMethod, comments);
-                                response.Clear();
+                                ReleasePO.BAPIRETURN returnMessage = new ReleasePO.BAPIRETURN();
+                                returnMessage.Type = "E";
+                                returnMessage.Message = "Exception - " + ex.Message;
+                                response.Add(returnMessage);
+                                logger.ErrorException(returnMessage.Message, ex);
+                                return false;
                             }
-                            signOffListAmended = true;
-                            loopCounter++;
+
+                            // The message code ME103 marks the code as handled without being approved.
+                            // It is added to approvedCodesToCheck so it is not retried, but it is not
+                            // logged as an approval.
+                            bool isSoxIssueCore = false;
+                            foreach (ReleasePO.BAPIRETURN returnMessage in response)
+                            {
+                                if (returnMessage.Type == "E")
+                                {
+                                    returnMessage.Message += ". Code = " + releaseCode;
+                                    logger.Debug(String.Format("Error returned from SAP while releasing PO# {0}", Header.Po_Number) + " - (" + returnMessage.Code + ") " + returnMessage.Message);
+
+                                    switch (returnMessage.Code)
+                                    {
+                                        case "ME103":
+                                            isSoxIssueCore = true;
+                                            break;
+                                    }
+
+                                    // With extended functionality on, once any code in this call has
+                                    // succeeded, a later error on another code is also treated like
+                                    // ME103 rather than as a failure.
+                                    if (useExtFunctionalityToGetRefreshedReleaseStatus && approvedButNeedReapprovalByOtherUsers.Count > 0)
+                                    {
+                                        isSoxIssueCore = true;
+                                    }
+
+                                    approved = false;
+                                }
+                            }
+                            // Only approved codes are logged and cleared from response. Error messages
+                            // from an ME103 code remain in response for the caller.
+                            if (approved || isSoxIssueCore)
+                            {
+                                approvedCodesToCheck.Add(releaseCode);
+
+                                if (approved)
+                                {
+                                    approvedButNeedReapprovalByOtherUsers.Add(releaseCode);
+
+                                    logger.Info(string.Format("Purchase Order - {0} approved with Release Code - {1}", Header.Po_Number, releaseCode));
+                                    logObj.LogApproval(Header.Po_Number, string.Empty, string.Empty, releaseCode, username, firstName, lastName, channel.ToString(), approveMethod, comments);
+                                    response.Clear();
+                                }
+                                signOffListAmended = true;
+                                loopCounter++;
+                            }
                         }
                     }
                 }
+                while (loopCounter < releaseCodes.Count && signOffListAmended != false);
             }
-            while (loopCounter < releaseCodes.Count && signOffListAmended != false);
-
-            releasePo.Connection.Close();
-            releasePo.Dispose();
+            finally
+            {
+                releasePo.Connection.Close();
+                releasePo.Dispose();
+            }
 
             // Runs after every loop exit, including a failed release. SendConfirmationEmail only
             // mails the creator once the order is fully released.
@@ -773,9 +778,12 @@ namespace ExpressApproval.BLayer.Helper
                 }
             }
 
-            // The work item is removed whenever the loop finishes, even if approved is false. The
-            // earlier return paths leave it in place.
-            UserQueue.RemoveWorkItem(workflowItemId, userId);
+            // The work item is removed only when the order was approved. A failed release, like the
+            // earlier return paths, leaves it in place.
+            if (approved)
+            {
+                UserQueue.RemoveWorkItem(workflowItemId, userId);
+            }
 
             return approved;
         }
@@ -808,6 +816,7 @@ namespace ExpressApproval.BLayer.Helper
         /// <returns></returns>
         public bool UpdatePurchaseOrder(string sapUserName, string fullName, string comments, bool isNonminatedVendorProcess, string ourRefValue, string vendorId, ref List<ValidationMsg> response, SAPSettings.AuthMethod authMethod, string userName, string pwd, HttpRequest request)
         {
+            RfcDestination destination = null;
             try
             {
                 // Obtain the BAPI function call object for this RFC.
@@ -905,7 +914,7 @@ namespace ExpressApproval.BLayer.Helper
                     }
                 }
 
-                RfcDestination destination = new SAPSettings().GetUserRfcDestination(authMethod, userName, pwd, request);
+                destination = new SAPSettings().GetUserRfcDestination(authMethod, userName, pwd, request);
 
                 // The change and the commit must run in the same stateful context. Otherwise the
                 // commit would not apply to this change.
@@ -935,9 +944,6 @@ namespace ExpressApproval.BLayer.Helper
                     rfcTransaction.Invoke(destination);
                 }
 
-                // This is skipped when Invoke or the commit throws, leaving the context open.
-                RfcSessionManager.EndContext(destination);
-
                 return (response.Count == 0);
             }
             catch (SAP.Middleware.Connector.RfcLogonException ex)
@@ -953,6 +959,14 @@ namespace ExpressApproval.BLayer.Helper
                 response.Add(msg);
                 logger.ErrorException(ex.Message, ex);
                 return false;
+            }
+            finally
+            {
+                // The context is ended also when Invoke or the commit throws.
+                if (destination != null)
+                {
+                    RfcSessionManager.EndContext(destination);
+                }
             }
         }
 
@@ -1039,9 +1053,14 @@ namespace ExpressApproval.BLayer.Helper
                 GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
                 poRelInfo.Connection = SAPSettings.MasterConnection;
 
-                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
-
-                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
+                try
+                {
+                    poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
+                }
+                finally
+                {
+                    SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
+                }
 
                 // A null releaseTable means nothing has been released yet.
                 if (releaseTable is null)
@@ -1097,17 +1116,15 @@ namespace ExpressApproval.BLayer.Helper
             GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
             GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
             GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
                 relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
-                GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
                 poRelInfo.Connection = SAPSettings.MasterConnection;
                 poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
-
-                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
 
                 // nothing released yet, so every release code is outstanding
                 if (releaseTable is null && !(relinfoarea is null) && relinfoarea.Count > 0)
@@ -1207,6 +1224,10 @@ namespace ExpressApproval.BLayer.Helper
                 logger.ErrorException(ex.Message, ex);
                 return new List<string>();
             }
+            finally
+            {
+                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
+            }
 
             return outstandingRelCodes;
         }
@@ -1222,17 +1243,15 @@ namespace ExpressApproval.BLayer.Helper
             GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
             GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
             GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
                 relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
-                GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
                 poRelInfo.Connection = SAPSettings.MasterConnection;
                 poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
-
-                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
 
                 if (releaseTable is null || releaseTable.Po_Number == string.Empty)
                 {
@@ -1245,6 +1264,10 @@ namespace ExpressApproval.BLayer.Helper
             {
                 logger.ErrorException(ex.Message, ex);
                 return false;
+            }
+            finally
+            {
+                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
             }
         }
 
@@ -1260,17 +1283,15 @@ namespace ExpressApproval.BLayer.Helper
             GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
             GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
             GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
                 relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
-                GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
                 poRelInfo.Connection = SAPSettings.MasterConnection;
                 poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
-
-                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
 
                 // nothing released yet, so the first release code is next
                 if (releaseTable is null && !(relinfoarea is null) && relinfoarea.Count > 0)
@@ -1326,6 +1347,10 @@ namespace ExpressApproval.BLayer.Helper
             {
                 logger.ErrorException(ex.Message, ex);
                 return new List<string>();
+            }
+            finally
+            {
+                SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
             }
 
             return outstandingRelCodes;
@@ -1444,10 +1469,9 @@ namespace ExpressApproval.BLayer.Helper
                     return false;
                 }
 
-                // The result of the header update is ignored. Any messages it adds are dropped by
-                // the response.Clear() below, so a rejection that SAP accepted is reported as
-                // success even if the comment was not saved.
-                UpdatePurchaseOrder(username, firstName + " " + lastName, comments, false, string.Empty, string.Empty, ref response, approveMethod, username, pwd, request);
+                // The rejection stands in SAP either way. When the comment could not be saved, the
+                // messages of the header update are kept and the call reports failure.
+                bool commentSaved = UpdatePurchaseOrder(username, firstName + " " + lastName, comments, false, string.Empty, string.Empty, ref response, approveMethod, username, pwd, request);
 
                 // isApproved is false, so the creator is emailed whenever the setting is on.
                 SendConfirmationEmail(false, firstName, lastName, comments, false);
@@ -1456,9 +1480,12 @@ namespace ExpressApproval.BLayer.Helper
 
                 logObj.LogRejection(Header.Po_Number, string.Empty, username, firstName, lastName, channel.ToString(), approveMethod, comments);
 
-                response.Clear();
+                if (commentSaved)
+                {
+                    response.Clear();
+                }
 
-                return true;
+                return commentSaved;
             }
             catch (SAP.Connector.RfcCommunicationException ex)
             {
