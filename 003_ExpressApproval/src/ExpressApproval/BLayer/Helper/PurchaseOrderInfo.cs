@@ -87,40 +87,45 @@ namespace ExpressApproval.BLayer.Helper
 
             // The "X" flags request the extra detail tables. Every ref table is created above so
             // the call has non-null containers to fill.
-            p.Bapi_Po_Getdetail(
-                "X",
-                string.Empty,
-                string.Empty,
-                "X",
-                string.Empty,
-                "X",
-                "X",
-                poNumber,
-                "X",
-                string.Empty,
-                string.Empty,
-                ref _address,
-                ref _header,
-                ref _extensionout,
-                ref _headerTextTable,
-                ref _itemAccountAssignment,
-                ref _itemConfirmations,
-                ref _itemContractLimits,
-                ref _itemHistory,
-                ref _itemHistoryTotals,
-                ref _itemLimits,
-                ref _itemSchedules,
-                ref _itemServices,
-                ref _itemSrvAccassValues,
-                ref _itemTexts,
-                ref _items,
-                ref _servicesTexts,
-                ref Return);
-
-
-            // The pooled connection is returned straight after the call and before the return
-            // messages are processed, so it is released even when the loop below only logs.
-            SAP.Connector.Connection.ReturnConnection(p.Connection);
+            try
+            {
+                p.Bapi_Po_Getdetail(
+                    "X",
+                    string.Empty,
+                    string.Empty,
+                    "X",
+                    string.Empty,
+                    "X",
+                    "X",
+                    poNumber,
+                    "X",
+                    string.Empty,
+                    string.Empty,
+                    ref _address,
+                    ref _header,
+                    ref _extensionout,
+                    ref _headerTextTable,
+                    ref _itemAccountAssignment,
+                    ref _itemConfirmations,
+                    ref _itemContractLimits,
+                    ref _itemHistory,
+                    ref _itemHistoryTotals,
+                    ref _itemLimits,
+                    ref _itemSchedules,
+                    ref _itemServices,
+                    ref _itemSrvAccassValues,
+                    ref _itemTexts,
+                    ref _items,
+                    ref _servicesTexts,
+                    ref Return);
+            }
+            finally
+            {
+                // The pooled connection is returned straight after the call, or when it throws, and
+                // before the return messages are processed, so it is released even when the loop
+                // below only logs.
+                SAP.Connector.Connection.ReturnConnection(p.Connection);
+            }
 
             // log error and abort messages returned by SAP
             foreach (SapConnector.BAPIRETURN returnMsg in Return)
