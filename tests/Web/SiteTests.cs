@@ -164,5 +164,14 @@ namespace ExpressApproval.Tests.Web
             s.Get("Mobile/PurchaseOrder/Approve.aspx?WorkflowItemId=000000420011");
             Assert.Equal("/resources/MobileErrorPage.aspx", s.Url.AbsolutePath);
         }
+
+        [Fact]
+        public void MobileSalesOrderConditions_OpenedBeforeTheOrder_SendsTheUserToTheOrdersApprovePage()
+        {
+            // The approve page, which loads the order, is licensed: here it shows the licence error page.
+            var s = Site.LogIn("approver1", "Approve#1");
+            s.Get("Mobile/SalesOrder/Conditions.aspx?WorkflowItemId=000000410041&LineItemNo=000010");
+            Assert.Equal("/resources/MobileErrorPage.aspx?id=WorkflowLicense", s.Url.PathAndQuery);
+        }
     }
 }

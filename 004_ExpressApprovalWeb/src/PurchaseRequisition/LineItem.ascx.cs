@@ -91,6 +91,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
             UsersQueueItem = userQueueItem;
             PRInfo = purchreq;
             DetailsToggleScript = String.Empty;
+            DetailsTabScript = String.Empty;
 
             if (UserDecisionSupported == false)
             {

@@ -41,8 +41,8 @@ namespace ExpressApproval.Web.SalesOrder
         /// <value>The sales order id.</value>
         public string SalesOrderId
         {
-            get { return (string)Session["SalesOrderId"]; }
-            set { Session["SalesOrderId"] = value; }
+            get { return (string)Session["SalesOrderId" + WorkflowItemId]; }
+            set { Session["SalesOrderId" + WorkflowItemId] = value; }
         }
 
         /// <summary>
@@ -78,13 +78,13 @@ namespace ExpressApproval.Web.SalesOrder
         {
             get
             {
-                // Held in session across the paging GET requests; Page_Load clears it whenever no
-                // Page parameter is given.
-                return (SalesOrderInfo)Session["SalesOrderDetails"];
+                // Held in session, per work item, across the paging GET requests; Page_Load clears
+                // it whenever no Page parameter is given.
+                return (SalesOrderInfo)Session["SalesOrderDetails" + WorkflowItemId];
             }
             set
             {
-                Session["SalesOrderDetails"] = value;
+                Session["SalesOrderDetails" + WorkflowItemId] = value;
             }
         }
 

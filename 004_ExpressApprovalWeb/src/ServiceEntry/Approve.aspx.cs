@@ -43,10 +43,10 @@ namespace ExpressApproval.Web.ServiceEntry
         /// <value>The entry sheet id.</value>
         public string EntrySheetId
         {
-            // Kept in session rather than view state, so it survives the paging links, which are
-            // plain GET requests and not postbacks.
-            get { return (string)Session["EntrySheetId"]; }
-            set { Session["EntrySheetId"] = value; }
+            // Kept in session, per work item, rather than view state, so it survives the paging
+            // links, which are plain GET requests and not postbacks.
+            get { return (string)Session["EntrySheetId" + WorkflowItemId]; }
+            set { Session["EntrySheetId" + WorkflowItemId] = value; }
         }
 
         /// <summary>
@@ -55,10 +55,10 @@ namespace ExpressApproval.Web.ServiceEntry
         /// <value>The service entry details.</value>
         public ServiceEntryInfo ServiceEntryDetails
         {
-            // Held in session so paging through line items does not rebuild the entry sheet on
-            // every page; the setter with null forces a reload.
-            get { return (ServiceEntryInfo)Session["ServiceEntryDetails"]; }
-            set { Session["ServiceEntryDetails"] = value; }
+            // Held in session, per work item, so paging through line items does not rebuild the
+            // entry sheet on every page; the setter with null forces a reload.
+            get { return (ServiceEntryInfo)Session["ServiceEntryDetails" + WorkflowItemId]; }
+            set { Session["ServiceEntryDetails" + WorkflowItemId] = value; }
         }
 
         /// <summary>
@@ -126,8 +126,7 @@ namespace ExpressApproval.Web.ServiceEntry
                 {
                     CurrentStatelessPage = 1;
                     // The details are rebuilt when none are cached or the cache belongs to another
-                    // entry sheet. An example is two items opened one after the other in the same
-                    // session.
+                    // entry sheet.
                     ServiceEntryDetails = new ServiceEntryInfo(UserQueueItem.WorkflowItemId, UserQueueItem.ItemId);
                     // The id is kept in the session for the heading and the attachments below.
                     EntrySheetId = ServiceEntryDetails.EntrySheetId;

@@ -39,9 +39,8 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			if (this.UserQueueItem != null)
 			{
 				this.PONumber = this.UserQueueItem.ItemId;
-				// Storing the order in Session lets the Conditions, LineItemDetails and
-				// SelectVendor pages read the same object. Opening another order replaces it for
-				// all of them.
+				// Storing the order in Session under the work item id lets the Conditions,
+				// LineItemDetails and SelectVendor pages of the same work item read the same object.
 				this.POInfo = new BLayer.Helper.PurchaseOrderInfo(this.PONumber);
 
 				rptLineItem.DataSource = POInfo.Items;
@@ -169,7 +168,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 
         public bool IsNonNominatedProcessEnabled
         {
-            get { return (bool)this.PageStore["IsNonNominatedProcessEnabled"]; }
+            get { return this.PageStore["IsNonNominatedProcessEnabled"] as bool? ?? false; }
             set { this.PageStore["IsNonNominatedProcessEnabled"] = value; }
         }
 
@@ -246,9 +245,9 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 		public ExpressApproval.BLayer.Helper.PurchaseOrderInfo POInfo
 		{
 			// The getter and setter use the Session key shared with the other purchase order
-			// pages.
-			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo"]; }
-			set { Session["PurchaseOrderInfo"] = value; }
+			// pages, one per work item.
+			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo" + WorkflowItemId]; }
+			set { Session["PurchaseOrderInfo" + WorkflowItemId] = value; }
 
 		}
 		#endregion

@@ -35,7 +35,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 
 		public ExpressApproval.BLayer.Helper.PurchaseOrderInfo POInfo
 		{
-			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo"]; }
+			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo" + WorkflowItemId]; }
 		}
 		#endregion
 	}

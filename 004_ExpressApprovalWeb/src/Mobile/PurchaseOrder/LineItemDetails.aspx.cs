@@ -18,6 +18,10 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 			// The full query string is passed back, so Approve gets the same WorkflowItemId it was
 			// opened with.
 			lnkback.HRef = "Approve.aspx?" + Request.QueryString.ToString();
+			// Without the order in Session (opened directly or after the session expired) the
+			// Approve page loads it.
+			if (POInfo == null)
+				Response.Redirect(lnkback.HRef);
 		}
 
 		public string PONumber
@@ -60,7 +64,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 
 		public ExpressApproval.BLayer.Helper.PurchaseOrderInfo POInfo
 		{
-			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo"]; }
+			get { return (ExpressApproval.BLayer.Helper.PurchaseOrderInfo)Session["PurchaseOrderInfo" + WorkflowItemId]; }
 		}
 
 		public bool HasRequisition

@@ -179,17 +179,17 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
 
         /// <summary>
         /// The requisition is kept in session under the same key that the purchase requisition
-        /// LineItem page reads, so that page shows the requisition last loaded here.
+        /// LineItem page reads, one per work item, so that page shows the requisition loaded here.
         /// </summary>
         public PurchaseRequisitionInfo PRInfo
         {
             get
             {
-                return (PurchaseRequisitionInfo)this.Session["PurchaseRequisitionInfo"];
+                return (PurchaseRequisitionInfo)this.Session["PurchaseRequisitionInfo" + WorkflowItemId];
             }
             set
             {
-                this.Session["PurchaseRequisitionInfo"] = value;
+                this.Session["PurchaseRequisitionInfo" + WorkflowItemId] = value;
             }
         }
 

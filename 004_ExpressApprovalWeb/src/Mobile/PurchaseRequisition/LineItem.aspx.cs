@@ -28,9 +28,11 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
             if (UserQueueItem != null)
             {
                 PRNumber = UserQueueItem.ItemId;
-                // PRInfo comes from the session filled by the requisition Approve page. If that
-                // session entry is missing this throws, and a LineItemId not found in the items
-                // list is not handled.
+                // PRInfo comes from the session filled by the requisition Approve page; when that
+                // session entry is missing the Approve page loads it. A LineItemId not found in
+                // the items list is not handled.
+                if (PRInfo == null)
+                    Response.Redirect("Approve.aspx?WorkflowItemId=" + Server.UrlEncode(WorkflowItemId));
                 LineItemDetails = PRInfo.Items[PRInfo.Items.FindBy("PREQ_ITEM", LineItemId)];
             }
 
@@ -52,11 +54,11 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
         {
             get
             {
-                return (ExpressApproval.BLayer.Helper.PurchaseRequisitionInfo)this.Session["PurchaseRequisitionInfo"];
+                return (ExpressApproval.BLayer.Helper.PurchaseRequisitionInfo)this.Session["PurchaseRequisitionInfo" + WorkflowItemId];
             }
             set
             {
-                this.Session["PurchaseRequisitionInfo"] = value;
+                this.Session["PurchaseRequisitionInfo" + WorkflowItemId] = value;
             }
         }
         public GetDetails.BAPIEBAN LineItemDetails

@@ -18,8 +18,8 @@ using NLog;
 namespace ExpressApproval.Web.Mobile.SalesOrder
 {
     /// <summary>
-    /// Mobile approval page for a sales order. The order is kept in Session so that the conditions
-    /// and customer address pages can read it.
+    /// Mobile approval page for a sales order. The order is kept in Session, under the work item id,
+    /// so that the conditions and customer address pages can read it.
     /// </summary>
     public class Approve : WorkflowApprovalPage
     {
@@ -57,8 +57,8 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
             {
                 if (UserQueueItem != null)
                 {
-                    // This overwrites the Session copy, so the related pages always show the order
-                    // most recently opened in this session, even in another tab.
+                    // This overwrites the Session copy of this work item, so the related pages show
+                    // the order as last opened for it.
                     SalesOrderDetails = new SalesOrderInfo(UserQueueItem.WorkflowItemId,UserQueueItem.ItemId);
 
                     rptLineItem.DataSource = SalesOrderDetails.Items;
@@ -113,8 +113,8 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
         /// </summary>
         public SalesOrderInfo SalesOrderDetails
         {
-            get { return ((SalesOrderInfo)Session["SalesOrderInfo"]); }
-            set { Session["SalesOrderInfo"] = value; }
+            get { return ((SalesOrderInfo)Session["SalesOrderInfo" + WorkflowItemId]); }
+            set { Session["SalesOrderInfo" + WorkflowItemId] = value; }
         }
 
         #endregion

@@ -24,7 +24,9 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
             LineItemNo = Request.QueryString.Get("LineItemNo");
             
             // If the session has no stored sales order, for example after it expires or when this
-            // page is opened first, this throws.
+            // page is opened first, the Approve page loads it.
+            if (SalesOrderDetails == null)
+                Response.Redirect("Approve.aspx?WorkflowItemId=" + Server.UrlEncode(WorkflowItemId));
             rptConditions.DataSource = SalesOrderDetails.GetItemConditions(LineItemNo);
 
             rptConditions.DataBind();
@@ -46,7 +48,7 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
 
         public SalesOrderInfo SalesOrderDetails
         {
-            get { return ((SalesOrderInfo)Session["SalesOrderInfo"]); }
+            get { return ((SalesOrderInfo)Session["SalesOrderInfo" + WorkflowItemId]); }
         }
 
         #endregion

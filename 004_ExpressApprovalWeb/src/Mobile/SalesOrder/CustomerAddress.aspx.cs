@@ -32,8 +32,8 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
 
         public SalesOrderInfo SalesOrderDetails
         {
-            // Returns null when the approve page has not stored an order in this session.
-            get { return ((SalesOrderInfo)Session["SalesOrderInfo"]); }
+            // Returns null when the approve page has not stored this work item's order.
+            get { return ((SalesOrderInfo)Session["SalesOrderInfo" + WorkflowItemId]); }
         }
 
         #endregion

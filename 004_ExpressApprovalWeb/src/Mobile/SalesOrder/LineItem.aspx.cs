@@ -21,24 +21,28 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
         /// </summary>
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            WorkflowItemId = this.Request.QueryString.Get("WorkflowItemId");
             this.LineItemNo = this.Request.QueryString.Get("item");
+            // Without the order in the session (opened directly or after the session expired) the
+            // Approve page loads it.
+            if (SalesOrderDetails == null)
+                Response.Redirect("Approve.aspx?WorkflowItemId=" + Server.UrlEncode(WorkflowItemId));
             // The item number comes straight from the query string; when "item" is absent the
             // lookup gets null, and nothing here checks the result.
             this.ItemDetails = SalesOrderDetails.GetItem(this.LineItemNo);
-            WorkflowItemId = this.Request.QueryString.Get("WorkflowItemId");
 
 
         }
 
         /// <summary>
         /// Read from session state, so this is null unless an earlier page stored a SalesOrderInfo
-        /// under "SalesOrderInfo" in the same session.
+        /// under "SalesOrderInfo" and this work item id in the same session.
         /// </summary>
         public ExpressApproval.BLayer.Helper.SalesOrderInfo SalesOrderDetails
         {
             get
             {
-                return (ExpressApproval.BLayer.Helper.SalesOrderInfo)this.Session["SalesOrderInfo"];
+                return (ExpressApproval.BLayer.Helper.SalesOrderInfo)this.Session["SalesOrderInfo" + WorkflowItemId];
             }
         }
 

@@ -43,7 +43,7 @@ namespace ExpressApproval.Web.Mobile.SalesOrder
         {
             get
             {
-                return (ExpressApproval.BLayer.Helper.SalesOrderInfo)this.Session["SalesOrderInfo"];
+                return (ExpressApproval.BLayer.Helper.SalesOrderInfo)this.Session["SalesOrderInfo" + WorkflowItemId];
             }
         }
     }
