@@ -40,10 +40,10 @@ namespace BLayerCommon
             private const string
                 KERNEL32 = "kernel32.dll";
 
-            [DllImport("kernel32.dll", EntryPoint = "GetTimeZoneInformation")]
+            [DllImport(KERNEL32, EntryPoint = "GetTimeZoneInformation")]
             public static extern uint GetTimeZoneInformation(out TIME_ZONE_INFORMATION lpTimeZoneInformation);
 
-            [DllImport("kernel32.dll", EntryPoint = "SystemTimeToFileTime")]
+            [DllImport(KERNEL32, EntryPoint = "SystemTimeToFileTime")]
             public static extern bool SystemTimeToFileTime([In] ref SYSTEMTIME lpSystemTime, out FILETIME lpFileTime);
         }
 
@@ -263,7 +263,7 @@ namespace BLayerCommon
             GCHandle handle = GCHandle.Alloc(info, GCHandleType.Pinned);
             try
             {
-                structure = (TZI)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(TZI)); ;
+                structure = (TZI)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(TZI));
             }
             finally
             {
