@@ -71,13 +71,13 @@ namespace BLayerCommon
 
         public void UpdateLastSummaryRun(int userId)
         {
-            UserProfileTableAdapters.tblUserTableAdapter u = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter userAdapter = new UserProfileTableAdapters.tblUserTableAdapter();
             if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.SummaryFixedTime)){
                 // With SummaryFixedTime on, the last run is stamped at 08:00 today whatever the
                 // actual time, so the summary schedule stays on a fixed daily time.
-                u.UpdateLastSummaryRun(DateTime.Now.Date.AddHours(8),userId);
+                userAdapter.UpdateLastSummaryRun(DateTime.Now.Date.AddHours(8),userId);
             } else { 
-                u.UpdateLastSummaryRun(DateTime.Now,userId);
+                userAdapter.UpdateLastSummaryRun(DateTime.Now,userId);
             }
         }
 
@@ -233,9 +233,9 @@ namespace BLayerCommon
         // Return true if a user with the given user name is in the user list.
         public bool Exists(string userName)
         {
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
             UserProfile.tblUserDataTable dt;
-            dt = a.GetByUserName(userName);
+            dt = adapter.GetByUserName(userName);
             if (dt.Rows.Count == 0)
                 return false;
             else
@@ -243,9 +243,9 @@ namespace BLayerCommon
         }
         public bool Exists(int userId)
         {
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
             UserProfile.tblUserDataTable dt;
-            dt = a.GetByUserId(userId);
+            dt = adapter.GetByUserId(userId);
             if (dt.Rows.Count == 0)
                 return false;
             else
@@ -253,9 +253,9 @@ namespace BLayerCommon
         }
         public bool ExistsBySAPUserName(string SAPUserName)
         {            
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
             UserProfile.tblUserDataTable dt;
-            dt = a.GetBySAPUserName(SAPUserName);
+            dt = adapter.GetBySAPUserName(SAPUserName);
             if (dt.Rows.Count == 0)
                 return false ;
             else
@@ -266,8 +266,8 @@ namespace BLayerCommon
         /// </summary>
         public static int TotalNoUsers()
         {
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
-            int? totalUsers = a.TotalUsers();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
+            int? totalUsers = adapter.TotalUsers();
             if (totalUsers != null)
                 return (int)totalUsers;
             else
@@ -276,9 +276,9 @@ namespace BLayerCommon
 
         public UserProfile.tblUserRow GetByName(string userName)
         {
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
             UserProfile.tblUserDataTable dt;
-            dt = a.GetByUserName(userName);
+            dt = adapter.GetByUserName(userName);
             if (dt.Rows.Count == 0)
                 throw new Exception(BLayerCommon.Resources.BLayerCommon.User_GetByName_User_not_found_in_system___ + userName);
             else
@@ -287,15 +287,15 @@ namespace BLayerCommon
 
         public void UpdateExtendedSessionPwd(int userId, string pwd)
         {
-            UserProfileTableAdapters.tblUserTableAdapter u = new UserProfileTableAdapters.tblUserTableAdapter();
-            u.UpdateExtSessionPwd(pwd, userId);
+            UserProfileTableAdapters.tblUserTableAdapter userAdapter = new UserProfileTableAdapters.tblUserTableAdapter();
+            userAdapter.UpdateExtSessionPwd(pwd, userId);
         }
 
         public UserProfile.tblUserRow GetBySAPUserName(string SAPUserName)
         {   
-            UserProfileTableAdapters.tblUserTableAdapter a = new UserProfileTableAdapters.tblUserTableAdapter();
+            UserProfileTableAdapters.tblUserTableAdapter adapter = new UserProfileTableAdapters.tblUserTableAdapter();
             UserProfile.tblUserDataTable dt;
-            dt = a.GetBySAPUserName(SAPUserName);
+            dt = adapter.GetBySAPUserName(SAPUserName);
             if (dt.Rows.Count == 0)
                 throw new Exception(BLayerCommon.Resources.BLayerCommon.User_GetBySAPUserName_User_s_SAP_User_Name_not_found_in_system___ + SAPUserName);
             else
@@ -324,8 +324,8 @@ namespace BLayerCommon
                 // and the last one to finish wins; both copies hold the same data.
                 if (FreqTable == null)
                 {
-                    UserProfileTableAdapters.tblSummaryFrequencyTableAdapter a = new UserProfileTableAdapters.tblSummaryFrequencyTableAdapter();
-                    FreqTable = a.GetData();
+                    UserProfileTableAdapters.tblSummaryFrequencyTableAdapter adapter = new UserProfileTableAdapters.tblSummaryFrequencyTableAdapter();
+                    FreqTable = adapter.GetData();
                 }
 
                 return FreqTable;
