@@ -161,10 +161,10 @@ namespace BLayerCommon
                     System.DateTime.Today.AddYears(-1),
                     false,
                     string.Empty,
-                    2,
+                    ROLEADMIN,
                     string.Empty,
                     string.Empty,
-                    0,
+                    ACCOUNTSTATUSOPEN,
                     0);
             }
             else
@@ -192,10 +192,10 @@ namespace BLayerCommon
                     System.DateTime.Today.AddYears(-1),
                     false,
                     string.Empty,
-                    2,
+                    ROLEADMIN,
                     string.Empty,
                     string.Empty,
-                    0,
+                    ACCOUNTSTATUSOPEN,
                     0);
 
             LookupCache.ResetUserSystemListCache();
@@ -223,7 +223,7 @@ namespace BLayerCommon
                     roleId,
                     string.Empty,
                     string.Empty,
-                    0,
+                    ACCOUNTSTATUSOPEN,
                     0);
 
             LookupCache.ResetUserSystemListCache();
