@@ -64,11 +64,11 @@ namespace BLayerCommon
         /// <param name="AmountTo">The amount to.</param>
         /// <param name="filterRangeId">The filter range id.</param>
         /// <param name="createdBy">The created by.</param>
-        /// <param name="materailGrpFrom">The Material Group From</param>
+        /// <param name="materialGrpFrom">The Material Group From</param>
         /// <param name="materialGrpTo">The Material Group To</param>
         /// <param name="unloadingPoint">The unloading point</param>
         /// <returns></returns>
-        public List<ValidationMsg> Insert(int UserId, string ReleaseCode, string ReleaseGroup, string PurchOrgFrom, string PurchOrgTo, string PurchGrpFrom, string PurchGrpTo, string DocTypeFrom, string DocTypeTo, string SupplyingPlantFrom, string SupplyingPlantTo, string CostCentreFrom, string CostCentreTo, string BusinessAreaFrom, string BusinessAreaTo, string ProfitCentreFrom, string ProfitCentreTo, string OrderNoFrom, string OrderNoTo, string GLAccFrom, string GLAccTo, string WBSElementFrom, string WBSElementTo, string AcctAssignmentCatFrom, string AcctAssignmentCatTo, string VendorFrom, string VendorTo, Decimal? AmountFrom, Decimal? AmountTo, int filterRangeId, string createdBy, String TrackingNoFrom, string TrackingNoTo, String materailGrpFrom, String materialGrpTo, String unloadingPoint, String preqName)
+        public List<ValidationMsg> Insert(int UserId, string ReleaseCode, string ReleaseGroup, string PurchOrgFrom, string PurchOrgTo, string PurchGrpFrom, string PurchGrpTo, string DocTypeFrom, string DocTypeTo, string SupplyingPlantFrom, string SupplyingPlantTo, string CostCentreFrom, string CostCentreTo, string BusinessAreaFrom, string BusinessAreaTo, string ProfitCentreFrom, string ProfitCentreTo, string OrderNoFrom, string OrderNoTo, string GLAccFrom, string GLAccTo, string WBSElementFrom, string WBSElementTo, string AcctAssignmentCatFrom, string AcctAssignmentCatTo, string VendorFrom, string VendorTo, Decimal? AmountFrom, Decimal? AmountTo, int filterRangeId, string createdBy, String TrackingNoFrom, string TrackingNoTo, String materialGrpFrom, String materialGrpTo, String unloadingPoint, String preqName)
         {
             // The list is returned empty in every case; no validation is done here, so callers
             // checking it always see success.
@@ -111,7 +111,7 @@ namespace BLayerCommon
                 createdBy,
                 TrackingNoFrom,
                 TrackingNoTo, 
-                materailGrpFrom, 
+                materialGrpFrom, 
                 materialGrpTo, 
                 unloadingPoint,
                 preqName
