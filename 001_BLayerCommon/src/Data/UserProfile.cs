@@ -110,7 +110,7 @@ namespace BLayerCommon
 
         public class tblUserFilterDataTable : TypedTable<tblUserFilterRow>
         {
-            internal static readonly string[] Strings = {
+            internal static readonly string[] StringColumns = {
                 "ReleaseCode", "ReleaseGroup", "PurchOrgFrom", "PurchOrgTo", "PurchGrpFrom", "PurchGrpTo", "DocTypeFrom", "DocTypeTo",
                 "SupplyingPlantFrom", "SupplyingPlantTo", "CostCentreFrom", "CostCentreTo", "BusinessAreaFrom", "BusinessAreaTo",
                 "ProfitCentreFrom", "ProfitCentreTo", "OrderNoFrom", "OrderNoTo", "GLAccFrom", "GLAccTo", "WBSElementFrom", "WBSElementTo",
@@ -120,7 +120,7 @@ namespace BLayerCommon
             public tblUserFilterDataTable() : base("tblUserFilter", "UserFilterId", "UserFilterId", typeof(int), "UserId", typeof(int),
                 "AmountFrom", typeof(decimal), "AmountTo", typeof(decimal), "FilterRangeId", typeof(int))
             {
-                foreach (string c in Strings) Columns.Add(c, typeof(string));
+                foreach (string c in StringColumns) Columns.Add(c, typeof(string));
             }
         }
 

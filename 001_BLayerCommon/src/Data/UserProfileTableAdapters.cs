@@ -88,7 +88,7 @@ namespace BLayerCommon.UserProfileTableAdapters
     public class tblUserFilterTableAdapter : NpgsqlTableAdapter
     {
         const string Select = "SELECT * FROM tblUserFilter ";
-        static readonly string Columns = string.Join(", ", tblUserFilterDataTable.Strings);
+        static readonly string Columns = string.Join(", ", tblUserFilterDataTable.StringColumns);
 
         public tblUserFilterDataTable GetData() { return Get<tblUserFilterDataTable>(Select + "ORDER BY UserFilterId"); }
         public tblUserFilterDataTable GetByUserId(int userId) { return Get<tblUserFilterDataTable>(Select + "WHERE UserId = @p0 ORDER BY UserFilterId", userId); }
@@ -104,13 +104,13 @@ namespace BLayerCommon.UserProfileTableAdapters
             decimal? AmountFrom, decimal? AmountTo, int FilterRangeId, string VendorFrom, string VendorTo, string CreatedBy, string TrackingNoFrom,
             string TrackingNoTo, string MaterialGrpFrom, string MaterialGrpTo, string UnloadingPoint, string PreqName)
         {
-            object[] v = { ReleaseCode, ReleaseGroup, PurchOrgFrom, PurchOrgTo, PurchGrpFrom, PurchGrpTo, DocTypeFrom, DocTypeTo, SupplyingPlantFrom,
+            object[] values = { ReleaseCode, ReleaseGroup, PurchOrgFrom, PurchOrgTo, PurchGrpFrom, PurchGrpTo, DocTypeFrom, DocTypeTo, SupplyingPlantFrom,
                 SupplyingPlantTo, CostCentreFrom, CostCentreTo, BusinessAreaFrom, BusinessAreaTo, ProfitCentreFrom, ProfitCentreTo, OrderNoFrom, OrderNoTo,
                 GLAccFrom, GLAccTo, WBSElementFrom, WBSElementTo, AcctAssignmentCatFrom, AcctAssignmentCatTo, VendorFrom, VendorTo, CreatedBy,
                 TrackingNoFrom, TrackingNoTo, MaterialGrpFrom, MaterialGrpTo, UnloadingPoint, PreqName, UserId, AmountFrom, AmountTo, FilterRangeId };
-            string[] p = new string[v.Length];
-            for (int i = 0; i < p.Length; i++) p[i] = "@p" + i;
-            return Exec("INSERT INTO tblUserFilter (" + Columns + ", UserId, AmountFrom, AmountTo, FilterRangeId) VALUES (" + string.Join(", ", p) + ")", v);
+            string[] placeholders = new string[values.Length];
+            for (int i = 0; i < placeholders.Length; i++) placeholders[i] = "@p" + i;
+            return Exec("INSERT INTO tblUserFilter (" + Columns + ", UserId, AmountFrom, AmountTo, FilterRangeId) VALUES (" + string.Join(", ", placeholders) + ")", values);
         }
 
         public int Update(tblUserFilterRow row) { return UpdateRows(new[] { row }); }
