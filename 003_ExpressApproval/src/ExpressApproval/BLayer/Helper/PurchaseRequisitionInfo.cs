@@ -601,9 +601,9 @@ namespace ExpressApproval.BLayer.Helper
         }
 
         /// <summary>
-        /// Returns the distinct release codes still pending. If Rel_Nedd is empty, every non-empty
-        /// code in Rel_Init is returned. Otherwise a code is returned when it differs from the code
-        /// in the same slot of any Rel_Nedd row. Example: Rel_Init slots A1, B2 against Rel_Nedd
+        /// Returns the distinct release codes still pending. If Release_Already_Posted is empty, every non-empty
+        /// code in Release_Final is returned. Otherwise a code is returned when it differs from the code
+        /// in the same slot of any Release_Already_Posted row. Example: Release_Final slots A1, B2 against Release_Already_Posted
         /// slots A1, empty give B2. Any exception gives an empty list, the same result as nothing
         /// pending.
         /// </summary>
@@ -612,28 +612,28 @@ namespace ExpressApproval.BLayer.Helper
             try
             {
                 List<string> items = new List<string>();
-                GetReleaseInfo.BAPIRLGNRQTable Rel_Return = new GetReleaseInfo.BAPIRLGNRQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_Init = new GetReleaseInfo.BAPIRLCORQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_First = new GetReleaseInfo.BAPIRLCORQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_Nedd = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLGNRQTable General_Release_Info = new GetReleaseInfo.BAPIRLGNRQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Final = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Prerequisites = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Already_Posted = new GetReleaseInfo.BAPIRLCORQTable();
                 GetReleaseInfo.BAPIRETURNTable Return = new GetReleaseInfo.BAPIRETURNTable();
 
                 GetReleaseInfo.GetReleaseInfo SAPrfc = new GetReleaseInfo.GetReleaseInfo();
                 SAPrfc.Connection = SAPSettings.MasterConnection;
                 try
                 {
-                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref General_Release_Info, ref Release_Already_Posted, ref Release_Final, ref Release_Prerequisites, ref Return);
                 }
                 finally
                 {
                     Connection.ReturnConnection(SAPrfc.Connection);
                 }
 
-                if (Rel_Nedd == null || Rel_Nedd.Count == 0)
+                if (Release_Already_Posted == null || Release_Already_Posted.Count == 0)
                 {
-                    if (Rel_Init != null && Rel_Init.Count > 0)
+                    if (Release_Final != null && Release_Final.Count > 0)
                     {
-                        foreach (GetReleaseInfo.BAPIRLCORQ rs in Rel_Init)
+                        foreach (GetReleaseInfo.BAPIRLCORQ rs in Release_Final)
                         {
                             if (!string.IsNullOrEmpty(rs.Rel_Code1) && !items.Contains(rs.Rel_Code1))
                                 items.Add(rs.Rel_Code1);
@@ -655,11 +655,11 @@ namespace ExpressApproval.BLayer.Helper
                         return items;
                     }
                 }
-                // Every Rel_Init row is compared with every Rel_Nedd row slot by slot. Rows are
+                // Every Release_Final row is compared with every Release_Already_Posted row slot by slot. Rows are
                 // not matched by item here.
-                foreach (GetReleaseInfo.BAPIRLCORQ ri in Rel_Init)
+                foreach (GetReleaseInfo.BAPIRLCORQ ri in Release_Final)
                 {
-                    foreach (GetReleaseInfo.BAPIRLCORQ rs in Rel_Nedd)
+                    foreach (GetReleaseInfo.BAPIRLCORQ rs in Release_Already_Posted)
                     {
                         if (ri.Rel_Code1 != string.Empty && rs.Rel_Code1 != ri.Rel_Code1 && !items.Contains(ri.Rel_Code1))
                             items.Add(ri.Rel_Code1);
@@ -704,10 +704,10 @@ namespace ExpressApproval.BLayer.Helper
             tbl.Columns.Add("IsRejected", typeof(bool));
             tbl.Columns.Add("OverallApproval", typeof(bool));
 
-            GetReleaseInfo.BAPIRLGNRQTable Rel_Return = new GetReleaseInfo.BAPIRLGNRQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_Init = new GetReleaseInfo.BAPIRLCORQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_First = new GetReleaseInfo.BAPIRLCORQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_Nedd = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLGNRQTable General_Release_Info = new GetReleaseInfo.BAPIRLGNRQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Final = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Prerequisites = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Already_Posted = new GetReleaseInfo.BAPIRLCORQTable();
             GetReleaseInfo.BAPIRETURNTable Return = new GetReleaseInfo.BAPIRETURNTable();
 
             try
@@ -716,14 +716,14 @@ namespace ExpressApproval.BLayer.Helper
                 SAPrfc.Connection = SAPSettings.MasterConnection;
                 try
                 {
-                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref General_Release_Info, ref Release_Already_Posted, ref Release_Final, ref Release_Prerequisites, ref Return);
                 }
                 finally
                 {
                     Connection.ReturnConnection(SAPrfc.Connection);
                 }
 
-                foreach (GetReleaseInfo.BAPIRLGNRQ info in Rel_Return)
+                foreach (GetReleaseInfo.BAPIRLGNRQ info in General_Release_Info)
                 {
                     // Find returns null when the cache has no step for this group and strategy.
                     // The next use of rs then throws, and the catch below returns the empty table.
@@ -743,15 +743,15 @@ namespace ExpressApproval.BLayer.Helper
                     }
                     else
                     {
-                        // Rows are added once per matching Rel_Init row, so an item with several
+                        // Rows are added once per matching Release_Final row, so an item with several
                         // such rows can appear more than once.
-                        foreach (GetReleaseInfo.BAPIRLCORQ ri in Rel_Init)
+                        foreach (GetReleaseInfo.BAPIRLCORQ ri in Release_Final)
                         {
                             if (info.Preq_Item == ri.Preq_Item)
                             {
-                                // With no Rel_Nedd rows at all, the first code of the cached step
+                                // With no Release_Already_Posted rows at all, the first code of the cached step
                                 // is offered.
-                                if (Rel_Nedd == null || Rel_Nedd.Count == 0)
+                                if (Release_Already_Posted == null || Release_Already_Posted.Count == 0)
                                 {
                                     DataRow r = tbl.NewRow();
                                     r["LineItemNo"] = info.Preq_Item;
@@ -763,14 +763,14 @@ namespace ExpressApproval.BLayer.Helper
                                 else
                                 {
                                     bool foundRelCode = false;
-                                    foreach (GetReleaseInfo.BAPIRLCORQ rs1 in Rel_Nedd)
+                                    foreach (GetReleaseInfo.BAPIRLCORQ rs1 in Release_Already_Posted)
                                     {
                                         if (rs1.Preq_Item == info.Preq_Item)
                                         {
                                             foundRelCode = true;
 
                                             // Same slot rule as GetReleaseCodes, but compared only
-                                            // against Rel_Nedd rows of the same item.
+                                            // against Release_Already_Posted rows of the same item.
                                             if (rs1.Rel_Code1 != ri.Rel_Code1 && ri.Rel_Code1 != string.Empty)
                                             {
                                                 DataRow r = tbl.NewRow();
@@ -845,7 +845,7 @@ namespace ExpressApproval.BLayer.Helper
                                             }
                                         }
                                     }
-                                    // An item that has Rel_Init rows but no Rel_Nedd rows also
+                                    // An item that has Release_Final rows but no Release_Already_Posted rows also
                                     // gets the first code of the step.
                                     if (!foundRelCode)
                                     {
