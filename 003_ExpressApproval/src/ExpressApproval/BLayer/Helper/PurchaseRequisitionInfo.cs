@@ -228,7 +228,7 @@ namespace ExpressApproval.BLayer.Helper
             long lineItemApproved = 0;
             bool stillreleasing;
             List<string> releasedItems = new List<string>();
-            string lineresult, linemessage;
+            string itemNo, releaseCode;
             bool lineIsAlreadyReleased;
             try
             {
@@ -242,8 +242,8 @@ namespace ExpressApproval.BLayer.Helper
                     {
                         // An entry without '|' throws IndexOutOfRangeException here. This is outside
                         // the try, so the exception leaves the method.
-                        lineresult = release.Split('|')[0].ToString();
-                        linemessage = release.Split('|')[1].ToString();
+                        itemNo = release.Split('|')[0];
+                        releaseCode = release.Split('|')[1];
 
                         // The queue is checked before each code. If the item has left the queue after
                         // at least one release, the call counts as a success. Setting lineItemApproved
@@ -273,7 +273,7 @@ namespace ExpressApproval.BLayer.Helper
                             ReleaseLine.BAPIRETURNTable returnTblRelease = new ReleaseLine.BAPIRETURNTable();
                             try
                             {
-                                SAPrfcRel.Bapi_Requisition_Release(lineresult, string.Empty, PRNumber, linemessage, string.Empty, out _, out _, ref returnTblRelease);
+                                SAPrfcRel.Bapi_Requisition_Release(itemNo, string.Empty, PRNumber, releaseCode, string.Empty, out _, out _, ref returnTblRelease);
                                 Success = true;
                             }
                             catch (RfcCommunicationException ex)
@@ -321,11 +321,11 @@ namespace ExpressApproval.BLayer.Helper
                                 return false;
                             }
 
-                            foreach (ReleaseLine.BAPIRETURN he in returnTblRelease)
+                            foreach (ReleaseLine.BAPIRETURN returnMessage in returnTblRelease)
                             {
-                                if (he.Type == "E")
+                                if (returnMessage.Type == "E")
                                 {
-                                    switch (he.Code)
+                                    switch (returnMessage.Code)
                                     {
                                         // ME103 is treated as already released. The entry counts as
                                         // done but is not logged and is not written to the approval
@@ -334,7 +334,7 @@ namespace ExpressApproval.BLayer.Helper
                                             lineIsAlreadyReleased = true;
                                             break;
                                         default:
-                                            response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
+                                            response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, returnMessage.Message));
                                             break;
                                     }
                                     // Any error row marks this attempt as failed. Success was reset to
@@ -349,8 +349,8 @@ namespace ExpressApproval.BLayer.Helper
                                 releasedItems.Add(release);
                                 if (Success)
                                 {
-                                    logger.Info("Purchase Requisition - " + this.PRNumber + lineresult + " approved with Release Code - " + linemessage);
-                                    log.LogApproval(PRNumberShort, lineresult, string.Empty, linemessage, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
+                                    logger.Info("Purchase Requisition - " + this.PRNumber + itemNo + " approved with Release Code - " + releaseCode);
+                                    log.LogApproval(PRNumberShort, itemNo, string.Empty, releaseCode, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
                                     // A successful release clears the error messages gathered earlier
                                     // in the same pass.
                                     response.Clear();
@@ -420,11 +420,11 @@ namespace ExpressApproval.BLayer.Helper
                 ReleasePR.BAPIRETURNTable returnTbl = new ReleasePR.BAPIRETURNTable();
                 SAPrfc.Bapi_Requisition_Release_Gen(string.Empty, PRNumber, releaseCode, out _, out _, ref returnTbl);
 
-                foreach (ReleasePR.BAPIRETURN he in returnTbl)
+                foreach (ReleasePR.BAPIRETURN returnMessage in returnTbl)
                 {
-                    if (he.Type == "E")
+                    if (returnMessage.Type == "E")
                     {
-                        response.Add(new ValidationMsg("Approval Overall Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
+                        response.Add(new ValidationMsg("Approval Overall Requisition", System.Diagnostics.EventLogEntryType.Error, returnMessage.Message));
                         return false;
                     }
                 }
@@ -523,7 +523,7 @@ namespace ExpressApproval.BLayer.Helper
                 foreach (string item in itemsToReject)
                 {
                     PR_REJECT.Z10SS_STR_PUR_REQ_REJECT itab_rejItem = new PR_REJECT.Z10SS_STR_PUR_REQ_REJECT();
-                    string itemNo = item.Split('|')[0].ToString();
+                    string itemNo = item.Split('|')[0];
                     itab_rejItem.Preq_Item = itemNo;
 
                     itab_rej.Add(itab_rejItem);
