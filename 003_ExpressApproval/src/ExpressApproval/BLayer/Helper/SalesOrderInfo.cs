@@ -110,7 +110,7 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> items = new List<CommonRfcStructure>();
                 IRfcTable orders = SalesOrderDetails.GetTable("ORDER_ITEMS_OUT");
                 foreach (IRfcStructure order in orders)
                 {
@@ -118,18 +118,18 @@ namespace ExpressApproval.BLayer.Helper
                     // the ERP returns in DOC_NUMBER and SD_DOC, or every list comes back empty.
                     if (order.GetString("DOC_NUMBER") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(order));
+                        items.Add(new CommonRfcStructure(order));
                     }
                 }
                 // ITM_NUMBER is a fixed-width digit string, so comparing text gives numeric order
                 // ("000020" before "000100"). List.Sort is unstable, so rows sharing an item
                 // number keep no set order.
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                items.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("ITM_NUMBER").CompareTo(b.GetString("ITM_NUMBER"));
                 });
 
-                return CommonRfcStructure;
+                return items;
             }
         }
 
@@ -137,22 +137,22 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> schedules = new List<CommonRfcStructure>();
                 IRfcTable sched = SalesOrderDetails.GetTable("ORDER_SCHEDULES_OUT");
                 foreach (IRfcStructure schedule in sched)
                 {
                     if (schedule.GetString("DOC_NUMBER") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(schedule));
+                        schedules.Add(new CommonRfcStructure(schedule));
                     }
                 }
                 // One item can have several schedule lines. Their order among each other is not
                 // kept.
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                schedules.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("ITM_NUMBER").CompareTo(b.GetString("ITM_NUMBER"));
                 });
-                return CommonRfcStructure;
+                return schedules;
             }
         }
 
@@ -181,23 +181,23 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> businessRows = new List<CommonRfcStructure>();
                 IRfcTable businessData = SalesOrderDetails.GetTable("ORDER_BUSINESS_OUT");
 
                 foreach (IRfcStructure business in businessData)
                 {
                     if (business.GetString("SD_DOC") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(business));
+                        businessRows.Add(new CommonRfcStructure(business));
                     }
                 }
                 // The header-level row, "000000", sorts ahead of item rows.
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                businessRows.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("ITM_NUMBER").CompareTo(b.GetString("ITM_NUMBER"));
                 });
 
-                return CommonRfcStructure;
+                return businessRows;
             }
         }
 
@@ -228,22 +228,22 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> partners = new List<CommonRfcStructure>();
                 IRfcTable partnerList = SalesOrderDetails.GetTable("ORDER_PARTNERS_OUT");
 
                 foreach (IRfcStructure partner in partnerList)
                 {
                     if (partner.GetString("SD_DOC") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(partner));
+                        partners.Add(new CommonRfcStructure(partner));
                     }
                 }
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                partners.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("ITM_NUMBER").CompareTo(b.GetString("ITM_NUMBER"));
                 });
 
-                return CommonRfcStructure;
+                return partners;
             }
         }
 
@@ -251,16 +251,16 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> addresses = new List<CommonRfcStructure>();
                 IRfcTable itemAssignment = SalesOrderDetails.GetTable("ORDER_ADDRESS_OUT");
                 foreach (IRfcStructure item in itemAssignment)
                 {
                     if (item.GetString("DOC_NUMBER") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(item));
+                        addresses.Add(new CommonRfcStructure(item));
                     }
                 }
-                return CommonRfcStructure;
+                return addresses;
             }
         }
 
@@ -268,16 +268,16 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> headerStatuses = new List<CommonRfcStructure>();
                 IRfcTable itemAssignment = SalesOrderDetails.GetTable("ORDER_STATUSHEADERS_OUT");
                 foreach (IRfcStructure item in itemAssignment)
                 {
                     if (item.GetString("SD_DOC") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(item));
+                        headerStatuses.Add(new CommonRfcStructure(item));
                     }
                 }
-                return CommonRfcStructure;
+                return headerStatuses;
             }
         }
 
@@ -285,20 +285,20 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> itemStatuses = new List<CommonRfcStructure>();
                 IRfcTable itemAssignment = SalesOrderDetails.GetTable("ORDER_STATUSITEMS_OUT");
                 foreach (IRfcStructure item in itemAssignment)
                 {
                     if (item.GetString("SD_DOC") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(item));
+                        itemStatuses.Add(new CommonRfcStructure(item));
                     }
                 }
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                itemStatuses.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("ITM_NUMBER").CompareTo(b.GetString("ITM_NUMBER"));
                 });
-                return CommonRfcStructure;
+                return itemStatuses;
             }
         }
 
@@ -306,22 +306,22 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> conditionRows = new List<CommonRfcStructure>();
                 IRfcTable conditions = SalesOrderDetails.GetTable("ORDER_CONDITIONS_OUT");
                 foreach (IRfcStructure condition in conditions)
                 {
                     if (condition.GetString("SD_DOC") == _SalesOrderId)
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(condition));
+                        conditionRows.Add(new CommonRfcStructure(condition));
                     }
                 }
                 // COND_ST_NO is the step number, so rows from different items interleave.
                 // GetItemConditions filters them back per item and keeps step order.
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                conditionRows.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("COND_ST_NO").CompareTo(b.GetString("COND_ST_NO"));
                 });
-                return CommonRfcStructure;
+                return conditionRows;
             }
         }
 
@@ -329,7 +329,7 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> textLines = new List<CommonRfcStructure>();
                 IRfcTable text = SalesOrderDetails.GetTable("ORDER_TEXTLINES_OUT");
                 foreach (IRfcStructure line in text)
                 {
@@ -337,10 +337,10 @@ namespace ExpressApproval.BLayer.Helper
                     // TEXT_NAME match.
                     if (line.GetString("TEXT_NAME").Contains(this.SalesOrderId))
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(line));
+                        textLines.Add(new CommonRfcStructure(line));
                     }
                 }
-                return CommonRfcStructure;
+                return textLines;
             }
         }
 

@@ -83,7 +83,7 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> items = new List<CommonRfcStructure>();
                 IRfcTable services = this.EntrySheetDetails.GetTable("ENTRYSHEET_SERVICES");
                 foreach (IRfcStructure service in services)
                 {
@@ -91,18 +91,18 @@ namespace ExpressApproval.BLayer.Helper
                     // them either.
                     if (service.GetString("EXT_LINE") != "0000000000")
                     {
-                        CommonRfcStructure.Add(new CommonRfcStructure(service));
+                        items.Add(new CommonRfcStructure(service));
                     }
                 }
 
                 // EXT_LINE is a fixed-width digit string, so text order equals numeric order.
                 // List.Sort is unstable, so rows with equal keys may come back in any order.
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                items.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("EXT_LINE").CompareTo(b.GetString("EXT_LINE"));
                 });
 
-                return CommonRfcStructure;
+                return items;
             }
         }
 
@@ -110,18 +110,18 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> assignments = new List<CommonRfcStructure>();
                 // Rows are not filtered by entry sheet.
                 IRfcTable itemAssignment = this.EntrySheetDetails.GetTable("ENTRYSHEET_ACCOUNT_ASSIGNMENT");
                 foreach (IRfcStructure item in itemAssignment)
                 {
-                    CommonRfcStructure.Add(new CommonRfcStructure(item));
+                    assignments.Add(new CommonRfcStructure(item));
                 }
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                assignments.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("SERIAL_NO").CompareTo(b.GetString("SERIAL_NO"));
                 });
-                return CommonRfcStructure;
+                return assignments;
             }
         }
 
@@ -129,19 +129,19 @@ namespace ExpressApproval.BLayer.Helper
         {
             get
             {
-                List<CommonRfcStructure> CommonRfcStructure = new List<CommonRfcStructure>();
+                List<CommonRfcStructure> partners = new List<CommonRfcStructure>();
                 IRfcTable partnerList = this.EntrySheetDetails.GetTable("ENTRYSHEET_SRV_ACCASS_VALUES");
 
                 foreach (IRfcStructure partner in partnerList)
                 {
-                    CommonRfcStructure.Add(new CommonRfcStructure(partner));
+                    partners.Add(new CommonRfcStructure(partner));
                 }
-                CommonRfcStructure.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
+                partners.Sort(delegate (CommonRfcStructure a, CommonRfcStructure b)
                 {
                     return a.GetString("LINE_NO").CompareTo(b.GetString("LINE_NO"));
                 });
 
-                return CommonRfcStructure;
+                return partners;
             }
         }
 
