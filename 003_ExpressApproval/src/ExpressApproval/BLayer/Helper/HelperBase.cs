@@ -11,27 +11,27 @@ namespace ExpressApproval.BLayer.Helper
             string result = string.Empty;
             ReadText.ReadText proxy = new ReadText.ReadText();
             proxy.Connection = BLayerCommon.SAPSettings.MasterConnection;
-            ReadText.IBIPTEXTLNTable itbI = new ReadText.IBIPTEXTLNTable();
-            ReadText.BAPI_DOC_DRAD_KEYSTable ibapidoddraKEYS = new ReadText.BAPI_DOC_DRAD_KEYSTable();
-            ReadText.BAPIRET2Table itret = new ReadText.BAPIRET2Table();
+            ReadText.IBIPTEXTLNTable textLines = new ReadText.IBIPTEXTLNTable();
+            ReadText.BAPI_DOC_DRAD_KEYSTable objectKeys = new ReadText.BAPI_DOC_DRAD_KEYSTable();
+            ReadText.BAPIRET2Table messages = new ReadText.BAPIRET2Table();
             ReadText.IBIPTEXTLN lv_wa = new ReadText.IBIPTEXTLN();
             lv_wa.Mandt = BLayerCommon.SAPSettings.Client;
             lv_wa.Tdobject = tdObject;
             lv_wa.Tdname = tdName;
             lv_wa.Tdid = tdId;
-            itbI.Add(lv_wa);
-            // The single row added to itbI is both the request key and, after the call, the
+            textLines.Add(lv_wa);
+            // The single row added to textLines is both the request key and, after the call, the
             // returned text lines, because the table is passed by ref; the loop below reads it
             // back.
             try
             {
-                proxy.Rfc_Read_Text(ref itret, ref ibapidoddraKEYS, ref itbI);
+                proxy.Rfc_Read_Text(ref messages, ref objectKeys, ref textLines);
             }
             finally
             {
                 SAP.Connector.Connection.ReturnConnection(proxy.Connection);
             }
-            foreach (ReadText.IBIPTEXTLN item in itbI)
+            foreach (ReadText.IBIPTEXTLN item in textLines)
             {
                 // Blank or null lines are skipped, and lines are joined with no separator, so line
                 // breaks between stored lines are lost.
