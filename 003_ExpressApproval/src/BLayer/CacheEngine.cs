@@ -344,7 +344,6 @@ namespace BLayer
 
                 int counter = 0;
                 RFC_DB_OPT inner = new RFC_DB_OPT();
-                inner = new RFC_DB_OPT();
                 if (wiheaderFull.Count > 0)
                 {
                     // The WHERE clause is built as text rows: MANDT condition first, then " AND
@@ -671,8 +670,8 @@ namespace BLayer
                     GetObjects.SWR_MSTRUCTable messageTable = new GetObjects.SWR_MSTRUCTable();
                     GetObjects.SWR_MESSAGTable rtMessages = new GetObjects.SWR_MESSAGTable();
                     int retCode;
-                    GetObjects.SWR_OBJECT object1 = null;
-                    GetObjects.SWR_OBJ_2 object2 = null;
+                    GetObjects.SWR_OBJECT leadingObject = null;
+                    GetObjects.SWR_OBJ_2 leadingObject2 = null;
 
                     string wiToUse = rfcitem.Wi_Id;                
                     if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.WrkFlowReadCHCKWI))
@@ -683,7 +682,7 @@ namespace BLayer
                         wiToUse = rfcitem.Wi_Creator.Substring(20, 12);
                     }
                     logger.Debug("Reference id used to call Sap_Wapi_Get_Objects is " + wiToUse);
-                    rfc.Sap_Wapi_Get_Objects("", sapUserName, wiToUse, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);                
+                    rfc.Sap_Wapi_Get_Objects("", sapUserName, wiToUse, out leadingObject, out leadingObject2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);                
                     bool isTypeMapped = false;
                     string type = string.Empty;
                     // Every object row whose type equals the mapped business object adds a queue
@@ -750,12 +749,12 @@ namespace BLayer
             GetObjects.SWR_MSTRUCTable messageTable = new GetObjects.SWR_MSTRUCTable();
             GetObjects.SWR_MESSAGTable rtMessages = new GetObjects.SWR_MESSAGTable();
             int retCode;
-            GetObjects.SWR_OBJECT object1 = null;
-            GetObjects.SWR_OBJ_2 object2 = null;
+            GetObjects.SWR_OBJECT leadingObject = null;
+            GetObjects.SWR_OBJ_2 leadingObject2 = null;
 
             try
             {
-                rfc.Sap_Wapi_Get_Objects("", sapUserName, workItemId, out object1, out object2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);
+                rfc.Sap_Wapi_Get_Objects("", sapUserName, workItemId, out leadingObject, out leadingObject2, out retCode, ref rtMessages, ref messageTable, ref OBJECT, ref OBJECT_ITEMS);
             }
             finally
             {
