@@ -25,7 +25,7 @@ namespace ExpressApproval.BLayer.Helper
         public SRMConfirmation(string workflowItemId, string guid) 
         {
             this.WorkflowItemId = workflowItemId;
-            this.LoadConformationDetails(guid);
+            this.LoadConfirmationDetails(guid);
             if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyBoolean.GetCDPosInfo))
             {
                 GetChanges("BBP_PRODOC", this.HeaderBusinessProcess);
@@ -324,7 +324,7 @@ namespace ExpressApproval.BLayer.Helper
             return text;
         }
 
-        private void LoadConformationDetails(string guid) 
+        private void LoadConfirmationDetails(string guid) 
         {
             logger.Debug("Start - get confirmation details - " + guid);
             ConfirmationDetails = SAPSettings.GetRfcDestination.Repository.CreateFunction("BAPI_CONFEC_GETDETAIL");
@@ -354,7 +354,7 @@ namespace ExpressApproval.BLayer.Helper
                 global::BLayerCommon.CacheEngineBase.Channel channel, string comments, out bool notFound, int userIdQueueWhoIsApproving)
         {
             response = new List<ValidationMsg>();
-            Log logger = new Log();
+            Log log = new Log();
             notFound = false;
 
             if (global::BLayerCommon.SystemSetting.GetSetting(global::BLayerCommon.SystemSetting.SettingKeyInt.SRMMajorVersion) < 7)
