@@ -292,9 +292,8 @@ namespace ExpressApproval.BLayer.Helper
             get
             {
                 List<CommonRfcStructure> retVal = new List<CommonRfcStructure>();
-                IRfcTable extLimits = Limits;
 
-                foreach (IRfcStructure limit in extLimits)
+                foreach (IRfcStructure limit in Limits)
                 {
                     retVal.Add(new CommonRfcStructure(limit));
                 }
@@ -326,11 +325,11 @@ namespace ExpressApproval.BLayer.Helper
         {
             List<CommonRfcStructure> retItems = new List<CommonRfcStructure>();
 
-            foreach (IRfcStructure invc in Accounts)
+            foreach (IRfcStructure account in Accounts)
             {
-                if (invc.GetString("P_Guid") == parentGuid)
+                if (account.GetString("P_Guid") == parentGuid)
                 {
-                    retItems.Add(new CommonRfcStructure(invc));
+                    retItems.Add(new CommonRfcStructure(account));
                 }
             }
 
@@ -421,7 +420,7 @@ namespace ExpressApproval.BLayer.Helper
             // The lock key is the client concatenated with the header GUID, checked against the
             // CRMD_ORDERADM_H lock object. A locked cart is refused before any workflow call is
             // made.
-            if (check.IsItemLocked("CRMD_ORDERADM_H", (SAPSettings.Client + Header.GetString("GUID")).ToString(), out userLocking))
+            if (check.IsItemLocked("CRMD_ORDERADM_H", SAPSettings.Client + Header.GetString("GUID"), out userLocking))
             {
                 string userOutput=userLocking;
                 // The description lookup runs twice; when no description exists, only the raw user
