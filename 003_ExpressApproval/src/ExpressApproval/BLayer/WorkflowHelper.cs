@@ -87,12 +87,12 @@ namespace ExpressApproval.BLayer
 
                 // Exclusions match the decision text, not the key. If SAP repeats a key, the first
                 // text wins, because Hashtable.Add would throw on a duplicate.
-                foreach (DECISION_READ.SWR_DECIALTS action1 in actions)
+                foreach (DECISION_READ.SWR_DECIALTS action in actions)
                 {
-                    if (!actionList.ContainsKey(action1.Altkey) && !excludedActions.Contains(action1.Alttext))
+                    if (!actionList.ContainsKey(action.Altkey) && !excludedActions.Contains(action.Alttext))
                     {
-                        logger.Debug("Actions added for work item - #" + userQueueItem.WorkflowItemId + " :: Key=" + action1.Altkey + ", Text=" + action1.Alttext);
-                        actionList.Add(action1.Altkey, action1.Alttext);
+                        logger.Debug("Actions added for work item - #" + userQueueItem.WorkflowItemId + " :: Key=" + action.Altkey + ", Text=" + action.Alttext);
+                        actionList.Add(action.Altkey, action.Alttext);
                     }
                 }
                                 
@@ -367,7 +367,7 @@ namespace ExpressApproval.BLayer
             proxy.Connection = SAPSettings.MasterConnection;                        
 
             // set the where clause
-            RFC_DB_OPTTable @WHERE = new RFC_DB_OPTTable();
+            RFC_DB_OPTTable options = new RFC_DB_OPTTable();
 
             // related to the selected user
             RFC_DB_OPT whereClause = new RFC_DB_OPT();
@@ -375,13 +375,13 @@ namespace ExpressApproval.BLayer
             // to 72 characters. SAP joins the rows as they are, so the second row must start with
             // a space.
             whereClause.Text = "CLIENT = '" + SAPSettings.Client + "' AND WI_STAT = 'COMPLETED'";
-            @WHERE.Add(whereClause);
+            options.Add(whereClause);
 
             RFC_DB_OPT wc2 = new RFC_DB_OPT();
             wc2.Text = " AND OBJTYPE = '" + QuoteValue(userQueueItem.ObjectType) + "' AND OBJKEY = '" + QuoteValue(userQueueItem.ItemId) + "'";
-            @WHERE.Add(wc2);
+            options.Add(wc2);
 
-            RFC_DB_FLDTable @fields = new RFC_DB_FLDTable();                        
+            RFC_DB_FLDTable fields = new RFC_DB_FLDTable();                        
             // The order of these fields sets the column order in each result row. The split below
             // reads agent at 0, date at 1 and work item id at 2.
             fields.Add(fld("WI_AAGENT", 0, 0));
@@ -389,14 +389,14 @@ namespace ExpressApproval.BLayer
             fields.Add(fld("WI_ID", 0, 0));
 
             // Assemble IRfcTable for results, this is used to store content of the select
-            TAB512Table @content = new TAB512Table();
+            TAB512Table content = new TAB512Table();
 
             logger.Debug("Start - call RFC_READ_TABLE SWIWIOBJCT");
             // "~" is the column delimiter that the split below relies on. A row count of 0 reads
             // every matching row.
             try
             {
-                proxy.Rfc_Read_Table("~", "", "SWIWIOBJCT", 0, 0, ref content, ref @fields, ref @WHERE);
+                proxy.Rfc_Read_Table("~", "", "SWIWIOBJCT", 0, 0, ref content, ref fields, ref options);
                 logger.Debug("End - call RFC_READ_TABLE SWIWIOBJCT");
             }
             finally
@@ -515,11 +515,11 @@ namespace ExpressApproval.BLayer
             else
             {
                 // Only messages of type "E" are returned to the caller. Other types are dropped.
-                foreach (WAPI_FORWARD_WORKITEM.SWR_MESSAG linee in messageLines)
+                foreach (WAPI_FORWARD_WORKITEM.SWR_MESSAG line in messageLines)
                 {
-                    if (linee.Msg_Type == "E")
+                    if (line.Msg_Type == "E")
                     {
-                        errors.Add(new ValidationMsg("ForwardWorkflowItem", EventLogEntryType.Error, linee.Line)); //find the message line so can give them a detailed explanation
+                        errors.Add(new ValidationMsg("ForwardWorkflowItem", EventLogEntryType.Error, line.Line)); //find the message line so can give them a detailed explanation
                     }
 
                 }
