@@ -875,7 +875,7 @@ namespace ExpressApproval.BLayer
             StringBuilder sb = new StringBuilder();
 
             // Unlike the other creator confirmations, this one is not gated by
-            // CREATOR_EMAILS_SAPSOFT.
+            // SendNotificationToCreator.
             SAPUser spUser = new SAPUser();
             SAPUserProfile profile;
             if (!spUser.GetProfile(cart.Header.GetString("Created_By"), out profile))
