@@ -82,14 +82,14 @@ namespace ExpressApproval.BLayer.Helper
             SapConnector.BAPIRETURNTable Return = new SapConnector.BAPIRETURNTable();
 
             // call bapi
-            SapConnector.GetDetails p = new SapConnector.GetDetails();
-            p.Connection = SAPSettings.MasterConnection;
+            SapConnector.GetDetails proxy = new SapConnector.GetDetails();
+            proxy.Connection = SAPSettings.MasterConnection;
 
             // The "X" flags request the extra detail tables. Every ref table is created above so
             // the call has non-null containers to fill.
             try
             {
-                p.Bapi_Po_Getdetail(
+                proxy.Bapi_Po_Getdetail(
                     "X",
                     string.Empty,
                     string.Empty,
@@ -124,7 +124,7 @@ namespace ExpressApproval.BLayer.Helper
                 // The pooled connection is returned straight after the call, or when it throws, and
                 // before the return messages are processed, so it is released even when the loop
                 // below only logs.
-                SAP.Connector.Connection.ReturnConnection(p.Connection);
+                SAP.Connector.Connection.ReturnConnection(proxy.Connection);
             }
 
             // log error and abort messages returned by SAP
