@@ -1049,10 +1049,10 @@ namespace ExpressApproval.BLayer.Helper
             else
             {
                 logger.Debug("IsPOApprovedInSAP - using dynamic Bapi_Po_Getrelinfo method to determine approval");
-                GetReleaseInfoPO.BAPIRLGNPO procDateData = null;
-                GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
-                GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
-                GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+                GetReleaseInfoPO.BAPIRLGNPO generalReleaseInfo = null;
+                GetReleaseInfoPO.BAPIRLCOPOTable releaseFinal = new GetReleaseInfoPO.BAPIRLCOPOTable();
+                GetReleaseInfoPO.BAPIRLCOPO releasePrerequisites = null;
+                GetReleaseInfoPO.BAPIRLCOPO releaseAlreadyPosted = null;
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
                 GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
@@ -1060,46 +1060,46 @@ namespace ExpressApproval.BLayer.Helper
 
                 try
                 {
-                    poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
+                    poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref generalReleaseInfo, ref releaseAlreadyPosted, ref releasePrerequisites, ref releaseFinal, ref returnMessage);
                 }
                 finally
                 {
                     SAP.Connector.Connection.ReturnConnection(poRelInfo.Connection);
                 }
 
-                // A null releaseTable means nothing has been released yet.
-                if (releaseTable is null)
+                // A null releaseAlreadyPosted means nothing has been released yet.
+                if (releaseAlreadyPosted is null)
                 {
                     return false;
                 }
 
                 // If releases are recorded but no release strategy is listed, the order is treated
                 // as fully released.
-                if (releaseTable.Rel_Code1.Length > 0)
+                if (releaseAlreadyPosted.Rel_Code1.Length > 0)
                 {
-                    if (relinfoarea is null || relinfoarea.Count == 0)
+                    if (releaseFinal is null || releaseFinal.Count == 0)
                     {
                         return true;
                     }
                 }
 
-                if (relinfoarea is null || relinfoarea.Count == 0)
+                if (releaseFinal is null || releaseFinal.Count == 0)
                 {
                     return false;
                 }
 
                 // Only the first strategy row is compared. The order counts as released when all
                 // eight released codes equal the strategy's codes.
-                GetReleaseInfoPO.BAPIRLCOPO appInfo = relinfoarea[0];
+                GetReleaseInfoPO.BAPIRLCOPO appInfo = releaseFinal[0];
 
-                if (appInfo.Rel_Code1 == releaseTable.Rel_Code1 &&
-                    appInfo.Rel_Code2 == releaseTable.Rel_Code2 &&
-                    appInfo.Rel_Code3 == releaseTable.Rel_Code3 &&
-                    appInfo.Rel_Code4 == releaseTable.Rel_Code4 &&
-                    appInfo.Rel_Code5 == releaseTable.Rel_Code5 &&
-                    appInfo.Rel_Code6 == releaseTable.Rel_Code6 &&
-                    appInfo.Rel_Code7 == releaseTable.Rel_Code7 &&
-                    appInfo.Rel_Code8 == releaseTable.Rel_Code8)
+                if (appInfo.Rel_Code1 == releaseAlreadyPosted.Rel_Code1 &&
+                    appInfo.Rel_Code2 == releaseAlreadyPosted.Rel_Code2 &&
+                    appInfo.Rel_Code3 == releaseAlreadyPosted.Rel_Code3 &&
+                    appInfo.Rel_Code4 == releaseAlreadyPosted.Rel_Code4 &&
+                    appInfo.Rel_Code5 == releaseAlreadyPosted.Rel_Code5 &&
+                    appInfo.Rel_Code6 == releaseAlreadyPosted.Rel_Code6 &&
+                    appInfo.Rel_Code7 == releaseAlreadyPosted.Rel_Code7 &&
+                    appInfo.Rel_Code8 == releaseAlreadyPosted.Rel_Code8)
                 {
                     return true;
                 }
@@ -1111,30 +1111,30 @@ namespace ExpressApproval.BLayer.Helper
         /// <summary>
         /// Returns the strategy codes from the first strategy row that are not yet released, in
         /// slot order. With no release yet, every non-empty code is returned. On any exception,
-        /// including an empty strategy table or a null releaseTable in the else branch, an empty
+        /// including an empty strategy table or a null releaseAlreadyPosted in the else branch, an empty
         /// list is returned.
         /// </summary>
         public List<string> GetReleaseCodes()
         {
             List<string> outstandingRelCodes = new List<string>();
-            GetReleaseInfoPO.BAPIRLGNPO procDateData = null;
-            GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
-            GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
-            GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.BAPIRLGNPO generalReleaseInfo = null;
+            GetReleaseInfoPO.BAPIRLCOPOTable releaseFinal;
+            GetReleaseInfoPO.BAPIRLCOPO releasePrerequisites = null;
+            GetReleaseInfoPO.BAPIRLCOPO releaseAlreadyPosted = null;
             GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
-                relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
+                releaseFinal = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
                 poRelInfo.Connection = SAPSettings.MasterConnection;
-                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
+                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref generalReleaseInfo, ref releaseAlreadyPosted, ref releasePrerequisites, ref releaseFinal, ref returnMessage);
 
                 // nothing released yet, so every release code is outstanding
-                if (releaseTable is null && !(relinfoarea is null) && relinfoarea.Count > 0)
+                if (releaseAlreadyPosted is null && !(releaseFinal is null) && releaseFinal.Count > 0)
                 {
-                    GetReleaseInfoPO.BAPIRLCOPO appInfo = relinfoarea[0];
+                    GetReleaseInfoPO.BAPIRLCOPO appInfo = releaseFinal[0];
 
                     if (!string.IsNullOrEmpty(appInfo.Rel_Code1))
                     {
@@ -1178,47 +1178,47 @@ namespace ExpressApproval.BLayer.Helper
                 }
                 else
                 {
-                    GetReleaseInfoPO.BAPIRLCOPO appInfo = relinfoarea[0];
+                    GetReleaseInfoPO.BAPIRLCOPO appInfo = releaseFinal[0];
 
                     // A slot is outstanding when the strategy has a code there and the released
                     // code in the same slot differs. Null strategy codes pass the != string.Empty
                     // test.
-                    if (appInfo.Rel_Code1 != string.Empty && releaseTable.Rel_Code1 != appInfo.Rel_Code1)
+                    if (appInfo.Rel_Code1 != string.Empty && releaseAlreadyPosted.Rel_Code1 != appInfo.Rel_Code1)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code1);
                     }
 
-                    if (appInfo.Rel_Code2 != string.Empty && releaseTable.Rel_Code2 != appInfo.Rel_Code2)
+                    if (appInfo.Rel_Code2 != string.Empty && releaseAlreadyPosted.Rel_Code2 != appInfo.Rel_Code2)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code2);
                     }
                     
-                    if (appInfo.Rel_Code3 != string.Empty && releaseTable.Rel_Code3 != appInfo.Rel_Code3)
+                    if (appInfo.Rel_Code3 != string.Empty && releaseAlreadyPosted.Rel_Code3 != appInfo.Rel_Code3)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code3);
                     }
 
-                    if (appInfo.Rel_Code4 != string.Empty && releaseTable.Rel_Code4 != appInfo.Rel_Code4)
+                    if (appInfo.Rel_Code4 != string.Empty && releaseAlreadyPosted.Rel_Code4 != appInfo.Rel_Code4)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code4);
                     }
                     
-                    if (appInfo.Rel_Code5 != string.Empty && releaseTable.Rel_Code5 != appInfo.Rel_Code5)
+                    if (appInfo.Rel_Code5 != string.Empty && releaseAlreadyPosted.Rel_Code5 != appInfo.Rel_Code5)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code5);
                     }
                     
-                    if (appInfo.Rel_Code6 != string.Empty && releaseTable.Rel_Code6 != appInfo.Rel_Code6)
+                    if (appInfo.Rel_Code6 != string.Empty && releaseAlreadyPosted.Rel_Code6 != appInfo.Rel_Code6)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code6);
                     }
                     
-                    if (appInfo.Rel_Code7 != string.Empty && releaseTable.Rel_Code7 != appInfo.Rel_Code7)
+                    if (appInfo.Rel_Code7 != string.Empty && releaseAlreadyPosted.Rel_Code7 != appInfo.Rel_Code7)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code7);
                     }
 
-                    if (appInfo.Rel_Code8 != string.Empty && releaseTable.Rel_Code8 != appInfo.Rel_Code8)
+                    if (appInfo.Rel_Code8 != string.Empty && releaseAlreadyPosted.Rel_Code8 != appInfo.Rel_Code8)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code8);
                     }
@@ -1238,27 +1238,27 @@ namespace ExpressApproval.BLayer.Helper
         }
 
         /// <summary>
-        /// Returns true when nothing has been released yet, that is when releaseTable is null or
+        /// Returns true when nothing has been released yet, that is when releaseAlreadyPosted is null or
         /// has an empty order number, and false once any release exists. A failed lookup also
         /// returns false.
         /// </summary>
         public bool AnyApprovalStepsCompleted()
         {
-            GetReleaseInfoPO.BAPIRLGNPO procDateData = null;
-            GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
-            GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
-            GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.BAPIRLGNPO generalReleaseInfo = null;
+            GetReleaseInfoPO.BAPIRLCOPOTable releaseFinal;
+            GetReleaseInfoPO.BAPIRLCOPO releasePrerequisites = null;
+            GetReleaseInfoPO.BAPIRLCOPO releaseAlreadyPosted = null;
             GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
-                relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
+                releaseFinal = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
                 poRelInfo.Connection = SAPSettings.MasterConnection;
-                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
+                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref generalReleaseInfo, ref releaseAlreadyPosted, ref releasePrerequisites, ref releaseFinal, ref returnMessage);
 
-                if (releaseTable is null || releaseTable.Po_Number == string.Empty)
+                if (releaseAlreadyPosted is null || releaseAlreadyPosted.Po_Number == string.Empty)
                 {
                     return true;
                 }
@@ -1284,59 +1284,59 @@ namespace ExpressApproval.BLayer.Helper
         public List<string> GetNextReleaseCodes()
         {
             List<string> outstandingRelCodes = new List<string>();
-            GetReleaseInfoPO.BAPIRLGNPO procDateData = null;
-            GetReleaseInfoPO.BAPIRLCOPOTable relinfoarea;
-            GetReleaseInfoPO.BAPIRLCOPO changeNoAttributes = null;
-            GetReleaseInfoPO.BAPIRLCOPO releaseTable = null;
+            GetReleaseInfoPO.BAPIRLGNPO generalReleaseInfo = null;
+            GetReleaseInfoPO.BAPIRLCOPOTable releaseFinal;
+            GetReleaseInfoPO.BAPIRLCOPO releasePrerequisites = null;
+            GetReleaseInfoPO.BAPIRLCOPO releaseAlreadyPosted = null;
             GetReleaseInfoPO.GetReleaseInfoPO poRelInfo = new GetReleaseInfoPO.GetReleaseInfoPO();
 
             try
             {
-                relinfoarea = new GetReleaseInfoPO.BAPIRLCOPOTable();
+                releaseFinal = new GetReleaseInfoPO.BAPIRLCOPOTable();
                 GetReleaseInfoPO.BAPIRETURNTable returnMessage = new GetReleaseInfoPO.BAPIRETURNTable();
 
                 poRelInfo.Connection = SAPSettings.MasterConnection;
-                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref procDateData, ref releaseTable, ref changeNoAttributes, ref relinfoarea, ref returnMessage);
+                poRelInfo.Bapi_Po_Getrelinfo(string.Empty, Header.Po_Number, ref generalReleaseInfo, ref releaseAlreadyPosted, ref releasePrerequisites, ref releaseFinal, ref returnMessage);
 
                 // nothing released yet, so the first release code is next
-                if (releaseTable is null && !(relinfoarea is null) && relinfoarea.Count > 0)
+                if (releaseAlreadyPosted is null && !(releaseFinal is null) && releaseFinal.Count > 0)
                 {
-                    GetReleaseInfoPO.BAPIRLCOPO appInfo = relinfoarea[0];        
+                    GetReleaseInfoPO.BAPIRLCOPO appInfo = releaseFinal[0];        
                     outstandingRelCodes.Add(appInfo.Rel_Code1);
                 }
                 else
                 {
-                    GetReleaseInfoPO.BAPIRLCOPO appInfo = relinfoarea[0];
+                    GetReleaseInfoPO.BAPIRLCOPO appInfo = releaseFinal[0];
 
-                    if (appInfo.Rel_Code1 != string.Empty && releaseTable.Rel_Code1 != appInfo.Rel_Code1 && outstandingRelCodes.Count == 0)
+                    if (appInfo.Rel_Code1 != string.Empty && releaseAlreadyPosted.Rel_Code1 != appInfo.Rel_Code1 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code1);
                     }
-                    else if (appInfo.Rel_Code2 != string.Empty && releaseTable.Rel_Code2 != appInfo.Rel_Code2 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code2 != string.Empty && releaseAlreadyPosted.Rel_Code2 != appInfo.Rel_Code2 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code2);
                     }
-                    else if (appInfo.Rel_Code3 != string.Empty && releaseTable.Rel_Code3 != appInfo.Rel_Code3 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code3 != string.Empty && releaseAlreadyPosted.Rel_Code3 != appInfo.Rel_Code3 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code3);
                     }
-                    else if (appInfo.Rel_Code4 != string.Empty && releaseTable.Rel_Code4 != appInfo.Rel_Code4 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code4 != string.Empty && releaseAlreadyPosted.Rel_Code4 != appInfo.Rel_Code4 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code4);
                     }
-                    else if (appInfo.Rel_Code5 != string.Empty && releaseTable.Rel_Code5 != appInfo.Rel_Code5 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code5 != string.Empty && releaseAlreadyPosted.Rel_Code5 != appInfo.Rel_Code5 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code5);
                     }
-                    else if (appInfo.Rel_Code6 != string.Empty && releaseTable.Rel_Code6 != appInfo.Rel_Code6 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code6 != string.Empty && releaseAlreadyPosted.Rel_Code6 != appInfo.Rel_Code6 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code6);
                     }
-                    else if (appInfo.Rel_Code7 != string.Empty && releaseTable.Rel_Code7 != appInfo.Rel_Code7 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code7 != string.Empty && releaseAlreadyPosted.Rel_Code7 != appInfo.Rel_Code7 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code7);
                     }
-                    else if (appInfo.Rel_Code8 != string.Empty && releaseTable.Rel_Code8 != appInfo.Rel_Code8 && outstandingRelCodes.Count == 0)
+                    else if (appInfo.Rel_Code8 != string.Empty && releaseAlreadyPosted.Rel_Code8 != appInfo.Rel_Code8 && outstandingRelCodes.Count == 0)
                     {
                         outstandingRelCodes.Add(appInfo.Rel_Code8);
                     }
