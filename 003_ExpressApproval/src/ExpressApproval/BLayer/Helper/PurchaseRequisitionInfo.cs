@@ -86,12 +86,12 @@ namespace ExpressApproval.BLayer.Helper
             {
                 // Keeps only the row for this number's item. If no row matches, Items is never
                 // assigned. If several rows match, the last one wins.
-                foreach (GetDetails.BAPIEBAN bt in Items)
+                foreach (GetDetails.BAPIEBAN item in Items)
                 {
-                    if (bt.Preq_Item == LineItemNo)
+                    if (item.Preq_Item == LineItemNo)
                     {
                         GetDetails.BAPIEBANTable tbl = new GetDetails.BAPIEBANTable();
-                        tbl.Add(bt);
+                        tbl.Add(item);
                         this.Items = tbl;
                     }
                 }
@@ -160,10 +160,10 @@ namespace ExpressApproval.BLayer.Helper
                     throw new Exception("This Purchase Requisition (" + PRNumber + ") was not found in the system");
 
                 string[] rowSplit;
-                foreach (TAB512 tmp in Data)
+                foreach (TAB512 row in Data)
                 {
                     // Splits on the same '|' delimiter that was passed to Rfc_Read_Table.
-                    rowSplit = tmp.Wa.Split('|');
+                    rowSplit = row.Wa.Split('|');
                     // RejectPurchaseReq sends this same setting value as the rejection code. An
                     // item rejected there therefore shows as rejected here on the next read.
                     IsRejectedSAP = rowSplit[2] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode);
@@ -925,9 +925,9 @@ namespace ExpressApproval.BLayer.Helper
                 List<ReleaseStep> steps = new List<ReleaseStep>();
 
                 string[] rowSplit;
-                foreach (TAB512 tmp in Data)
+                foreach (TAB512 row in Data)
                 {
-                    rowSplit = tmp.Wa.Split('|');
+                    rowSplit = row.Wa.Split('|');
                     steps.Add(new ReleaseStep(rowSplit[0], rowSplit[1], rowSplit[2], rowSplit[3], rowSplit[4], rowSplit[5], rowSplit[6], rowSplit[7], rowSplit[8], rowSplit[9]));
                 }
 
