@@ -1397,9 +1397,9 @@ namespace ExpressApproval.BLayer.Helper
             // The row arrives as EBELN|PROCSTAT, split on the "|" delimiter passed to the read, so
             // index 1 is PROCSTAT. For example, "4500000001|08" gives "08", which is compared with
             // the configured rejected-status code.
-            string[] strTemp = data[0].Wa.Split('|');
+            string[] columns = data[0].Wa.Split('|');
 
-            value = (strTemp[1] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode));
+            value = (columns[1] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode));
 
             return value;
         }
