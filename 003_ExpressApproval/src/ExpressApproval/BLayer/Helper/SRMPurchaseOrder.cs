@@ -370,14 +370,14 @@ namespace ExpressApproval.BLayer.Helper
             response = new List<ValidationMsg>();
             Log log = new Log();
 
-            SAPObjectCheck sapConn = new SAPObjectCheck();
+            SAPObjectCheck check = new SAPObjectCheck();
             notFound = false;
 
             string lockedBy;
             // The lock key is the client prefixed to the header BUSINESSPROCESS value, not to
             // PurchaseOrderNumber, so it follows what the loaded document reports. A lock held by
             // anyone makes the action fail with a validation message, and notFound stays false.
-            if (sapConn.IsItemLocked("CRMD_ORDERADM_H", SAPSettings.Client + this.Header.GetString("BUSINESSPROCESS"),out lockedBy))
+            if (check.IsItemLocked("CRMD_ORDERADM_H", SAPSettings.Client + this.Header.GetString("BUSINESSPROCESS"),out lockedBy))
             {
                 string seemsToBeLockedByName = lockedBy;
                 // When the user lookup has a description, the message shows "Description
