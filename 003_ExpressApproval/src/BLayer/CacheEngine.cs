@@ -199,7 +199,7 @@ namespace BLayer
                     bool isSummaryRun = false;
 
                     // Frequency id 4 and values of 0 or less disable the periodic summary.
-                    if ((user.IsSummaryFrequencyIdNull() == false) && (user.SummaryFrequencyId > 0) && (user.SummaryFrequencyId != 4))
+                    if ((user.IsSummaryFrequencyIdNull() == false) && (user.SummaryFrequencyId > 0) && (user.SummaryFrequencyId != (int)User.SummaryFrequency.Never))
                     {
                         if (user.IsNotificationsFromNull() || TimeZoneInfo.GetTzFromLocalTime(user.TimeZone).TimeOfDay >= user.NotificationsFrom.TimeOfDay)
                         {
