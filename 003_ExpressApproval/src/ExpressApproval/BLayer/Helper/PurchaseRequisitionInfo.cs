@@ -86,12 +86,12 @@ namespace ExpressApproval.BLayer.Helper
             {
                 // Keeps only the row for this number's item. If no row matches, Items is never
                 // assigned. If several rows match, the last one wins.
-                foreach (GetDetails.BAPIEBAN bt in Items)
+                foreach (GetDetails.BAPIEBAN item in Items)
                 {
-                    if (bt.Preq_Item == LineItemNo)
+                    if (item.Preq_Item == LineItemNo)
                     {
                         GetDetails.BAPIEBANTable tbl = new GetDetails.BAPIEBANTable();
-                        tbl.Add(bt);
+                        tbl.Add(item);
                         this.Items = tbl;
                     }
                 }
@@ -160,10 +160,10 @@ namespace ExpressApproval.BLayer.Helper
                     throw new Exception("This Purchase Requisition (" + PRNumber + ") was not found in the system");
 
                 string[] rowSplit;
-                foreach (TAB512 tmp in Data)
+                foreach (TAB512 row in Data)
                 {
                     // Splits on the same '|' delimiter that was passed to Rfc_Read_Table.
-                    rowSplit = tmp.Wa.Split('|');
+                    rowSplit = row.Wa.Split('|');
                     // RejectPurchaseReq sends this same setting value as the rejection code. An
                     // item rejected there therefore shows as rejected here on the next read.
                     IsRejectedSAP = rowSplit[2] == SystemSetting.GetSetting(SystemSetting.SettingKey.ProcStatRejectedCode);
@@ -228,7 +228,7 @@ namespace ExpressApproval.BLayer.Helper
             long lineItemApproved = 0;
             bool stillreleasing;
             List<string> releasedItems = new List<string>();
-            string lineresult, linemessage;
+            string itemNo, releaseCode;
             bool lineIsAlreadyReleased;
             try
             {
@@ -242,8 +242,8 @@ namespace ExpressApproval.BLayer.Helper
                     {
                         // An entry without '|' throws IndexOutOfRangeException here. This is outside
                         // the try, so the exception leaves the method.
-                        lineresult = release.Split('|')[0].ToString();
-                        linemessage = release.Split('|')[1].ToString();
+                        itemNo = release.Split('|')[0];
+                        releaseCode = release.Split('|')[1];
 
                         // The queue is checked before each code. If the item has left the queue after
                         // at least one release, the call counts as a success. Setting lineItemApproved
@@ -273,7 +273,7 @@ namespace ExpressApproval.BLayer.Helper
                             ReleaseLine.BAPIRETURNTable returnTblRelease = new ReleaseLine.BAPIRETURNTable();
                             try
                             {
-                                SAPrfcRel.Bapi_Requisition_Release(lineresult, string.Empty, PRNumber, linemessage, string.Empty, out _, out _, ref returnTblRelease);
+                                SAPrfcRel.Bapi_Requisition_Release(itemNo, string.Empty, PRNumber, releaseCode, string.Empty, out _, out _, ref returnTblRelease);
                                 Success = true;
                             }
                             catch (RfcCommunicationException ex)
@@ -321,11 +321,11 @@ namespace ExpressApproval.BLayer.Helper
                                 return false;
                             }
 
-                            foreach (ReleaseLine.BAPIRETURN he in returnTblRelease)
+                            foreach (ReleaseLine.BAPIRETURN returnMessage in returnTblRelease)
                             {
-                                if (he.Type == "E")
+                                if (returnMessage.Type == "E")
                                 {
-                                    switch (he.Code)
+                                    switch (returnMessage.Code)
                                     {
                                         // ME103 is treated as already released. The entry counts as
                                         // done but is not logged and is not written to the approval
@@ -334,7 +334,7 @@ namespace ExpressApproval.BLayer.Helper
                                             lineIsAlreadyReleased = true;
                                             break;
                                         default:
-                                            response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
+                                            response.Add(new ValidationMsg("Approval Requisition", System.Diagnostics.EventLogEntryType.Error, returnMessage.Message));
                                             break;
                                     }
                                     // Any error row marks this attempt as failed. Success was reset to
@@ -349,8 +349,8 @@ namespace ExpressApproval.BLayer.Helper
                                 releasedItems.Add(release);
                                 if (Success)
                                 {
-                                    logger.Info("Purchase Requisition - " + this.PRNumber + lineresult + " approved with Release Code - " + linemessage);
-                                    log.LogApproval(PRNumberShort, lineresult, string.Empty, linemessage, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
+                                    logger.Info("Purchase Requisition - " + this.PRNumber + itemNo + " approved with Release Code - " + releaseCode);
+                                    log.LogApproval(PRNumberShort, itemNo, string.Empty, releaseCode, userDetails.UserName, userDetails.FirstName, userDetails.LastName, channel.ToString(), approveMethod, comments);
                                     // A successful release clears the error messages gathered earlier
                                     // in the same pass.
                                     response.Clear();
@@ -420,11 +420,11 @@ namespace ExpressApproval.BLayer.Helper
                 ReleasePR.BAPIRETURNTable returnTbl = new ReleasePR.BAPIRETURNTable();
                 SAPrfc.Bapi_Requisition_Release_Gen(string.Empty, PRNumber, releaseCode, out _, out _, ref returnTbl);
 
-                foreach (ReleasePR.BAPIRETURN he in returnTbl)
+                foreach (ReleasePR.BAPIRETURN returnMessage in returnTbl)
                 {
-                    if (he.Type == "E")
+                    if (returnMessage.Type == "E")
                     {
-                        response.Add(new ValidationMsg("Approval Overall Requisition", System.Diagnostics.EventLogEntryType.Error, he.Message));
+                        response.Add(new ValidationMsg("Approval Overall Requisition", System.Diagnostics.EventLogEntryType.Error, returnMessage.Message));
                         return false;
                     }
                 }
@@ -523,7 +523,7 @@ namespace ExpressApproval.BLayer.Helper
                 foreach (string item in itemsToReject)
                 {
                     PR_REJECT.Z10SS_STR_PUR_REQ_REJECT itab_rejItem = new PR_REJECT.Z10SS_STR_PUR_REQ_REJECT();
-                    string itemNo = item.Split('|')[0].ToString();
+                    string itemNo = item.Split('|')[0];
                     itab_rejItem.Preq_Item = itemNo;
 
                     itab_rej.Add(itab_rejItem);
@@ -601,9 +601,9 @@ namespace ExpressApproval.BLayer.Helper
         }
 
         /// <summary>
-        /// Returns the distinct release codes still pending. If Rel_Nedd is empty, every non-empty
-        /// code in Rel_Init is returned. Otherwise a code is returned when it differs from the code
-        /// in the same slot of any Rel_Nedd row. Example: Rel_Init slots A1, B2 against Rel_Nedd
+        /// Returns the distinct release codes still pending. If Release_Already_Posted is empty, every non-empty
+        /// code in Release_Final is returned. Otherwise a code is returned when it differs from the code
+        /// in the same slot of any Release_Already_Posted row. Example: Release_Final slots A1, B2 against Release_Already_Posted
         /// slots A1, empty give B2. Any exception gives an empty list, the same result as nothing
         /// pending.
         /// </summary>
@@ -612,28 +612,28 @@ namespace ExpressApproval.BLayer.Helper
             try
             {
                 List<string> items = new List<string>();
-                GetReleaseInfo.BAPIRLGNRQTable Rel_Return = new GetReleaseInfo.BAPIRLGNRQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_Init = new GetReleaseInfo.BAPIRLCORQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_First = new GetReleaseInfo.BAPIRLCORQTable();
-                GetReleaseInfo.BAPIRLCORQTable Rel_Nedd = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLGNRQTable General_Release_Info = new GetReleaseInfo.BAPIRLGNRQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Final = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Prerequisites = new GetReleaseInfo.BAPIRLCORQTable();
+                GetReleaseInfo.BAPIRLCORQTable Release_Already_Posted = new GetReleaseInfo.BAPIRLCORQTable();
                 GetReleaseInfo.BAPIRETURNTable Return = new GetReleaseInfo.BAPIRETURNTable();
 
                 GetReleaseInfo.GetReleaseInfo SAPrfc = new GetReleaseInfo.GetReleaseInfo();
                 SAPrfc.Connection = SAPSettings.MasterConnection;
                 try
                 {
-                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref General_Release_Info, ref Release_Already_Posted, ref Release_Final, ref Release_Prerequisites, ref Return);
                 }
                 finally
                 {
                     Connection.ReturnConnection(SAPrfc.Connection);
                 }
 
-                if (Rel_Nedd == null || Rel_Nedd.Count == 0)
+                if (Release_Already_Posted == null || Release_Already_Posted.Count == 0)
                 {
-                    if (Rel_Init != null && Rel_Init.Count > 0)
+                    if (Release_Final != null && Release_Final.Count > 0)
                     {
-                        foreach (GetReleaseInfo.BAPIRLCORQ rs in Rel_Init)
+                        foreach (GetReleaseInfo.BAPIRLCORQ rs in Release_Final)
                         {
                             if (!string.IsNullOrEmpty(rs.Rel_Code1) && !items.Contains(rs.Rel_Code1))
                                 items.Add(rs.Rel_Code1);
@@ -655,11 +655,11 @@ namespace ExpressApproval.BLayer.Helper
                         return items;
                     }
                 }
-                // Every Rel_Init row is compared with every Rel_Nedd row slot by slot. Rows are
+                // Every Release_Final row is compared with every Release_Already_Posted row slot by slot. Rows are
                 // not matched by item here.
-                foreach (GetReleaseInfo.BAPIRLCORQ ri in Rel_Init)
+                foreach (GetReleaseInfo.BAPIRLCORQ ri in Release_Final)
                 {
-                    foreach (GetReleaseInfo.BAPIRLCORQ rs in Rel_Nedd)
+                    foreach (GetReleaseInfo.BAPIRLCORQ rs in Release_Already_Posted)
                     {
                         if (ri.Rel_Code1 != string.Empty && rs.Rel_Code1 != ri.Rel_Code1 && !items.Contains(ri.Rel_Code1))
                             items.Add(ri.Rel_Code1);
@@ -704,10 +704,10 @@ namespace ExpressApproval.BLayer.Helper
             tbl.Columns.Add("IsRejected", typeof(bool));
             tbl.Columns.Add("OverallApproval", typeof(bool));
 
-            GetReleaseInfo.BAPIRLGNRQTable Rel_Return = new GetReleaseInfo.BAPIRLGNRQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_Init = new GetReleaseInfo.BAPIRLCORQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_First = new GetReleaseInfo.BAPIRLCORQTable();
-            GetReleaseInfo.BAPIRLCORQTable Rel_Nedd = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLGNRQTable General_Release_Info = new GetReleaseInfo.BAPIRLGNRQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Final = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Prerequisites = new GetReleaseInfo.BAPIRLCORQTable();
+            GetReleaseInfo.BAPIRLCORQTable Release_Already_Posted = new GetReleaseInfo.BAPIRLCORQTable();
             GetReleaseInfo.BAPIRETURNTable Return = new GetReleaseInfo.BAPIRETURNTable();
 
             try
@@ -716,14 +716,14 @@ namespace ExpressApproval.BLayer.Helper
                 SAPrfc.Connection = SAPSettings.MasterConnection;
                 try
                 {
-                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref Rel_Return, ref Rel_Nedd, ref Rel_Init, ref Rel_First, ref Return);
+                    SAPrfc.Bapi_Requisition_Getrelinfo(LineItemNo, PRNumber, string.Empty, ref General_Release_Info, ref Release_Already_Posted, ref Release_Final, ref Release_Prerequisites, ref Return);
                 }
                 finally
                 {
                     Connection.ReturnConnection(SAPrfc.Connection);
                 }
 
-                foreach (GetReleaseInfo.BAPIRLGNRQ info in Rel_Return)
+                foreach (GetReleaseInfo.BAPIRLGNRQ info in General_Release_Info)
                 {
                     // Find returns null when the cache has no step for this group and strategy.
                     // The next use of rs then throws, and the catch below returns the empty table.
@@ -743,15 +743,15 @@ namespace ExpressApproval.BLayer.Helper
                     }
                     else
                     {
-                        // Rows are added once per matching Rel_Init row, so an item with several
+                        // Rows are added once per matching Release_Final row, so an item with several
                         // such rows can appear more than once.
-                        foreach (GetReleaseInfo.BAPIRLCORQ ri in Rel_Init)
+                        foreach (GetReleaseInfo.BAPIRLCORQ ri in Release_Final)
                         {
                             if (info.Preq_Item == ri.Preq_Item)
                             {
-                                // With no Rel_Nedd rows at all, the first code of the cached step
+                                // With no Release_Already_Posted rows at all, the first code of the cached step
                                 // is offered.
-                                if (Rel_Nedd == null || Rel_Nedd.Count == 0)
+                                if (Release_Already_Posted == null || Release_Already_Posted.Count == 0)
                                 {
                                     DataRow r = tbl.NewRow();
                                     r["LineItemNo"] = info.Preq_Item;
@@ -763,14 +763,14 @@ namespace ExpressApproval.BLayer.Helper
                                 else
                                 {
                                     bool foundRelCode = false;
-                                    foreach (GetReleaseInfo.BAPIRLCORQ rs1 in Rel_Nedd)
+                                    foreach (GetReleaseInfo.BAPIRLCORQ rs1 in Release_Already_Posted)
                                     {
                                         if (rs1.Preq_Item == info.Preq_Item)
                                         {
                                             foundRelCode = true;
 
                                             // Same slot rule as GetReleaseCodes, but compared only
-                                            // against Rel_Nedd rows of the same item.
+                                            // against Release_Already_Posted rows of the same item.
                                             if (rs1.Rel_Code1 != ri.Rel_Code1 && ri.Rel_Code1 != string.Empty)
                                             {
                                                 DataRow r = tbl.NewRow();
@@ -845,7 +845,7 @@ namespace ExpressApproval.BLayer.Helper
                                             }
                                         }
                                     }
-                                    // An item that has Rel_Init rows but no Rel_Nedd rows also
+                                    // An item that has Release_Final rows but no Release_Already_Posted rows also
                                     // gets the first code of the step.
                                     if (!foundRelCode)
                                     {
@@ -925,9 +925,9 @@ namespace ExpressApproval.BLayer.Helper
                 List<ReleaseStep> steps = new List<ReleaseStep>();
 
                 string[] rowSplit;
-                foreach (TAB512 tmp in Data)
+                foreach (TAB512 row in Data)
                 {
-                    rowSplit = tmp.Wa.Split('|');
+                    rowSplit = row.Wa.Split('|');
                     steps.Add(new ReleaseStep(rowSplit[0], rowSplit[1], rowSplit[2], rowSplit[3], rowSplit[4], rowSplit[5], rowSplit[6], rowSplit[7], rowSplit[8], rowSplit[9]));
                 }
 
