@@ -41,7 +41,7 @@ namespace ExpressApproval.Web.Mobile
             // to work on.
             if ( Request.QueryString["Page"] != null)
             {
-                CurrentPage = int.Parse(Request.QueryString["Page"].ToString());
+                CurrentPage = int.Parse(Request.QueryString["Page"]);
                 GetPagedData(CurrentPage, Data, ref pager, "Mobile/Default.aspx", SortExpression, rptApproval);
 
             }
@@ -156,7 +156,7 @@ namespace ExpressApproval.Web.Mobile
         {
             get
             {
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DisplayWrkFlowPriority ));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DisplayWrkFlowPriority ));
             }
         }
 
@@ -211,7 +211,7 @@ namespace ExpressApproval.Web.Mobile
 
                         // The last name is masked under the same setting that masks user ids in
                         // the assigned-to grid.
-                        infotext.InnerText = oUser.FirstName + " " + ((bool)SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) == true ? "******" : oUser.LastName) + " has " + Data.Rows.Count.ToString() + " workflow items awaiting approval.";
+                        infotext.InnerText = oUser.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) == true ? "******" : oUser.LastName) + " has " + Data.Rows.Count.ToString() + " workflow items awaiting approval.";
                         break;
 
                     case TabList.Administration:

@@ -217,7 +217,7 @@ namespace ExpressApproval.Web.PurchaseOrder
         {
             get
             {
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowPrevApprovals ));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowPrevApprovals ));
             }
         }
 
@@ -235,7 +235,7 @@ namespace ExpressApproval.Web.PurchaseOrder
                 // yet proceeded past it, and the total is strictly greater than the limit. For
                 // example, with a limit of 10000, a total of 10000 shows no warning and 10000.01
                 // does.
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (StinLimit < POInfo.TotalPOValue));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (StinLimit < POInfo.TotalPOValue));
             }
         }
 
@@ -346,7 +346,7 @@ namespace ExpressApproval.Web.PurchaseOrder
 
             // Columns 1 and 2 are masked when the setting is on, so the cell order in the grid
             // markup must keep those columns at those positions.
-            if ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DemoMode ))
+            if (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DemoMode ))
             {
                 e.Row.Cells[1].Text = "******";
                 e.Row.Cells[2].Text = "******";
@@ -381,7 +381,7 @@ namespace ExpressApproval.Web.PurchaseOrder
             {
                 // Rejections are offered only when the setting allows them and the non-nominated
                 // vendor process is off.
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.SupportRejections ) && !IsNonNominatedProcessEnabled);
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.SupportRejections ) && !IsNonNominatedProcessEnabled);
             }
         }
         protected void btnApprove_Click(object sender, EventArgs e)

@@ -169,7 +169,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
                     // Each selected entry has the form "lineItem|releaseCode", so index 1 is the
                     // release code. An overall release uses only the first selected entry's code,
                     // for example "00010|R1" gives "R1".
-                    string releaseCode = actionItem[0].Split('|')[1].ToString();
+                    string releaseCode = actionItem[0].Split('|')[1];
 
                     success = PRInfo.ApproveOverallPurchaseReq(UserQueueItem.WorkflowItemId, ref validationMsgList,
                         IsSSOEnabledWeb

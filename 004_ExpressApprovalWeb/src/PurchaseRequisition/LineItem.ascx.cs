@@ -302,7 +302,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
             // entry.
             hfld.Value = poItem.Preq_Item;
             ((HtmlAnchor) e.Item.FindControl("DetailsTab")).Attributes.Add("rel",
-                ((System.Web.UI.Control) e.Item.FindControl("tabSummary")).ClientID);
+                e.Item.FindControl("tabSummary").ClientID);
 
             var notesTab = ((HtmlAnchor) e.Item.FindControl("NotesTab"));
             notesTab.Attributes.Add("rel", e.Item.FindControl("tabNotes").ClientID);
@@ -314,10 +314,10 @@ namespace ExpressApproval.Web.PurchaseRequisition
                 notesTab.Visible = false;
             }
 
-            BuildLineItemInfoTab(((System.Web.UI.Control) e.Item.FindControl("tabparent")).ClientID,
-                ((System.Web.UI.Control) e.Item.FindControl("tabSummary")).ClientID,
-                ((System.Web.UI.Control) e.Item.FindControl("tabNotes")).ClientID,
-                ((System.Web.UI.Control) e.Item.FindControl("tabApprovers")).ClientID);
+            BuildLineItemInfoTab(e.Item.FindControl("tabparent").ClientID,
+                e.Item.FindControl("tabSummary").ClientID,
+                e.Item.FindControl("tabNotes").ClientID,
+                e.Item.FindControl("tabApprovers").ClientID);
 
             var approverTab = (HtmlAnchor) e.Item.FindControl("ApproverTab");
             approverTab.Attributes.Add("rel", e.Item.FindControl("tabApprovers").ClientID);

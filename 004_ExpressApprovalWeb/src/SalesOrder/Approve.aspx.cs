@@ -135,7 +135,7 @@ namespace ExpressApproval.Web.SalesOrder
             {
                 // A Page value means the user is paging within the same order. A non-numeric value
                 // throws here.
-                CurrentStatelessPage = int.Parse(Request.QueryString["Page"].ToString());
+                CurrentStatelessPage = int.Parse(Request.QueryString["Page"]);
             }
             else
             {

@@ -108,7 +108,7 @@ namespace ExpressApproval.Web.ServiceEntry
             {
                 // A Page value means the user is paging within the same item, so the session copy
                 // of the details is reused. A non-numeric value throws here.
-                CurrentStatelessPage = int.Parse(Request.QueryString["Page"].ToString());
+                CurrentStatelessPage = int.Parse(Request.QueryString["Page"]);
             }
             else
             {

@@ -30,7 +30,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
             // shown.
             if (Request.QueryString["Page"] != null)
             {
-                base.CurrentPage = Int32.Parse(Request.QueryString["Page"].ToString());
+                base.CurrentPage = Int32.Parse(Request.QueryString["Page"]);
                 base.GetPagedData(CurrentPage, Data, ref pager, "Mobile/PurchaseOrder/SelectVendor.aspx", string.Empty, rptVendorList);
             }
         }
