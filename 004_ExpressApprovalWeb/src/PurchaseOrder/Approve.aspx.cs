@@ -229,13 +229,13 @@ namespace ExpressApproval.Web.PurchaseOrder
         {
             get
             {
-                decimal StinLimit;
-                StinLimit = SystemSetting.GetSetting( SystemSetting.SettingKeyDecimal.HighValueWarningAmt ); 
+                decimal warningLimit;
+                warningLimit = SystemSetting.GetSetting( SystemSetting.SettingKeyDecimal.HighValueWarningAmt ); 
                 // The warning shows only when the amount warning is switched on, the user has not
                 // yet proceeded past it, and the total is strictly greater than the limit. For
                 // example, with a limit of 10000, a total of 10000 shows no warning and 10000.01
                 // does.
-                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (StinLimit < POInfo.TotalPOValue));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (warningLimit < POInfo.TotalPOValue));
             }
         }
 

@@ -85,11 +85,11 @@ namespace ExpressApproval.Web.PurchaseRequisition
             base.OnPreRender(e);
         }
 
-        public void Populate(string PRNumber, UserQueue userQueueItem, PurchaseRequisitionInfo purchreq)
+        public void Populate(string PRNumber, UserQueue userQueueItem, PurchaseRequisitionInfo prInfo)
         {
             ReqNo = PRNumber;
             UsersQueueItem = userQueueItem;
-            PRInfo = purchreq;
+            PRInfo = prInfo;
             DetailsToggleScript = String.Empty;
             DetailsTabScript = String.Empty;
 
@@ -101,17 +101,17 @@ namespace ExpressApproval.Web.PurchaseRequisition
                 ReleaseCodes = PRInfo.GetNextReleaseCodes();
             }
 
-            var purchaseRequisitionDetailies = new List<BAPIEBAN>();
+            var purchaseRequisitionDetails = new List<BAPIEBAN>();
 
-            // 05122014 add - Only show the selected line item
+            // Only show the selected line item
             if (!PRInfo.IsHeaderLevelApproval)
             {
                 try
                 {
-                    purchaseRequisitionDetailies.Add(PRInfo.Items[
+                    purchaseRequisitionDetails.Add(PRInfo.Items[
                         PRInfo.Items.FindBy("PREQ_ITEM",
                             userQueueItem.ItemId.Substring(userQueueItem.ItemId.Length - 5, 5))]);
-                    rptLineItems.DataSource = purchaseRequisitionDetailies;
+                    rptLineItems.DataSource = purchaseRequisitionDetails;
                 }
                 catch (Exception ex)
                 {
@@ -174,7 +174,6 @@ namespace ExpressApproval.Web.PurchaseRequisition
             }
         }
 
-        //added for SSO
         public bool IsSSOEnabledWeb
         {
             get { return base.IsSSOEnabledWeb; }
@@ -297,10 +296,10 @@ namespace ExpressApproval.Web.PurchaseRequisition
             }
 
             var hfld = (HiddenField) e.Item.FindControl("hiddenLineItem");
-            var poItem = (BAPIEBAN) e.Item.DataItem;
+            var requisitionItem = (BAPIEBAN) e.Item.DataItem;
             // This hidden value is read back by GetItemsToAction as the line item part of each
             // entry.
-            hfld.Value = poItem.Preq_Item;
+            hfld.Value = requisitionItem.Preq_Item;
             ((HtmlAnchor) e.Item.FindControl("DetailsTab")).Attributes.Add("rel",
                 e.Item.FindControl("tabSummary").ClientID);
 
@@ -308,8 +307,8 @@ namespace ExpressApproval.Web.PurchaseRequisition
             notesTab.Attributes.Add("rel", e.Item.FindControl("tabNotes").ClientID);
 
             // The notes tab is hidden only when both the item note and the item text are empty.
-            if (String.IsNullOrEmpty(PRInfo.GetItemNote(poItem.Preq_Item)) &&
-                String.IsNullOrEmpty(PRInfo.GetItemText(poItem.Preq_Item)))
+            if (String.IsNullOrEmpty(PRInfo.GetItemNote(requisitionItem.Preq_Item)) &&
+                String.IsNullOrEmpty(PRInfo.GetItemText(requisitionItem.Preq_Item)))
             {
                 notesTab.Visible = false;
             }
@@ -333,7 +332,7 @@ namespace ExpressApproval.Web.PurchaseRequisition
             if (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.ShowPrevApprovals))
             {
                 var grdView = (GridView) e.Item.FindControl("grdApprovedBy");
-                grdView.DataSource = PRInfo.GetApprovedByList(poItem.Preq_Item);
+                grdView.DataSource = PRInfo.GetApprovedByList(requisitionItem.Preq_Item);
                 grdView.DataBind();
                 // An empty approved-by grid is hidden together with its header.
                 grdView.Visible = grdView.Rows.Count > 0;
@@ -342,13 +341,13 @@ namespace ExpressApproval.Web.PurchaseRequisition
 
             if (UserDecisionSupported == false)
             {
-                var ddlReleaseCode = (Label) e.Item.FindControl("lblReleaseCode");
+                var lblReleaseCode = (Label) e.Item.FindControl("lblReleaseCode");
                 var chkSelected = (CheckBox) e.Item.FindControl("chkSelected");
                 var span = (HtmlGenericControl) e.Item.FindControl("spnDescription");
 
                 // ReleaseCodes is set in Populate under the same UserDecisionSupported condition,
                 // so this binding must happen in the same request as Populate.
-                DataRow[] releaseCodeResult = ReleaseCodes.Select("LineItemNo='" + poItem.Preq_Item + "'");
+                DataRow[] releaseCodeResult = ReleaseCodes.Select("LineItemNo='" + requisitionItem.Preq_Item + "'");
 
                 // No matching release-code row means no release is outstanding for the item, so it
                 // is shown as "Released" and cannot be selected.
@@ -358,21 +357,21 @@ namespace ExpressApproval.Web.PurchaseRequisition
                     // hidden so it cannot be sent again.
                     if (Boolean.Parse(releaseCodeResult[0]["IsRejected"].ToString()))
                     {
-                        ddlReleaseCode.Text = "Rejected";
+                        lblReleaseCode.Text = "Rejected";
                         chkSelected.Checked = false;
                         chkSelected.Visible = false;
 
                     }
                     else
                     {
-                        ddlReleaseCode.Text = releaseCodeResult[0]["ReleaseCode"].ToString();
-                        span.Attributes.Add("title", base.F4GetLookupDesc("PO_REL_COD", ddlReleaseCode.Text,
+                        lblReleaseCode.Text = releaseCodeResult[0]["ReleaseCode"].ToString();
+                        span.Attributes.Add("title", base.F4GetLookupDesc("PO_REL_COD", lblReleaseCode.Text,
                             ExpressPage.F4LayoutFormat.Description));
                     }
                 }
                 else
                 {
-                    ddlReleaseCode.Text = "Released";
+                    lblReleaseCode.Text = "Released";
                     chkSelected.Checked = false;
                     chkSelected.Visible = false;
                 }

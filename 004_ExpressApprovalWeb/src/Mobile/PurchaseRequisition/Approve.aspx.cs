@@ -145,11 +145,11 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
         /// </summary>
         protected virtual void ActionedHandler(object sender, EventArgs e)
         {
-            var ae = (ActionedEventArgs)e;
+            var args = (ActionedEventArgs)e;
 
-            bool approved = (ae.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
-            ExpressApproval.BLayer.Email erc_email = new ExpressApproval.BLayer.Email();
-            erc_email.SendPurchaseRequisitionCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, PRInfo, ae.Comments, approved);
+            bool approved = (args.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
+            ExpressApproval.BLayer.Email email = new ExpressApproval.BLayer.Email();
+            email.SendPurchaseRequisitionCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, PRInfo, args.Comments, approved);
         }
 
         public bool HasAttachments
@@ -271,14 +271,14 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
 
                 bool retVal;
 
-                var retmsg_BanfsColl = new List<ValidationMsg>();
+                var returnMessages = new List<ValidationMsg>();
 
                 if (!PRInfo.IsOverallRelease)
                 {
                     // With SSO the Windows user name and Windows password field are passed;
                     // otherwise the SAP user name and the standard password field are passed.
                     retVal = PRInfo.ApprovePurchaseReq(UserQueueItem.WorkflowItemId,
-                                                                              ref retmsg_BanfsColl,
+                                                                              ref returnMessages,
                                                                               IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                                                                               IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text,
                                                                               UserSession.UserDetails,
@@ -297,7 +297,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     // release approves with a single code.
                     string strOverallReleaseCode = selectedItemsList[0].Split('|')[1];
                     retVal = PRInfo.ApproveOverallPurchaseReq(UserQueueItem.WorkflowItemId,
-                                                                              ref retmsg_BanfsColl,
+                                                                              ref returnMessages,
                                                                               IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                                                                               IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text,
                                                                               UserSession.UserDetails,
@@ -313,7 +313,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                 // messages only when the call reports failure.
                 if (retVal == false)
                 {
-                    ValidationMessages = retmsg_BanfsColl;
+                    ValidationMessages = returnMessages;
                 }
 
                 // IsActioned is set only when no error has been recorded, including errors from
@@ -361,8 +361,8 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
             if ((e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem))
             {
                 var hiddenLineItem = (HiddenField)e.Item.FindControl("hiddenLineItem");
-                var IT = (GetDetails.BAPIEBAN)e.Item.DataItem;
-                hiddenLineItem.Value = IT.Preq_Item;
+                var requisitionItem = (GetDetails.BAPIEBAN)e.Item.DataItem;
+                hiddenLineItem.Value = requisitionItem.Preq_Item;
 
                 if (!UserDecisionSupported)
                 {
@@ -373,7 +373,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     DataRow[] rows;
                     // The line number is inserted directly into the DataTable filter expression; a
                     // value containing a quote would break the expression.
-                    rows = ReleaseCodes.Select("LineItemNo='" + IT.Preq_Item + "'");
+                    rows = ReleaseCodes.Select("LineItemNo='" + requisitionItem.Preq_Item + "'");
                     // A line with no pending release code is shown as already Released and cannot
                     // be selected.
                     if (rows.GetLongLength(0) > 0)
@@ -437,9 +437,9 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     WriteValidationMsg(messages, string.Empty);
                     return;
                 }
-                List<ValidationMsg> retmsg_BanfsColl;
+                List<ValidationMsg> returnMessages;
                 if (!PRInfo.RejectPurchaseReq(UserQueueItem.WorkflowItemId,
-                                                                        out retmsg_BanfsColl,
+                                                                        out returnMessages,
                                                                         IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                                                                         IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text,
                                                                         UserSession.UserDetails.FirstName,
@@ -450,7 +450,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                                                                         CacheEngineBase.Channel.PRMobile,
                                                                         txtComments.Text, selectedItemsList))
                 {
-                    ValidationMessages = retmsg_BanfsColl;
+                    ValidationMessages = returnMessages;
                 }
                 else
                 {

@@ -23,7 +23,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
             // Runs on every request; the line number comes from "LineItemId", not "item" as on the
             // sales order page.
             WorkflowItemId = this.Request.QueryString.Get("WorkflowItemId");
-            var LineItemId = this.Request.QueryString.Get("LineItemId");
+            var lineItemId = this.Request.QueryString.Get("LineItemId");
 
             if (UserQueueItem != null)
             {
@@ -33,7 +33,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                 // the items list is not handled.
                 if (PRInfo == null)
                     Response.Redirect("Approve.aspx?WorkflowItemId=" + Server.UrlEncode(WorkflowItemId));
-                LineItemDetails = PRInfo.Items[PRInfo.Items.FindBy("PREQ_ITEM", LineItemId)];
+                LineItemDetails = PRInfo.Items[PRInfo.Items.FindBy("PREQ_ITEM", lineItemId)];
             }
 
 
