@@ -92,9 +92,9 @@ namespace ExpressApproval.Web
             switch (CurrentTabPosition)
             {
                 case TabList.OtherUser:
-                    UserProfile.tblUserRow oUser = LookupCache.GetRegisteredUser(CurrentUserQueue);
-                    if (oUser != null)
-                        infotext.InnerText = oUser.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) ? "******" : oUser.LastName) + " has " + data.Rows.Count + " workflow items awaiting approval.";
+                    UserProfile.tblUserRow user = LookupCache.GetRegisteredUser(CurrentUserQueue);
+                    if (user != null)
+                        infotext.InnerText = user.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) ? "******" : user.LastName) + " has " + data.Rows.Count + " workflow items awaiting approval.";
                     break;
                 case TabList.Administration:
                     infotext.InnerText = "There are " + data.Rows.Count + " workflow items awaiting release in " + ApplicationName + ".";
@@ -111,11 +111,11 @@ namespace ExpressApproval.Web
             // On the other-user tab, a queue that is the user's own is reset to Int32.MinValue.
             if (CurrentTabPosition == TabList.OtherUser && CurrentUserQueue == UserSession.UserDetails.UserId)
                 CurrentUserQueue = Int32.MinValue;
-            List<UserQueue> uq;
+            List<UserQueue> queueItems;
             if (CurrentTabPosition == TabList.Administration && IsAdminOrPowerUser)
-                uq = UserQueue.GetAllQueueItems();
+                queueItems = UserQueue.GetAllQueueItems();
             else
-                uq = UserQueue.GetUsersQueue(CurrentUserQueue, false);
+                queueItems = UserQueue.GetUsersQueue(CurrentUserQueue, false);
 
             DataTable dt = new DataTable();
             dt.Columns.Add("WorkflowItemId");
@@ -129,25 +129,25 @@ namespace ExpressApproval.Web
             dt.Columns.Add("ItemId");
             dt.Columns.Add("Url");
 
-            Hashtable table = new Hashtable();
-            foreach (UserQueue u in uq)
+            Hashtable addedItemIds = new Hashtable();
+            foreach (UserQueue u in queueItems)
             {
-                if (table.ContainsKey(u.WorkflowItemId))
+                if (addedItemIds.ContainsKey(u.WorkflowItemId))
                     continue;
                 DataRow dr = dt.NewRow();
                 dr["WorkflowItemId"] = u.WorkflowItemId;
                 dr["WorkflowItemIdDisplay"] = u.WorkflowItemIdDisplay;
                 dr["CreatedBy"] = u.WorkflowItem.Wi_Creator;
                 dr["CreatedOn"] = Common.Utility.SAPHelper.SapDateValue(u.WorkflowItem.Wi_Cd.ToString().Substring(0, 8));
-                string s = F4GetLookupDesc("WI_PRIO", u.WorkflowItem.Wi_Prio, ExpressPage.F4LayoutFormat.ValueKeyValueDesc);
-                dr["Priority"] = s == string.Empty ? u.WorkflowItem.Wi_Prio : s;
+                string priority = F4GetLookupDesc("WI_PRIO", u.WorkflowItem.Wi_Prio, ExpressPage.F4LayoutFormat.ValueKeyValueDesc);
+                dr["Priority"] = priority == string.Empty ? u.WorkflowItem.Wi_Prio : priority;
                 dr["Status"] = u.WorkflowItem.Statustext;
                 dr["Subject"] = u.WorkflowItem.Wi_Text;
                 dr["WorkflowType"] = u.WorkflowType;
                 dr["ItemId"] = u.ItemId;
                 dr["Url"] = AppPath + ApprovalFolder(u.WorkflowType) + "/Approve.aspx?WorkflowItemId=" + HttpUtility.UrlEncode(u.WorkflowItemId);
                 dt.Rows.Add(dr);
-                table.Add(u.WorkflowItemId, u.WorkflowItemId);
+                addedItemIds.Add(u.WorkflowItemId, u.WorkflowItemId);
             }
             return dt;
         }

@@ -50,7 +50,7 @@ namespace ExpressApproval.Web.Admin
         protected void grdItems_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             int rowIndex = -1;
-            int rowSelected = -1;
+            int workflowMapId = -1;
             
             // A non-numeric argument (e.g. a paging or sorting command) selects no row.
             if (!int.TryParse((e.CommandArgument as string), out rowIndex))
@@ -59,17 +59,17 @@ namespace ExpressApproval.Web.Admin
                 return;
             
             //get the row
-            rowSelected = int.Parse(grdItems.Rows[rowIndex].Cells[0].Text);
+            workflowMapId = int.Parse(grdItems.Rows[rowIndex].Cells[0].Text);
 
             if (e.CommandName == "LoadScreen")
             {
-                ShowPopup(rowSelected);
+                ShowPopup(workflowMapId);
             }
             else
             {
                 //delete if we are deleting    
                 WorkflowTypeMap tblWorkflowMap = new WorkflowTypeMap();
-                tblWorkflowMap.DeleteByWorkflowMapId(rowSelected);
+                tblWorkflowMap.DeleteByWorkflowMapId(workflowMapId);
 
                 WriteValidationMsg(resultMsg, "The workflow mapping has successfully been deleted");
 

@@ -80,14 +80,14 @@ namespace ExpressApproval.Web.Mobile
                 CurrentUserQueue = Int32.MinValue;
             }
 
-            List<UserQueue> uq = new List<UserQueue>();
+            List<UserQueue> queueItems = new List<UserQueue>();
 
             // Only admins or power users on the administration tab see every queue. All other
             // users get one user's queue.
             if (CurrentTabPosition == TabList.Administration && IsAdminOrPowerUser)
-            { uq = UserQueue.GetAllQueueItems(); }
+            { queueItems = UserQueue.GetAllQueueItems(); }
             else
-            { uq = UserQueue.GetUsersQueue(CurrentUserQueue, reload); }
+            { queueItems = UserQueue.GetUsersQueue(CurrentUserQueue, reload); }
 
 
             InitialCacheCompleted = true;
@@ -109,12 +109,12 @@ namespace ExpressApproval.Web.Mobile
             dt.Columns.Add("ItemId");
 
             //create a hashtable to check for duplicates for the workflow item
-            Hashtable table = new Hashtable();
+            Hashtable addedItemIds = new Hashtable();
             //loop through all the userqueue items
-            foreach (UserQueue u in uq)
+            foreach (UserQueue u in queueItems)
             {
                 //check the hashtables
-                if (table.ContainsKey(u.WorkflowItemId) == false)
+                if (addedItemIds.ContainsKey(u.WorkflowItemId) == false)
                 {
                     //add the row to the data table
                     DataRow dr = dt.NewRow();
@@ -124,9 +124,9 @@ namespace ExpressApproval.Web.Mobile
                     // The first eight characters of the creation value are parsed as the SAP date,
                     // and any time part after them is dropped.
                     dr["CreatedOn"] = Common.Utility.SAPHelper.SapDateValue(u.WorkflowItem.Wi_Cd.ToString().Substring(0, 8));
-                    string s = F4GetLookupDesc("WI_PRIO", u.WorkflowItem.Wi_Prio, ExpressPage.F4LayoutFormat.ValueKeyValueDesc);
+                    string priority = F4GetLookupDesc("WI_PRIO", u.WorkflowItem.Wi_Prio, ExpressPage.F4LayoutFormat.ValueKeyValueDesc);
                     // Falls back to the raw priority code when the lookup finds no description.
-                    dr["Priority"] = s == string.Empty ? u.WorkflowItem.Wi_Prio : s;
+                    dr["Priority"] = priority == string.Empty ? u.WorkflowItem.Wi_Prio : priority;
                     dr["Status"] = u.WorkflowItem.Statustext;
                     dr["Subject"] = u.WorkflowItem.Wi_Text;
                     dr["ItemType"] = u.WorkflowItem.Wi_Type;
@@ -136,7 +136,7 @@ namespace ExpressApproval.Web.Mobile
                     dt.Rows.Add(dr);
 
                     //add to the hashtable
-                    table.Add(u.WorkflowItemId, u.WorkflowItemId);
+                    addedItemIds.Add(u.WorkflowItemId, u.WorkflowItemId);
                 }
             }
             //add the view into the store
@@ -207,11 +207,11 @@ namespace ExpressApproval.Web.Mobile
                         break;
 
                     case TabList.OtherUser:
-                        BLayerCommon.UserProfile.tblUserRow oUser  = BLayerCommon.LookupCache.GetRegisteredUser(CurrentUserQueue);
+                        BLayerCommon.UserProfile.tblUserRow user  = BLayerCommon.LookupCache.GetRegisteredUser(CurrentUserQueue);
 
                         // The last name is masked under the same setting that masks user ids in
                         // the assigned-to grid.
-                        infotext.InnerText = oUser.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) == true ? "******" : oUser.LastName) + " has " + Data.Rows.Count.ToString() + " workflow items awaiting approval.";
+                        infotext.InnerText = user.FirstName + " " + (SystemSetting.GetSetting(SystemSetting.SettingKeyBoolean.DemoMode) == true ? "******" : user.LastName) + " has " + Data.Rows.Count.ToString() + " workflow items awaiting approval.";
                         break;
 
                     case TabList.Administration:
