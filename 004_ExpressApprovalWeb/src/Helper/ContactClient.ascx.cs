@@ -141,7 +141,6 @@ namespace ExpressApproval.Web.Helper
         /// </summary>
         protected void cmdSend_Click(object sender, EventArgs e)
         {
-            BLayerCommon.SAPUserProfile tblSapUser = new BLayerCommon.SAPUserProfile();
 
             try
             {
@@ -209,10 +208,10 @@ namespace ExpressApproval.Web.Helper
                 else if (UserQueueItem.WorkflowType == ExpressApproval.BLayer.WorkflowTypeEnum.ShoppingCart)
                 {
                     BLayer.Email tblEmail = new BLayer.Email();
-                    string ShoppingCartCreatorAddress = txtEmailAddress.Text;
+                    string shoppingCartCreatorAddress = txtEmailAddress.Text;
                     string comment = txtCommentsForward.Text;
 
-                    tblEmail.SendShoppingCartContactUserConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, UserSession.UserDetails.EmailAddress, ShoppingCartDetails, ShoppingCartCreatorAddress, comment);
+                    tblEmail.SendShoppingCartContactUserConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, UserSession.UserDetails.EmailAddress, ShoppingCartDetails, shoppingCartCreatorAddress, comment);
 
                     //log the email action
                     BLayerCommon.Log tblLog = new BLayerCommon.Log();

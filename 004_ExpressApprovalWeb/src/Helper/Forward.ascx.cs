@@ -60,7 +60,7 @@ namespace ExpressApproval.Web.Helper
         /// </summary>
         protected void cmdSend_Click(object sender, EventArgs e)
         {
-            BLayerCommon.SAPUserProfile u = new BLayerCommon.SAPUserProfile();
+            BLayerCommon.SAPUserProfile recipientProfile = new BLayerCommon.SAPUserProfile();
 
             try
             {
@@ -72,14 +72,14 @@ namespace ExpressApproval.Web.Helper
                 }
 
                 // forward the workitem
-                List<ValidationMsg> ValidationErr;
+                List<ValidationMsg> validationErrors;
                 // On failure the helper's validation messages are displayed and nothing is marked
                 // forwarded.
                 if (!new WorkflowHelper().ForwardWorkItem(WorkflowItemId, UserSession.UserDetails, txtSelectUser.Text,
-                    txtCommentsForward.Text, out ValidationErr))
+                    txtCommentsForward.Text, out validationErrors))
                 {
                     //show the validation errors and return
-                    ValidationMessages = ValidationErr;
+                    ValidationMessages = validationErrors;
                     return;
                 }
 
@@ -102,7 +102,7 @@ namespace ExpressApproval.Web.Helper
 
                 ApprovePopup.Show();
                 WriteValidationMsg(emailmsgs,
-                                   "This workitem has successfully been forwarded to " + u.FullName + ".");
+                                   "This workitem has successfully been forwarded to " + recipientProfile.FullName + ".");
             }
         }
     }

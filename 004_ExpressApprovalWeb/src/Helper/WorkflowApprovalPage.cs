@@ -109,7 +109,7 @@ namespace ExpressApproval.Web.Helper
         {
             get
             {
-                List<ValidationMsg> DecisionErrors = null;
+                List<ValidationMsg> decisionErrors = null;
 
                 try
                 {
@@ -136,12 +136,12 @@ namespace ExpressApproval.Web.Helper
                         logger.Debug("Call  WorkflowHelper().GetActions");
 
                         //check if decisions are supported
-                        this.PageStore[this, "AllowedActions"] = new WorkflowHelper().GetActions(UserQueueItem, UserSession.UserDetails.SAPUserName, out DecisionErrors);
+                        this.PageStore[this, "AllowedActions"] = new WorkflowHelper().GetActions(UserQueueItem, UserSession.UserDetails.SAPUserName, out decisionErrors);
 
                         logger.Debug("End call  WorkflowHelper().GetActions");
 
                         //errors?
-                        ActionErrors = DecisionErrors;
+                        ActionErrors = decisionErrors;
                     }
 
                     return (Hashtable)this.PageStore[this, "AllowedActions"];

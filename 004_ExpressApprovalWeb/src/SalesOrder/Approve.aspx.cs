@@ -183,14 +183,14 @@ namespace ExpressApproval.Web.SalesOrder
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected virtual void ActionedHandler(object sender, EventArgs e)
         {
-            ActionedEventArgs a = (ActionedEventArgs)e;
+            ActionedEventArgs args = (ActionedEventArgs)e;
             // The outcome counts as an approval only when the action code equals the configured
             // approve code. Every other code, such as reject, is sent as not approved.
-            bool isApproval = (a.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
+            bool isApproval = (args.ActionCode == SystemSetting.GetSetting(SystemSetting.SettingKey.UserDecisionApproveCode));
 
             Email email = new Email();
             // Relies on SalesOrderDetails still being in session when the action postback arrives.
-            email.SendSalesOrderCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, SalesOrderDetails, a.Comments, isApproval);
+            email.SendSalesOrderCreatorConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, SalesOrderDetails, args.Comments, isApproval);
         }
 
         /// <summary>

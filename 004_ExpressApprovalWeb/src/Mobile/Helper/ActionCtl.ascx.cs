@@ -108,9 +108,9 @@ namespace ExpressApproval.Web.Mobile.Helper
 				// if that call then fails.
 				this.WriteRejectionComments(txtComments.Text);
 
-				BLayer.WorkflowHelper _wfHelper = new BLayer.WorkflowHelper();
+				BLayer.WorkflowHelper workflowHelper = new BLayer.WorkflowHelper();
 
-                if (_wfHelper.ActionWorkflowItem(WorkflowItemId,
+                if (workflowHelper.ActionWorkflowItem(WorkflowItemId,
                                         actionCode,
                                         actionDescription,
                                         (IsSSOEnabledWeb) ? Express.Common.Web.Helper.UserSession.UserDetails.UserName : Express.Common.Web.Helper.UserSession.UserDetails.SAPUserName,

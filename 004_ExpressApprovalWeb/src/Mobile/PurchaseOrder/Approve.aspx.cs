@@ -268,7 +268,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 				if (!txtComments.IsValidData)
 					AddError(txtComments.ValidDataErrorReason);
 
-				List<string> ReleaseCodes = new List<string>();
+				List<string> releaseCodes = new List<string>();
 
 				foreach (RepeaterItem item in rptReleaseItems.Items)
 				{
@@ -276,11 +276,11 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 					Label lbl = (Label)item.FindControl("lblReleaseCode");
 
 					if (chk.Checked)
-						ReleaseCodes.Add(lbl.Text);
+						releaseCodes.Add(lbl.Text);
 				}
 
 				// At least one ticked release code is required to approve.
-				if (ReleaseCodes.Count == 0)
+				if (releaseCodes.Count == 0)
 					AddError(Resources.ExpressPO.PleaseSelectAtLeastOneReleaseCodeBeforeApproving);
 
 
@@ -327,7 +327,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseOrder
 											  , BLayerCommon.CacheEngineBase.Channel.Web
 											  , txtComments.Text
 											  , this.IsAdminOrPowerUser
-										      , ReleaseCodes
+										      , releaseCodes
                                               , this.IsNonNominatedProcessEnabled
                                               , sapValue
                                               , this.VendorId))
