@@ -95,9 +95,8 @@ namespace ExpressApproval.Web.Helper
             //get the user creator email address
             BLayerCommon.SAPUserProfile profile = null;
             BLayerCommon.SAPUser tblSapUser = new BLayerCommon.SAPUser();
-            string username = creatorSapUserName;
 
-            tblSapUser.GetProfile(username, out profile);
+            tblSapUser.GetProfile(creatorSapUserName, out profile);
 
             if (profile != null)
             {

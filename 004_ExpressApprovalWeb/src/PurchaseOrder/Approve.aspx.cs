@@ -433,10 +433,10 @@ namespace ExpressApproval.Web.PurchaseOrder
 
                 List<string> releaseCodes = new List<string>();
 
-                foreach (RepeaterItem i in rptReleaseItems.Items)
+                foreach (RepeaterItem item in rptReleaseItems.Items)
                 {
-                    CheckBox releaseCode = (CheckBox)i.FindControl("chkReleaseCode");
-                    Label releaseDisplay = (Label)i.FindControl("lblReleaseCode");
+                    CheckBox releaseCode = (CheckBox)item.FindControl("chkReleaseCode");
+                    Label releaseDisplay = (Label)item.FindControl("lblReleaseCode");
 
                     if (releaseCode.Checked)
                     {
@@ -457,10 +457,10 @@ namespace ExpressApproval.Web.PurchaseOrder
                     return;
                 }
 
-                ReleasePO.BAPIRETURNTable rtnVal = new ReleasePO.BAPIRETURNTable();
+                ReleasePO.BAPIRETURNTable returnMessages = new ReleasePO.BAPIRETURNTable();
 
                 //do the approval
-                if (!POInfo.ApprovePurchaseOrder(WorkflowItemId, ref rtnVal,
+                if (!POInfo.ApprovePurchaseOrder(WorkflowItemId, ref returnMessages,
                     IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                     IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text, UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName,
                     UserSession.UserDetails.UserId, WebAuthenticationMethod, Request, CacheEngineBase.Channel.Portal, txtComments.Text, IsAdminOrPowerUser, releaseCodes, IsNonNominatedProcessEnabled, vendorOption, txtAlternateVendor.Text))
@@ -468,7 +468,7 @@ namespace ExpressApproval.Web.PurchaseOrder
                     // Each SAP return row becomes an error, with its code prefixed in brackets
                     // when it has one. For example, code "E1" with message "Locked" becomes "(E1)
                     // Locked".
-                    foreach (ReleasePO.BAPIRETURN r in rtnVal)
+                    foreach (ReleasePO.BAPIRETURN r in returnMessages)
                     {
                         AddError(
                             ((r.Code != null) && (r.Code != string.Empty) ? "(" + r.Code + ") " : string.Empty) +
@@ -522,10 +522,10 @@ namespace ExpressApproval.Web.PurchaseOrder
                     return;
                 }
 
-                List<ValidationMsg> vm;
+                List<ValidationMsg> validationErrors;
 
                 //do the rejection
-                if (POInfo.RejectPurchaseOrder(WorkflowItemId, out vm,
+                if (POInfo.RejectPurchaseOrder(WorkflowItemId, out validationErrors,
                     IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                     IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text, UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName,
                     UserSession.UserDetails.UserId, WebAuthenticationMethod, Request, CacheEngineBase.Channel.Portal, txtComments.Text))
@@ -536,7 +536,7 @@ namespace ExpressApproval.Web.PurchaseOrder
                 else
                 {
                     //update the validation messages
-                    ValidationMessages = vm;
+                    ValidationMessages = validationErrors;
                 }
             }
             catch (Exception ex)

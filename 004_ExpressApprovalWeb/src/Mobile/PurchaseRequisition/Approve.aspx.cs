@@ -295,7 +295,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                     // Each entry has the form "lineItemNo|releaseCode", for example "00010|A1",
                     // which gives "A1". Only the first selected entry is used, because an overall
                     // release approves with a single code.
-                    string strOverallReleaseCode = selectedItemsList[0].Split('|')[1];
+                    string overallReleaseCode = selectedItemsList[0].Split('|')[1];
                     retVal = PRInfo.ApproveOverallPurchaseReq(UserQueueItem.WorkflowItemId,
                                                                               ref returnMessages,
                                                                               IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
@@ -305,7 +305,7 @@ namespace ExpressApproval.Web.Mobile.PurchaseRequisition
                                                                               Request,
                                                                               CacheEngineBase.Channel.PRMobile,
                                                                               txtComments.Text,
-                                                                              strOverallReleaseCode);
+                                                                              overallReleaseCode);
 
                 }
 
