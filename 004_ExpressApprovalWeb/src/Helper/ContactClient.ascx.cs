@@ -95,9 +95,8 @@ namespace ExpressApproval.Web.Helper
             //get the user creator email address
             BLayerCommon.SAPUserProfile profile = null;
             BLayerCommon.SAPUser tblSapUser = new BLayerCommon.SAPUser();
-            string username = creatorSapUserName;
 
-            tblSapUser.GetProfile(username, out profile);
+            tblSapUser.GetProfile(creatorSapUserName, out profile);
 
             if (profile != null)
             {
@@ -141,7 +140,6 @@ namespace ExpressApproval.Web.Helper
         /// </summary>
         protected void cmdSend_Click(object sender, EventArgs e)
         {
-            BLayerCommon.SAPUserProfile tblSapUser = new BLayerCommon.SAPUserProfile();
 
             try
             {
@@ -209,10 +207,10 @@ namespace ExpressApproval.Web.Helper
                 else if (UserQueueItem.WorkflowType == ExpressApproval.BLayer.WorkflowTypeEnum.ShoppingCart)
                 {
                     BLayer.Email tblEmail = new BLayer.Email();
-                    string ShoppingCartCreatorAddress = txtEmailAddress.Text;
+                    string shoppingCartCreatorAddress = txtEmailAddress.Text;
                     string comment = txtCommentsForward.Text;
 
-                    tblEmail.SendShoppingCartContactUserConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, UserSession.UserDetails.EmailAddress, ShoppingCartDetails, ShoppingCartCreatorAddress, comment);
+                    tblEmail.SendShoppingCartContactUserConfirmationEmail(UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName, UserSession.UserDetails.EmailAddress, ShoppingCartDetails, shoppingCartCreatorAddress, comment);
 
                     //log the email action
                     BLayerCommon.Log tblLog = new BLayerCommon.Log();

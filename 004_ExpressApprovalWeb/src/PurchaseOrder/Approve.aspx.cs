@@ -217,7 +217,7 @@ namespace ExpressApproval.Web.PurchaseOrder
         {
             get
             {
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowPrevApprovals ));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowPrevApprovals ));
             }
         }
 
@@ -229,13 +229,13 @@ namespace ExpressApproval.Web.PurchaseOrder
         {
             get
             {
-                decimal StinLimit;
-                StinLimit = SystemSetting.GetSetting( SystemSetting.SettingKeyDecimal.HighValueWarningAmt ); 
+                decimal warningLimit;
+                warningLimit = SystemSetting.GetSetting( SystemSetting.SettingKeyDecimal.HighValueWarningAmt ); 
                 // The warning shows only when the amount warning is switched on, the user has not
                 // yet proceeded past it, and the total is strictly greater than the limit. For
                 // example, with a limit of 10000, a total of 10000 shows no warning and 10000.01
                 // does.
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (StinLimit < POInfo.TotalPOValue));
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.ShowHighValueWarning ) && (WarningPassed == false) && (warningLimit < POInfo.TotalPOValue));
             }
         }
 
@@ -346,7 +346,7 @@ namespace ExpressApproval.Web.PurchaseOrder
 
             // Columns 1 and 2 are masked when the setting is on, so the cell order in the grid
             // markup must keep those columns at those positions.
-            if ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DemoMode ))
+            if (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.DemoMode ))
             {
                 e.Row.Cells[1].Text = "******";
                 e.Row.Cells[2].Text = "******";
@@ -381,7 +381,7 @@ namespace ExpressApproval.Web.PurchaseOrder
             {
                 // Rejections are offered only when the setting allows them and the non-nominated
                 // vendor process is off.
-                return ((bool)SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.SupportRejections ) && !IsNonNominatedProcessEnabled);
+                return (SystemSetting.GetSetting( SystemSetting.SettingKeyBoolean.SupportRejections ) && !IsNonNominatedProcessEnabled);
             }
         }
         protected void btnApprove_Click(object sender, EventArgs e)
@@ -433,10 +433,10 @@ namespace ExpressApproval.Web.PurchaseOrder
 
                 List<string> releaseCodes = new List<string>();
 
-                foreach (RepeaterItem i in rptReleaseItems.Items)
+                foreach (RepeaterItem item in rptReleaseItems.Items)
                 {
-                    CheckBox releaseCode = (CheckBox)i.FindControl("chkReleaseCode");
-                    Label releaseDisplay = (Label)i.FindControl("lblReleaseCode");
+                    CheckBox releaseCode = (CheckBox)item.FindControl("chkReleaseCode");
+                    Label releaseDisplay = (Label)item.FindControl("lblReleaseCode");
 
                     if (releaseCode.Checked)
                     {
@@ -457,10 +457,10 @@ namespace ExpressApproval.Web.PurchaseOrder
                     return;
                 }
 
-                ReleasePO.BAPIRETURNTable rtnVal = new ReleasePO.BAPIRETURNTable();
+                ReleasePO.BAPIRETURNTable returnMessages = new ReleasePO.BAPIRETURNTable();
 
                 //do the approval
-                if (!POInfo.ApprovePurchaseOrder(WorkflowItemId, ref rtnVal,
+                if (!POInfo.ApprovePurchaseOrder(WorkflowItemId, ref returnMessages,
                     IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                     IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text, UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName,
                     UserSession.UserDetails.UserId, WebAuthenticationMethod, Request, CacheEngineBase.Channel.Portal, txtComments.Text, IsAdminOrPowerUser, releaseCodes, IsNonNominatedProcessEnabled, vendorOption, txtAlternateVendor.Text))
@@ -468,7 +468,7 @@ namespace ExpressApproval.Web.PurchaseOrder
                     // Each SAP return row becomes an error, with its code prefixed in brackets
                     // when it has one. For example, code "E1" with message "Locked" becomes "(E1)
                     // Locked".
-                    foreach (ReleasePO.BAPIRETURN r in rtnVal)
+                    foreach (ReleasePO.BAPIRETURN r in returnMessages)
                     {
                         AddError(
                             ((r.Code != null) && (r.Code != string.Empty) ? "(" + r.Code + ") " : string.Empty) +
@@ -522,10 +522,10 @@ namespace ExpressApproval.Web.PurchaseOrder
                     return;
                 }
 
-                List<ValidationMsg> vm;
+                List<ValidationMsg> validationErrors;
 
                 //do the rejection
-                if (POInfo.RejectPurchaseOrder(WorkflowItemId, out vm,
+                if (POInfo.RejectPurchaseOrder(WorkflowItemId, out validationErrors,
                     IsSSOEnabledWeb ? UserSession.UserDetails.UserName : UserSession.UserDetails.SAPUserName,
                     IsSSOEnabledWeb ? txtWinPasswordStd.Text : txtPasswordStd.Text, UserSession.UserDetails.FirstName, UserSession.UserDetails.LastName,
                     UserSession.UserDetails.UserId, WebAuthenticationMethod, Request, CacheEngineBase.Channel.Portal, txtComments.Text))
@@ -536,7 +536,7 @@ namespace ExpressApproval.Web.PurchaseOrder
                 else
                 {
                     //update the validation messages
-                    ValidationMessages = vm;
+                    ValidationMessages = validationErrors;
                 }
             }
             catch (Exception ex)
