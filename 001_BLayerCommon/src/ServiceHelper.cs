@@ -143,12 +143,10 @@ namespace BLayerCommon
                 logger.Debug(Resources.BLayerCommon.ServiceHelper_CallSoapService_Start___Read_Stream);
 
                 Stream responseStream = response.GetResponseStream();
-                StreamReader responseReader = new StreamReader(responseStream);
                 logger.Debug(Resources.BLayerCommon.ServiceHelper_CallSoapService_End___Read_Stream);
 
                 DataSet dataSet = new DataSet();
-                // The XML is parsed straight from the response stream. responseReader is never
-                // read from, so it does not consume any bytes first.
+                // The XML is parsed straight from the response stream.
                 dataSet.ReadXml(responseStream	);
                 response.Close();
 
