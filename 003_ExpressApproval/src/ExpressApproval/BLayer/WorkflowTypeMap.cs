@@ -59,8 +59,6 @@ namespace ExpressApproval.BLayer
 
         public static WorkflowDS.tblWorkflowTypeMapRow GetById(int workflowMapId)
         {
-            WorkflowDSTableAdapters.tblWorkflowTypeMapTableAdapter adapter = new WorkflowDSTableAdapters.tblWorkflowTypeMapTableAdapter();
-
             // The id must exist in the cached mapping, or items[0] throws.
             DataRow[] items = WorkflowMapping.Select("WorkflowMapId='" + workflowMapId + "'");
             return (WorkflowDS.tblWorkflowTypeMapRow)items[0];
